@@ -11,6 +11,8 @@ using Galravia.API.Entity.Admin.Domain_Setting;
 
 namespace Galravia.API.DataAccessLayer.Common
 {
+    using DataHelper = Galravia.API.DataHelper.DataHelper;
+
     /// <summary>
     /// Page to hold all the common methods
     /// </summary>

@@ -4,7 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 
-namespace Galravia.LMS.API.DataAccessLayer.Common
+namespace Galravia.API.DataAccessLayer
 {
     public class RedisCacheService
     {

@@ -1,0 +1,38 @@
+using System.Data;
+
+namespace Galravia.API.DataHelper.DataHelper
+{
+    /// <summary>
+    /// One command parameter: name, value, type and direction.
+    /// </summary>
+    public class DBParameter
+    {
+        public string Name { get; set; }
+        public object Value { get; set; }
+        public DbType Type { get; set; }
+        public ParameterDirection ParamDirection { get; set; } = ParameterDirection.Input;
+
+        public DBParameter()
+        {
+        }
+
+        public DBParameter(string name, object value, DbType type) : this(name, value, type, ParameterDirection.Input)
+        {
+        }
+
+        public DBParameter(string name, object value, DbType type, ParameterDirection paramDirection)
+        {
+            Name = name;
+            Value = value;
+            Type = type;
+            ParamDirection = paramDirection;
+        }
+    }
+
+    /// <summary>
+    /// The parameters of one command, in the order they are added.
+    /// </summary>
+    public class DBParameterCollection : List<DBParameter>
+    {
+    }
+}
