@@ -6,7 +6,7 @@ using System.Threading.Tasks;
 using Galravia.API.DataHelper;
 using Galravia.API.Entity.Admin.Assessment;
 using Galravia.Communication.Models;
-using static Galravia.API.DataHelper.DataHelper;
+using Galravia.API.DataHelper.DataHelper;
 using SqlHelper = Galravia.API.DataHelper.DataHelper.MSSqlDBHelper;
 using Microsoft.Extensions.Configuration;
 

@@ -3,7 +3,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Threading.Tasks;
-using static Galravia.API.DataHelper.DataHelper;
+using Galravia.API.DataHelper.DataHelper;
 using Galravia.API.Entity.Admin.AudienceManagement;
 using static Galravia.API.DataAccessLayer.Common.SendMail;
 using Galravia.API.DataAccessLayer.Common;

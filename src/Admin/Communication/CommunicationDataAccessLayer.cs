@@ -6,7 +6,7 @@ using Galravia.API.DataHelper.DataHelper;
 using Galravia.API.Entity;
 using Galravia.API.Entity.Admin.Communication;
 using Galravia.API.Security;
-using static Galravia.API.DataHelper.DataHelper.DataHelper;
+using Galravia.API.DataHelper.DataHelper;
 
 namespace Galravia.API.DataAccessLayer.Admin.Communication
 {

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using System.Data;
 using Newtonsoft.Json;
 using System.Threading.Tasks;
-using static Galravia.API.DataHelper.DataHelper;
+using Galravia.API.DataHelper.DataHelper;
 using Galravia.API.Entity.Admin.DecisionTree;
 
 namespace Galravia.API.DataAccessLayer.Admin.DecisionTree

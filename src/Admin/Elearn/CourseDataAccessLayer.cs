@@ -5,7 +5,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using System.Threading.Tasks;
-using static Galravia.API.DataHelper.DataHelper;
+using Galravia.API.DataHelper.DataHelper;
 using Galravia.API.Entity.Admin.Elearn;
 using Galravia.API.Entity.Admin.Shared;
 using Galravia.API.DataAccessLayer.Common;

@@ -2,7 +2,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using static Galravia.API.DataHelper.DataHelper;
+using Galravia.API.DataHelper.DataHelper;
 using Microsoft.Extensions.Configuration;
 using System.Data;
 using System.Threading.Tasks;

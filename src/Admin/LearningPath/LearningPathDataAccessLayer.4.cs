@@ -7,7 +7,7 @@ using Galravia.API.Entity.Admin.Assessment;
 using Galravia.API.Entity.Admin.LearningPath;
 using Galravia.API.Entity.Admin.Shared;
 using Microsoft.Extensions.Configuration;
-using static Galravia.API.DataHelper.DataHelper;
+using Galravia.API.DataHelper.DataHelper;
 using System.Threading.Tasks;
 using System.Net.Http;
 using System.Net.Http.Headers;
@@ -16,6 +16,8 @@ using System.Web;
 
 namespace Galravia.API.DataAccessLayer.Admin.LearningPath
 {
+    using DataHelper = Galravia.API.DataHelper.DataHelper;
+
     public partial class LearningPathDataAccessLayer : IDisposable
     {
         /// <summary>

@@ -7,7 +7,7 @@ using System.Web;
 using DataHelperConfiguration = Galravia.API.DataHelper.Configuration;
 using Microsoft.Extensions.Configuration;
 using SQLHelper = Galravia.API.DataHelper.DataHelper.MSSqlDBHelper;
-using static Galravia.API.DataHelper.DataHelper;
+using Galravia.API.DataHelper.DataHelper;
 using System.Linq;
 using Galravia.API.Entity.Common;
 using Galravia.API.Entity.Admin.LearningPath;

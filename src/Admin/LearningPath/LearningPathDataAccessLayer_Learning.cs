@@ -10,7 +10,7 @@ using Galravia.API.DataHelper.DataHelper;
 using Galravia.API.Entity;
 using Galravia.API.Entity.Admin.Common;
 using Galravia.API.Entity.Admin.LearningPath;
-using static Galravia.API.DataHelper.DataHelper.DataHelper;
+using Galravia.API.DataHelper.DataHelper;
 
 namespace Galravia.API.DataAccessLayer.Admin.LearningPath
 {

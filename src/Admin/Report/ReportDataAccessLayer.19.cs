@@ -5,7 +5,7 @@ using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using Galravia.API.DataHelper.DataHelper;
 using Galravia.API.Entity.Admin.Report;
-using static Galravia.API.DataHelper.DataHelper.DataHelper;
+using Galravia.API.DataHelper.DataHelper;
 using Newtonsoft.Json;
 
 namespace Galravia.API.DataAccessLayer.Admin.Report

@@ -17,7 +17,7 @@ using Microsoft.Extensions.Configuration;
 using Newtonsoft.Json;
 using Galravia.API.Entity.Admin.Document_Library;
 using Galravia.API.Security;
-using static Galravia.API.DataHelper.DataHelper;
+using Galravia.API.DataHelper.DataHelper;
 
 namespace Galravia.API.DataAccessLayer.Admin.Report
 {

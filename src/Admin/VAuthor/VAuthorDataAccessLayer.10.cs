@@ -9,6 +9,8 @@ using Galravia.API.Entity.Admin.VAuthor;
 using System.Diagnostics.CodeAnalysis;
 namespace Galravia.API.DataAccessLayer.Admin.VAuthor
 {
+    using DataHelper = Galravia.API.DataHelper.DataHelper;
+
     /// <summary>
     /// This class for All functions related to Admin V Author
     /// </summary>

@@ -7,7 +7,7 @@ using Microsoft.Extensions.Configuration;
 using Galravia.API.DataHelper;
 using Galravia.API.Entity.Admin.VAuthor;
 using Galravia.API.Entity.Admin.VAuthor.CourseSection;
-using static Galravia.API.DataHelper.DataHelper;
+using Galravia.API.DataHelper.DataHelper;
 
 namespace Galravia.API.DataAccessLayer.Admin.VAuthor
 {

@@ -1,5 +1,5 @@
 using Galravia.API.DataHelper;
-using static Galravia.API.DataHelper.DataHelper;
+using Galravia.API.DataHelper.DataHelper;
 using Galravia.API.Entity;
 using Galravia.API.Entity.Admin.VAuthor;
 using System.Data;

@@ -20,7 +20,7 @@ using Galravia.API.Entity.Admin.VAuthors;
 using Galravia.API.Entity.Admin.VEvent;
 using Galravia.API.Security;
 
-using static Galravia.API.DataHelper.DataHelper.DataHelper;
+using Galravia.API.DataHelper.DataHelper;
 
 namespace Galravia.API.DataAccessLayer.Admin.VAuthor
 {
