@@ -11,7 +11,6 @@ using Microsoft.Extensions.Configuration;
 using Galravia.API.Entity.Assessment;
 using Galravia.API.Entity.Assignment;
 using Newtonsoft.Json;
-using Galravia.API.Entity.Common;
 using Galravia.API.Security;
 using Microsoft.AspNetCore.Http;
 using Galravia.API.Entity.Shared;

@@ -3,13 +3,14 @@ using Galravia.API.DataAccessLayer.Common;
 using Galravia.API.DataHelper.DataHelper;
 using Galravia.API.Entity;
 using Galravia.API.Entity.Assignment;
-using Galravia.API.Entity.Common;
 using System.Data;
 
 
 
 namespace Galravia.API.DataAccessLayer.Assignment
 {
+    using DataHelper = Galravia.API.DataHelper.DataHelper;
+
     /// <summary>
     /// Data access for the assignment module. Every method builds a parameter collection and calls
     /// one stored procedure through a new MSSqlDBHelper. Result sets are read by ordinal table

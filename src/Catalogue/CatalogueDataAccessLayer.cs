@@ -4,7 +4,6 @@ using Galravia.API.DataHelper.DataHelper;
 using Galravia.API.Entity.Assessment;
 using Galravia.API.Entity.Catalogue;
 using Galravia.API.Entity.Elearn;
-using Galravia.API.Entity.LearningPath;
 using Newtonsoft.Json;
 using System.Data;
 

@@ -3,7 +3,6 @@ using Galravia.API.DataHelper.DataHelper;
 using Microsoft.Extensions.Configuration;
 using Microsoft.Web.Administration;
 using Galravia.API.Entity.Dashboard;
-using Galravia.API.Entity.AIRBOT;
 using Newtonsoft.Json;
 
 namespace Galravia.API.DataAccessLayer.Dashboard

@@ -6,7 +6,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using System.Threading.Tasks;
-using Galravia.API.Entity.Common;
 
 namespace Galravia.API.DataAccessLayer.DecisionTree
 {

@@ -12,10 +12,7 @@ using System.Net.Security;
 using System.Linq;
 using Galravia.API.Entity;
 using Galravia.API.Entity.OpenAPI;
-using Galravia.API.Entity.Trainings;
 using Galravia.API.Entity.Shared;
-using Galravia.API.Entity.Config;
-using Galravia.API.Entity.Chanakya;
 using Galravia.API.Entity.Training;
 using Galravia.API.Security;
 

@@ -1,6 +1,3 @@
-using Galravia.API.Entity.Admin.Department;
-using Galravia.API.Entity.Admin.Group;
-using Galravia.API.Entity.Admin.Notification;
 using DocumentFormat.OpenXml.InkML;
 using Newtonsoft.Json;
 using System;
@@ -12,16 +9,9 @@ using System.Threading.Tasks;
 using Galravia.API.DataHelper.DataHelper;
 using Galravia.API.Entity;
 using Galravia.API.Entity.Admin.AssignmentManagement;
-using Galravia.API.Entity.Admin.Catalogue;
 using Galravia.API.Entity.Admin.Competency;
-using Galravia.API.Entity.Admin.Designation;
-using Galravia.API.Entity.Admin.LearningMap;
 using Galravia.API.Entity.Admin.LearningPath;
-using Galravia.API.Entity.Admin.Location;
-using Galravia.API.Entity.Admin.MasterData;
-using Galravia.API.Entity.Admin.Pool;
 using Galravia.API.Entity.Admin.Report;
-using Galravia.API.Entity.Organization;
 using Galravia.API.Entity.Report;
 using static Galravia.API.DataHelper.DataHelper.MSSqlDBHelper;
 

@@ -8,7 +8,6 @@ using System.Threading.Tasks;
 using Galravia.API.DataHelper.DataHelper;
 using Galravia.API.Entity;
 using Galravia.API.Entity.Admin.Elearn;
-using Galravia.API.Entity.Domain;
 using Galravia.API.Entity.Shared;
 
 namespace Galravia.API.DataAccessLayer.Shared

@@ -9,7 +9,6 @@ using Microsoft.Extensions.Configuration;
 using Microsoft.AspNetCore.Http;
 using Newtonsoft.Json;
 using Microsoft.Data.SqlClient;
-using Galravia.API.Entity.Common;
 using System.Net.Http;
 using System.Security.Cryptography;
 using Galravia.API.Entity.Admin.Report;

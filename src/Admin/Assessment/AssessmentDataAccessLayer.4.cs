@@ -7,18 +7,7 @@ using System.Text;
 using System.Threading.Tasks;
 using Microsoft.Extensions.Configuration;
 using Galravia.API.DataHelper.DataHelper;
-using Galravia.API.Entity.Admin.Activity;
 using Galravia.API.Entity.Admin.Assessment;
-using Galravia.API.Entity.Admin.Content;
-using Galravia.API.Entity.Admin.HelpDesk;
-using Galravia.API.Entity.Admin.LeaderBoard;
-using Galravia.API.Entity.Admin.Library;
-using Galravia.API.Entity.Admin.LMS;
-using Galravia.API.Entity.Admin.ModuleBox;
-using Galravia.API.Entity.Generic;
-using Galravia.API.Entity.HomePage;
-using Galravia.API.Entity.Quiz;
-using Galravia.API.Entity.SurveyFeedback;
 
 namespace Galravia.API.DataAccessLayer.Admin.Assessment
 {

@@ -6,7 +6,6 @@ using System.Data;
 using System.Linq;
 using System.Threading.Tasks;
 using Galravia.API.DataHelper.DataHelper;
-using Galravia.API.Entity.Common;
 using Galravia.API.Entity.Admin.Assessment;
 using Galravia.API.Entity.Admin.Shared;
 

@@ -9,11 +9,7 @@ using Galravia.API.DataAccessLayer.Admin.UsersSkills;
 using Galravia.API.DataHelper.DataHelper;
 using Galravia.API.Entity;
 using Galravia.API.Entity.Admin.Assessment;
-using Galravia.API.Entity.Admin.Trainers;
-using Galravia.API.Entity.Admin.UsersSkills;
 using Galravia.API.Entity.Assessment;
-using Galravia.API.Entity.Users;
-using Galravia.API.Entity.Virtuoso;
 using Galravia.API.Security;
 
 namespace Galravia.API.DataAccessLayer.Admin.Assessment

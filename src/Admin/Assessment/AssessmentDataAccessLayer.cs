@@ -1,9 +1,6 @@
 #region Namespace
 
 using Galravia.API.Entity;
-using Galravia.API.Entity.Common;
-using Galravia.API.Entity.Master;
-using Galravia.API.Entity.Survey;
 using Galravia.API.Security;
 using Microsoft.Data.SqlClient;
 using System.Net.Http;
@@ -17,7 +14,6 @@ using Galravia.API.Entity.Admin;
 using System.Net.Http.Json;
 using Newtonsoft.Json;
 using Microsoft.Data.SqlClient.Server;
-using Galravia.API.Entity.Category;
 using Galravia.API.Common.Infrastucture;
 using System.Net.Sockets;
 using StackExchange.Redis;

@@ -7,7 +7,6 @@ using System.Threading.Tasks;
 using Galravia.API.DataHelper.DataHelper;
 using Galravia.API.Entity.Admin.Asset;
 using static System.Net.WebRequestMethods;
-using Galravia.API.Entity.Admin.Partner;
 using System.Net;
 
 namespace Galravia.API.DataAccessLayer.Admin.Asset

@@ -6,7 +6,6 @@ using Galravia.API.Entity.Admin.AssignmentManagement;
 using System.Data;
 using Newtonsoft.Json;
 using System.Linq;
-using Galravia.API.Entity.Admin.User;
 using Galravia.API.Entity.Admin.Shared;
 using Galravia.API.Entity.Admin.Report;
 using System.Threading.Tasks;

@@ -3,7 +3,6 @@ using System.Data;
 using System.Threading.Tasks;
 using Microsoft.Extensions.Configuration;
 using Galravia.API.DataHelper.DataHelper;
-using Galravia.API.Entity.Common;
 using Galravia.API.Entity.Admin.AuditLog;
 
 namespace Galravia.API.DataAccessLayer.Admin.AuditLog

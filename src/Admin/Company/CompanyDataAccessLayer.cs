@@ -6,7 +6,6 @@ using System.Linq;
 using System.Threading.Tasks;
 using Galravia.API.DataHelper.DataHelper;
 using Galravia.API.Entity.Admin.Company;
-using Galravia.API.Entity.Admin.User;
 using Galravia.API.Security;
 
 namespace Galravia.API.DataAccessLayer.Admin.Company

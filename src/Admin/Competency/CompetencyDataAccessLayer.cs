@@ -10,6 +10,8 @@ using Galravia.API.Entity.Admin.Competency;
 using Galravia.API.Entity.Admin.Shared;
 namespace Galravia.API.DataAccessLayer.Admin.Competency
 {
+    using DataHelper = Galravia.API.DataHelper.DataHelper;
+
     /// <summary>
     /// Each method creates its own MSSqlDBHelper from the injected configuration, so an instance
     /// carries no connection state of its own. The only mutable state is the public result field,

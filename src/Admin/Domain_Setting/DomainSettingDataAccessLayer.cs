@@ -5,7 +5,6 @@ using System.Linq;
 using System.Text;
 using Galravia.API.DataAccessLayer.Common;
 using Galravia.API.DataHelper.DataHelper;
-using Galravia.API.Entity.Admin.Content;
 using Galravia.API.Entity.Admin.Domain_Setting;
 using Galravia.API.Entity.Admin.Report;
 using Galravia.API.Security;

@@ -9,7 +9,6 @@ using Galravia.API.DataHelper.DataHelper;
 using Galravia.API.Entity.Admin.Elearn;
 using Galravia.API.Entity.Admin.Shared;
 using Galravia.API.DataAccessLayer.Common;
-using Galravia.API.Entity.Common;
 
 namespace Galravia.API.DataAccessLayer.Admin.Elearn
 {

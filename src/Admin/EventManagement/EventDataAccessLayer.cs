@@ -9,11 +9,11 @@ using Galravia.API.Entity.Admin.EventManagement;
 using Microsoft.Extensions.Configuration;
 using System.Net.Security;
 using System.Security.Cryptography.X509Certificates;
-using Galravia.API.Entity.Common.MasterDetails;
-using Galravia.API.Entity.Admin.ManageCourse;
 
 namespace Galravia.API.DataAccessLayer.Admin.EventManagement
 {
+    using DataHelper = Galravia.API.DataHelper.DataHelper;
+
     /// <summary>
     /// Each method builds a new MSSqlDBHelper from the configuration, so no connection or state is
     /// kept between calls.

@@ -2,14 +2,12 @@ using Microsoft.Extensions.Configuration;
 using Galravia.API.DataHelper.DataHelper;
 using Galravia.API.Entity.Admin.Feedback;
 using Galravia.API.Entity.Admin.Shared;
-using Galravia.API.Entity.ResponseModels;
 using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using System.Threading.Tasks;
 using Galravia.API.DataAccessLayer.Admin.Shared;
-using Galravia.API.Entity.Admin.Users;
 using System.Net.Security;
 using System.Security.Cryptography.X509Certificates;
 

@@ -3,10 +3,7 @@ using System.Security;
 using System.Web;
 using Galravia.API.DataHelper.DataHelper;
 using Galravia.API.Entity.Admin.Assessment;
-using Galravia.API.Entity.Admin.ContentMetadata;
-using Galravia.API.Entity.Admin.CreateUser;
 using Galravia.API.Entity.Admin.LearningPath;
-using Galravia.API.Entity.Admin.LMSSiteConfiguration;
 
 namespace Galravia.API.DataAccessLayer.Admin.LearningPath
 {

@@ -11,7 +11,6 @@ using Galravia.API.DataHelper.DataHelper;
 using System.Threading.Tasks;
 using System.Net.Http;
 using System.Net.Http.Headers;
-using Galravia.API.Entity.Admin.KnowledgeObject;
 using System.Web;
 
 namespace Galravia.API.DataAccessLayer.Admin.LearningPath

@@ -1,14 +1,13 @@
 using DocumentFormat.OpenXml.Wordprocessing;
 using Galravia.API.DataHelper.DataHelper;
-using Galravia.API.Entity.DAL.Admin.Course;
 using Galravia.API.Entity.Admin.LearningPath;
-using Galravia.API.Entity.Admin.User;
 using System.Data;
-using Galravia.API.Entity.Admin.Mandatory;
 using static Galravia.API.Entity.Admin.LearningPath.ClsLearingPath;
 
 namespace Galravia.API.DataAccessLayer.Admin.LearningPath
 {
+    using DataHelper = Galravia.API.DataHelper.DataHelper;
+
     public partial class LearningPathDataAccessLayer : IDisposable
     {
         /// <summary>

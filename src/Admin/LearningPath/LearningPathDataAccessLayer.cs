@@ -9,7 +9,6 @@ using Microsoft.Extensions.Configuration;
 using SQLHelper = Galravia.API.DataHelper.DataHelper.MSSqlDBHelper;
 using Galravia.API.DataHelper.DataHelper;
 using System.Linq;
-using Galravia.API.Entity.Common;
 using Galravia.API.Entity.Admin.LearningPath;
 using System.Net;
 using System.Threading.Tasks;

@@ -8,7 +8,6 @@ using System.Linq;
 using System.Threading.Tasks;
 using Galravia.API.DataHelper.DataHelper;
 using Galravia.API.Entity;
-using Galravia.API.Entity.Admin.Common;
 using Galravia.API.Entity.Admin.LearningPath;
 using Galravia.API.DataHelper.DataHelper;
 

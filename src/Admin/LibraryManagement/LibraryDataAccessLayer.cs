@@ -12,6 +12,8 @@ using Galravia.API.DataHelper.DataHelper;
 
 namespace Galravia.API.DataAccessLayer.Admin.LibraryManagement
 {
+    using DataHelper = Galravia.API.DataHelper.DataHelper;
+
     /// <summary>
     /// Each method builds its own MSSqlDBHelper from the injected configuration, so no connection
     /// or state is held between calls. Dispose therefore has nothing to release.

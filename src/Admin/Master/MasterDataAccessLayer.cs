@@ -3,7 +3,6 @@ using Galravia.API.Entity.Admin;
 using Galravia.API.Entity.Admin.Master;
 using Galravia.API.Entity.Admin.Report;
 using Galravia.API.Entity.Admin.Shared;
-using Galravia.API.Entity.Common;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.Extensions.Configuration;
 using System;
@@ -17,8 +16,6 @@ using DocumentFormat.OpenXml.Spreadsheet;
 using Microsoft.Web.Administration;
 using DocumentFormat.OpenXml.Office.CustomUI;
 using Galravia.API.DataAccessLayer.Common;
-using Galravia.API.Entity.Attendee.Learning;
-using Galravia.API.Entity.Attendee.Shared;
 using DocumentFormat.OpenXml.Wordprocessing;
 
 namespace Galravia.API.DataAccessLayer.Admin.Master

@@ -6,12 +6,8 @@ using System.Threading.Tasks;
 using Galravia.API.DataAccessLayer.Admin;
 using Galravia.API.DataAccessLayer.Admin.Domain_Setting;
 using Galravia.API.DataHelper.DataHelper;
-using Galravia.API.Entity.Admin.Comman;
-using Galravia.API.Entity.Admin.Domain;
 using Galravia.API.Entity.Admin.Domain_Setting;
 using Galravia.API.Entity.Admin.Report;
-using Galravia.API.Entity.Events.EmailTemplate;
-using Galravia.API.Entity.User;
 using Galravia.Communication.Models.Log;
 using Galravia.Communication.Services;
 

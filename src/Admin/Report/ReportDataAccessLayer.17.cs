@@ -13,7 +13,6 @@ using Galravia.API.DataHelper.DataHelper;
 using System.Data;
 using Newtonsoft.Json;
 using Galravia.API.Entity;
-using Galravia.API.Entity.Admin.Application;
 using Microsoft.Extensions.Logging;
 using Microsoft.IdentityModel.Tokens;
 using System.Text.Json.Nodes;

@@ -11,7 +11,6 @@ using Newtonsoft.Json.Linq;
 using Galravia.API.DataHelper.DataHelper;
 using Galravia.API.Entity.Admin.Report;
 using System.Text.RegularExpressions;
-using Galravia.API.Entity.Admin.Domain;
 using Galravia.API.DataAccessLayer.Admin.Domain_Setting;
 using Galravia.API.Entity.Admin.Domain_Setting;
 

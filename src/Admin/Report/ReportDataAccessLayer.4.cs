@@ -12,7 +12,6 @@ using ClosedXML.Excel;
 using iTextSharp.text;
 using Font = iTextSharp.text.Font;
 using System.Linq;
-using Galravia.API.Entity.Admin.User;
 
 namespace Galravia.API.DataAccessLayer.Admin.Report
 {

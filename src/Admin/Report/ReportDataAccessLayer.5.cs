@@ -11,21 +11,10 @@ using Galravia.API.DataAccessLayer.Common.Common_Email;
 using Galravia.API.DataHelper.DataHelper;
 using Galravia.API.DataHelper.DataHelperExtension;
 using Galravia.API.Entity;
-using Galravia.API.Entity.Admin.Audience;
-using Galravia.API.Entity.Admin.Cache;
 using Galravia.API.Entity.Admin.Domain_Setting;
-using Galravia.API.Entity.Admin.Extention;
-using Galravia.API.Entity.Admin.Language;
 using Galravia.API.Entity.Admin.Master;
 using Galravia.API.Entity.Admin.Report;
-using Galravia.API.Entity.Admin.Request.Common;
-using Galravia.API.Entity.Admin.User;
-using Galravia.API.Entity.Common;
-using Galravia.API.Entity.Common.Common_Email;
-using Galravia.API.Entity.Enum;
 using Galravia.API.Entity.Training;
-using Galravia.API.Entity.Training.Training_Calender;
-using Galravia.API.Entity.Training.Training_Inquiry;
 using Galravia.API.Security.Cryptography;
 
 namespace Galravia.API.DataAccessLayer.Admin.Report

@@ -7,15 +7,12 @@ using Galravia.API.DataAccessLayer.Admin.Bulk_Upload;
 using Galravia.API.DataAccessLayer.Admin.Domain_Setting;
 using Galravia.API.DataAccessLayer.Common;
 using Galravia.API.Entity;
-using Galravia.API.Entity.Admin.Document_Management;
-using Galravia.API.Entity.Admin.BulkUsers;
 using Galravia.API.Entity.Admin.Report;
 using Galravia.API.Globals;
 using Galravia.API.Globals.ComEnum;
 using Microsoft.AspNetCore.Http.Features;
 using Microsoft.Extensions.Configuration;
 using Newtonsoft.Json;
-using Galravia.API.Entity.Admin.Document_Library;
 using Galravia.API.Security;
 using Galravia.API.DataHelper.DataHelper;
 

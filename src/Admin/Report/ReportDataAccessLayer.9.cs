@@ -11,10 +11,6 @@ using Galravia.API.DataAccessLayer.Admin.Domain_Setting;
 using Galravia.API.DataHelper.DataHelper;
 using Galravia.API.Entity.Admin.Domain_Setting;
 using Galravia.API.Entity.Admin.Report;
-using Galravia.API.Entity.Admin.Store;
-using Galravia.API.Entity.Admin.Users;
-using Galravia.API.Entity.Common;
-using Galravia.API.Entity.Common.Users;
 using Galravia.Communication.Models;
 
 

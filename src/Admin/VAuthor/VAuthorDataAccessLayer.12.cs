@@ -6,7 +6,6 @@ using System.Threading.Tasks;
 using Microsoft.Extensions.Configuration;
 using Galravia.API.DataHelper;
 using Galravia.API.Entity.Admin.VAuthor;
-using Galravia.API.Entity.Admin.VAuthor.CourseSection;
 using Galravia.API.DataHelper.DataHelper;
 
 namespace Galravia.API.DataAccessLayer.Admin.VAuthor

@@ -4,12 +4,8 @@ using Galravia.API.DataHelper;
 using Galravia.API.Entity;
 using Galravia.API.Entity.Admin.Attribute;
 using Galravia.API.Entity.Admin.VAuthor;
-using Galravia.API.Entity.Admin.VAuthor.VForm;
-using Galravia.API.Entity.Admin.VAuthor.VForm.VFC;
-using Galravia.API.Entity.Admin.VAuthor.VForm.VFS;
 using Microsoft.Extensions.Configuration;
 using Newtonsoft.Json;
-using Galravia.API.Entity.Admin.Content.Common;
 
 
 namespace Galravia.API.DataAccessLayer.Admin.VAuthor

@@ -12,12 +12,8 @@ using Galravia.API.DataHelper.DataHelper;
 using Galravia.API.Entity;
 using Galravia.API.Entity.Admin.Assessment;
 using Galravia.API.Entity.Admin.Elearn;
-using Galravia.API.Entity.Admin.ELearning;
-using Galravia.API.Entity.Admin.Event;
 using Galravia.API.Entity.Admin.Shared;
 using Galravia.API.Entity.Admin.VAuthor;
-using Galravia.API.Entity.Admin.VAuthors;
-using Galravia.API.Entity.Admin.VEvent;
 using Galravia.API.Security;
 
 using Galravia.API.DataHelper.DataHelper;

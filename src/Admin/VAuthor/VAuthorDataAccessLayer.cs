@@ -14,10 +14,7 @@ using System.Net.Security;
 using Galravia.API.DataHelper.DataHelper;
 using Galravia.API.Entity;
 using Galravia.API.Entity.Admin.Attribute;
-using Galravia.API.Entity.Admin.Master.MSST;
-using Galravia.API.Entity.Admin.Template;
 using Galravia.API.Entity.Admin.VAuthor;
-using Galravia.API.Entity.Core;
 
 namespace Galravia.API.DataAccessLayer.Admin.VAuthor
 {

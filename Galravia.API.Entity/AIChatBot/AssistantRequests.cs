@@ -1,0 +1,6 @@
+namespace Galravia.API.Entity.AIChatBot
+{
+    public class AssistantRequests
+    {
+    }
+}

@@ -1,0 +1,10 @@
+namespace Galravia.API.Entity.Admin.AIChatBot
+{
+    public class adminclsAssistantKeyConfigAttachement
+    {
+        public string Attachment { get; set; }
+        public string DomainName { get; set; }
+        public long Ref_Assistant_Key_Config_Id { get; set; }
+        public long Ref_Domain_ID { get; set; }
+    }
+}

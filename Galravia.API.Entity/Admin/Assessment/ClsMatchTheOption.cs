@@ -1,0 +1,14 @@
+namespace Galravia.API.Entity.Admin.Assessment
+{
+    public class ClsMatchTheOption
+    {
+        public string option { get; set; }
+        public string optionFeedback { get; set; }
+        public string optionImage { get; set; }
+        public bool rightanswer { get; set; }
+        public string optionalternateText { get; set; }
+        public string alternateText { get; set; }
+        public bool IsAllowDownload { get; set; }
+        public string optionAttachName { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Galravia.API.Entity.Admin.Assessment
+{
+    public class ClsQuestionsList
+    {
+        public List<Question> questions { get; set; }
+    }
+}

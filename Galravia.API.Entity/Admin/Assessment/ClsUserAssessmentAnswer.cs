@@ -1,0 +1,7 @@
+namespace Galravia.API.Entity.Admin.Assessment
+{
+    public class ClsUserAssessmentAnswer
+    {
+        public long rightOptionId { get; set; }
+    }
+}

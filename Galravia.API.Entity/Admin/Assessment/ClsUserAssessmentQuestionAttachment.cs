@@ -1,0 +1,9 @@
+namespace Galravia.API.Entity.Admin.Assessment
+{
+    public class ClsUserAssessmentQuestionAttachment
+    {
+        public long qid { get; set; }
+        public string attachment { get; set; }
+        public string attachmentTitle { get; set; }
+    }
+}

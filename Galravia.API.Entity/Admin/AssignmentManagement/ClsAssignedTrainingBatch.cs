@@ -1,0 +1,7 @@
+namespace Galravia.API.Entity.Admin.AssignmentManagement
+{
+    public class ClsAssignedTrainingBatch
+    {
+        public List<ClsTrainingsAndUers> training { get; set; }
+    }
+}

@@ -1,0 +1,10 @@
+namespace Galravia.API.Entity.Admin.Attribute
+{
+    public class AttributeDataRequest
+    {
+        public long Ref_Domain_ID { get; set; }
+        public string UserCode { get; set; }
+        public string IsTest { get; set; }
+        public AttributeData objAttributeData { get; set; }
+    }
+}

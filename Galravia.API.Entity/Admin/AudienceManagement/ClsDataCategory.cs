@@ -1,0 +1,14 @@
+namespace Galravia.API.Entity.Admin.AudienceManagement
+{
+    public class ClsDataCategory
+    {
+        public long Ref_Domain_ID { get; set; }
+        public string DataCategoryCode { get; set; }
+        public string Identifier { get; set; }
+        public string Name { get; set; }
+        public string Description { get; set; }
+        public short EquivalentCount { get; set; }
+        public short ThresholdCount { get; set; }
+        public bool IsActive { get; set; }
+    }
+}

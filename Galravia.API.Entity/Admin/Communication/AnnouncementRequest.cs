@@ -1,0 +1,7 @@
+namespace Galravia.API.Entity.Admin.Communication
+{
+    public class AnnouncementRequest
+    {
+        public Announcement objAnnouncement { get; set; }
+    }
+}

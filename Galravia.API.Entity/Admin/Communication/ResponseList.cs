@@ -1,0 +1,6 @@
+namespace Galravia.API.Entity.Admin.Communication
+{
+    public class ResponseList<T>
+    {
+    }
+}

@@ -1,0 +1,8 @@
+namespace Galravia.API.Entity.Admin.Cost
+{
+    public class LISKUData
+    {
+        public long domainID { get; set; }
+        public string mappingCodes { get; set; }
+    }
+}

@@ -1,0 +1,6 @@
+namespace Galravia.API.Entity.Admin.DecisionTree
+{
+    public class IsEscalateButton
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Galravia.API.Entity.Admin.Domain_Setting
+{
+    public class ClsParentDomainLIObjectList
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace Galravia.API.Entity.Admin.FAQ
+{
+    public class ClsAdminResponseInfo
+    {
+        public string message { get; set; }
+    }
+}

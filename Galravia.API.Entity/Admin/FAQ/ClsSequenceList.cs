@@ -1,0 +1,7 @@
+namespace Galravia.API.Entity.Admin.FAQ
+{
+    public class ClsSequenceList
+    {
+        public List<ClsSequence> Sequence { get; set; }
+    }
+}

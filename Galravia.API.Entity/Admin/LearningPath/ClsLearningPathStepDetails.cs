@@ -1,0 +1,41 @@
+using Galravia.API.Entity.Assessment;
+
+namespace Galravia.API.Entity.Admin.LearningPath
+{
+    public class ClsLearningPathStepDetails
+    {
+        public int stepNo { get; set; }
+        public string step { get; set; }
+        public long topicID { get; set; }
+        public long objectID { get; set; }
+        public long trainigSessionID { get; set; }
+        public string condition { get; set; }
+        public string stepObjectCode { get; set; }
+        public long ref_Step_Id { get; set; }
+        public int totalStep { get; set; }
+        public string stepObjectVersionCode { get; set; }
+        public string stepWorkflowVersionCode { get; set; }
+        public bool isLinear { get; set; }
+        public bool isActive { get; set; }
+        public bool isMandatory { get; set; }
+        public bool isTemporaryLock { get; set; }
+        public bool aboveAllCompleted { get; set; }
+        public bool skip_If_Expire { get; set; }
+        public bool skip_If_Locked { get; set; }
+        public bool addSkipStepPercentage { get; set; }
+        public DateTime stepVisibleDate { get; set; }
+        public int stepVisibleAfterDays { get; set; }
+        public string stepVisibleCondition { get; set; }
+        public bool trainerStatusConsider { get; set; }
+        public string visibleTo { get; set; }
+        public string actionBy { get; set; }
+        public string stepNotStartedImage { get; set; }
+        public string stepInProgressImage { get; set; }
+        public string stepCompletedImage { get; set; }
+        public string assignObjectType { get; set; }
+        public long assignObjectID { get; set; }
+        public int sequence { get; set; }
+        public int rollups { get; set; }
+        public List<ClsAssessment> assessment { get; set; }
+    }
+}

@@ -1,0 +1,10 @@
+namespace Galravia.API.Entity.Admin.Master
+{
+    public class ClsActiveDeactiveCategories
+    {
+        public long domainID { get; set; }
+        public string categoryIDs { get; set; }
+        public string Action { get; set; }
+        public string response { get; set; }
+    }
+}

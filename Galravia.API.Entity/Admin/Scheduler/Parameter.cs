@@ -1,0 +1,10 @@
+using System;
+
+namespace Galravia.API.Entity.Admin.Scheduler
+{
+    public class Parameter
+    {
+        public Guid code { get; set; }
+        public string name { get; set; }
+    }
+}

@@ -1,0 +1,21 @@
+using System;
+using System.Collections.Generic;
+
+namespace Galravia.API.Entity.Admin.Scheduler
+{
+    public class SchedulerData
+    {
+        public Guid schedulerCode { get; set; }
+        public string identifier { get; set; }
+        public string name { get; set; }
+        public string description { get; set; }
+        public bool isActive { get; set; }
+        public Guid eventCode { get; set; }
+        public string frequency { get; set; }
+        public string schedules { get; set; }
+        public string audienceCodes { get; set; }
+        public string objectType { get; set; }
+        public string objectID { get; set; }
+        public List<SchedulerTemplate> schedulerTemplates { get; set; }
+    }
+}

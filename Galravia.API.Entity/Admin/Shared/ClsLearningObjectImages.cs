@@ -1,0 +1,11 @@
+namespace Galravia.API.Entity.Admin.Shared
+{
+    public class ClsLearningObjectImages
+    {
+        public string ObjectType { get; set; }
+        public string ObjectID { get; set; }
+        public string ImageUrl { get; set; }
+        public string ImagePixel { get; set; }
+        public long DomainID { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Galravia.API.Entity.Admin.Training
+{
+    public class ClsUserTrainingAttendanceList
+    {
+        public List<UserTrainingAttendance> UserTrainingAttendance { get; set; }
+    }
+}

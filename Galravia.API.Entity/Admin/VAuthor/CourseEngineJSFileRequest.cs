@@ -1,0 +1,8 @@
+namespace Galravia.API.Entity.Admin.VAuthor
+{
+    public class CourseEngineJSFileRequest
+    {
+        public string UserCode { get; set; }
+        public CourseEngineJSFile objCourseEngineJSFile { get; set; }
+    }
+}

@@ -1,0 +1,6 @@
+namespace Galravia.API.Entity.Admin.VAuthor
+{
+    public class CourseSubSectionPageList
+    {
+    }
+}

@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+
+namespace Galravia.API.Entity.Admin.WOM
+{
+    public class CustomerResponseInfo
+    {
+        public List<Customer> lstCustomer { get; set; }
+    }
+}

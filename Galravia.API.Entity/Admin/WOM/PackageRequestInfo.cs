@@ -1,0 +1,8 @@
+namespace Galravia.API.Entity.Admin.WOM
+{
+    public class PackageRequestInfo
+    {
+        public string selectedPackages { get; set; }
+        public string actionKey { get; set; }
+    }
+}

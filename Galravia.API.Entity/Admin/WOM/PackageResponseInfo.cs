@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+
+namespace Galravia.API.Entity.Admin.WOM
+{
+    public class PackageResponseInfo
+    {
+        public List<Package> lstPackage { get; set; }
+    }
+}

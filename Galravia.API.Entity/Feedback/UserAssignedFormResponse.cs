@@ -1,0 +1,10 @@
+using System.Collections.Generic;
+
+namespace Galravia.API.Entity.Feedback
+{
+    public class UserAssignedFormResponse
+    {
+        public List<clsUserAssignedFormMapping> objUserAssignedFormList { get; set; }
+        public clsFormType objFormType { get; set; }
+    }
+}

@@ -1,0 +1,11 @@
+namespace Galravia.API.Entity.Forum
+{
+    public class UserFlagModel
+    {
+        public long Ref_Post_Id { get; set; }
+        public string Action_Value { get; set; }
+        public long Ref_Domain_Id { get; set; }
+        public long CreatedBy { get; set; }
+        public string Flag { get; set; }
+    }
+}

@@ -1,0 +1,11 @@
+using System;
+
+namespace Galravia.API.Entity.Shared
+{
+    public class CompetencyRequestMeeting
+    {
+        public Guid Competency_Code { get; set; }
+        public string Competency_Name { get; set; }
+        public long Sequence { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Galravia.API.Entity.Shared
+{
+    public class IntergrationResponse
+    {
+        public string response { get; set; }
+    }
+}
