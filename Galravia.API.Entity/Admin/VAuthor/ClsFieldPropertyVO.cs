@@ -7,8 +7,8 @@ namespace Galravia.API.Entity.Admin.VAuthor
     {
         public Guid LayoutCode { get; set; }
         public Guid FormFieldVersionCode { get; set; }
-        public Guid JsonPropertyCode { get; set; }
-        public Guid JsonPropertyCode2 { get; set; }
+        public Guid? JsonPropertyCode { get; set; }
+        public Guid? JsonPropertyCode2 { get; set; }
         public Guid FormCreatorFieldCode { get; set; }
         public string FormCreatorFieldName { get; set; }
         public Guid? JsonFileCode { get; set; }

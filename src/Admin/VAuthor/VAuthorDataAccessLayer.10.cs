@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Threading.Tasks;
-using Galravia.API.DataHelper;
+using Galravia.API.DataHelper.DataHelper;
 using System.Linq;
 using Microsoft.Extensions.Configuration;
 using Galravia.API.Entity.Admin.VAuthor;

@@ -4,7 +4,6 @@ using Galravia.API.Entity.Admin.Attribute;
 using Galravia.API.Entity.Admin.VAuthor;
 using System.Data;
 using Galravia.API.DataHelper.DataHelper;
-using Galravia.API.Security.Encryption;
 using System.Linq;
 using Galravia.API.Entity.Admin;
 
@@ -539,6 +538,9 @@ namespace Galravia.API.DataAccessLayer.Admin.VAuthor
             }
         }
 
+        // Repeats GetCoursePages and GetCoursePagesWithFormData of .3.cs (the ones GetCourseSections calls) with the
+        // same signatures and other code; kept out of the build.
+#if VAUTHOR_REPEATED_COURSE_PAGES
         #region //-------------------------------------- Course Pages ----------------------------------------
 
         /// <summary>
@@ -647,6 +649,7 @@ namespace Galravia.API.DataAccessLayer.Admin.VAuthor
         }
 
         #endregion
+#endif
 
         #region //-------------------------------------- Dispose ----------------------------------------
         /// <summary>

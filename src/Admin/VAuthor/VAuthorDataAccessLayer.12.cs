@@ -72,7 +72,7 @@ namespace Galravia.API.DataAccessLayer.Admin.VAuthor
                     });
                     // The call is synchronous, so Task.Run moves it onto a pool thread; the
                     // request thread is freed while the query blocks that pool thread.
-                    DataTable objSetData = await Task.Run(() => this.objDataHelper.ReturnDataTable("USP_VAUTHOR_GET_SECTIONPAGE", dBParameterCollection));
+                    DataTable objSetData = await Task.Run(() => objDBHelper.ExecuteDataTable("USP_VAUTHOR_GET_SECTIONPAGE", dBParameterCollection, CommandType.StoredProcedure));
                     // A null table or zero rows leaves the empty list from the start, so callers
                     // get an empty list instead of null when nothing matches.
                     if (objSetData != null && objSetData.Rows.Count > 0)
@@ -144,7 +144,7 @@ namespace Galravia.API.DataAccessLayer.Admin.VAuthor
                 });
                 // Only course, domain and language are sent here, so every section page of the
                 // course comes back at once, not one section or page.
-                DataSet objSetData = await Task.Run(() => this.objDataHelper.ReturnDataSet("USP_VAUTHOR_GET_SECTIONPAGELAYOUTCONTENT", dBParameterCollection));
+                DataSet objSetData = await Task.Run(() => objDBHelper.ExecuteDataSet("USP_VAUTHOR_GET_SECTIONPAGELAYOUTCONTENT", dBParameterCollection, CommandType.StoredProcedure));
                 // When the data set is null all three lists stay empty and the loop below has
                 // nothing to do, so the result is an empty list.
                 if (objSetData != null)

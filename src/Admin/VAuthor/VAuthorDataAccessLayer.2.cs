@@ -3,7 +3,6 @@ using Galravia.API.DataHelper.DataHelper;
 using Galravia.API.Entity;
 using Galravia.API.Entity.Admin.VAuthor;
 using System.Data;
-using Galravia.API.DataAccessLayer.Admin.Graph;
 using System.Linq;
 using Newtonsoft.Json;
 using Galravia.API.Entity.Admin.Attribute;

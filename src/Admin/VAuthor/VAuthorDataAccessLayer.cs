@@ -1,11 +1,8 @@
 using DocumentFormat.OpenXml;
 using DocumentFormat.OpenXml.Presentation;
-using iTextSharp.text.pdf;
-using iTextSharp.tool.xml;
 using Microsoft.AspNetCore.Http;
 using Microsoft.Extensions.Configuration;
 using Microsoft.VisualBasic;
-using Org.BouncyCastle.Asn1.Ocsp;
 using System.Data;
 using System.IO.Compression;
 using System.Net;
