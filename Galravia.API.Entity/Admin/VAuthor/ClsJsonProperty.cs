@@ -6,7 +6,7 @@ namespace Galravia.API.Entity.Admin.VAuthor
         public Guid JsonPropertyCode { get; set; }
         public string JsonPropertyName { get; set; }
         public string PropertyDescription { get; set; }
-        public string DisplaySequence { get; set; }
-        public string DataTypeId { get; set; }
+        public int DisplaySequence { get; set; }
+        public int DataTypeId { get; set; }
     }
 }
