@@ -20,6 +20,13 @@ namespace Galravia.API.DataHelper.DataHelper
         {
         }
 
+        /// <summary>
+        /// The type is the one SqlClient infers from the value (string: String, long: Int64, bool: Boolean, ...).
+        /// </summary>
+        public DBParameter(string name, object value) : this(name, value, new Microsoft.Data.SqlClient.SqlParameter(name, value ?? DBNull.Value).DbType)
+        {
+        }
+
         public DBParameter(string name, object value, DbType type, ParameterDirection paramDirection)
         {
             Name = name;

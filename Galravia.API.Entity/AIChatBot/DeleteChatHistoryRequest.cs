@@ -2,11 +2,11 @@ namespace Galravia.API.Entity.AIChatBot
 {
     public class DeleteChatHistoryRequest
     {
-        public object sessionID { get; set; }
+        public string sessionID { get; set; }
         public long userid { get; set; }
         public long domain_id { get; set; }
-        public object ChatHistory_ID { get; set; }
+        public long? ChatHistory_ID { get; set; }
         public long Ref_Assistant_Key_Config_Id { get; set; }
-        public object deleteFlag { get; set; }
+        public string deleteFlag { get; set; }
     }
 }

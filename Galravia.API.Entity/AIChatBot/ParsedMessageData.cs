@@ -4,10 +4,10 @@ namespace Galravia.API.Entity.AIChatBot
     {
         public string Message { get; set; }
         public string SessionID { get; set; }
-        public string AssistantKeyConfigId { get; set; }
-        public string UserId { get; set; }
-        public string DomainId { get; set; }
-        public string hasAudioOutputs { get; set; }
+        public long AssistantKeyConfigId { get; set; }
+        public long UserId { get; set; }
+        public long DomainId { get; set; }
+        public bool hasAudioOutputs { get; set; }
         public string AssistantId { get; set; }
     }
 }

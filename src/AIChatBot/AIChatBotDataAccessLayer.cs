@@ -740,7 +740,7 @@ namespace Galravia.API.DataAccessLayer.AIChatBot
             using var client = new HttpClient();
             client.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", openaiApiKey);
 
-            var response = await client.PostAsync("https://api.openai.com/v1/threads", null);
+            var response = await client.PostAsync((configuration["OpenAIBaseUrl"] ?? "https://api.openai.com/v1") + "/threads", null);
             var responseContent = await response.Content.ReadAsStringAsync();
 
             // A failed request throws, and the response body is included in the message.
@@ -778,7 +778,7 @@ namespace Galravia.API.DataAccessLayer.AIChatBot
                 message = content
             });
 
-            var response = await client.PostAsync("https://assistant-service.example/api/Message/SendMessage", new StringContent(requestBody, Encoding.UTF8, "application/json"));
+            var response = await client.PostAsync((configuration["AssistantServiceUrl"] ?? "https://assistant-service.example") + "/api/Message/SendMessage", new StringContent(requestBody, Encoding.UTF8, "application/json"));
             var responseContent = await response.Content.ReadAsStringAsync();
 
             // A failure is returned as text starting with "❌ Failed:" and is not thrown, so

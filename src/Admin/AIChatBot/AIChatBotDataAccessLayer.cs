@@ -2,8 +2,6 @@ using Microsoft.Extensions.Configuration;
 using System.Data;
 using Galravia.API.DataHelper.DataHelper;
 using Galravia.API.Entity.Admin.AIChatBot;
-using System.Security.Cryptography.X509Certificates;
-using DocumentFormat.OpenXml.Spreadsheet;
 
 namespace Galravia.API.DataAccessLayer.Admin.AIChatBot
 {
