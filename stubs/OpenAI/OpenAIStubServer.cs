@@ -68,7 +68,8 @@ public sealed class OpenAIStubServer : IDisposable
         _app.MapPost("/threads/{threadId}/messages", AddMessage);
         _app.MapPost("/threads/{threadId}/runs", Run);
         _app.MapPost("/api/Message/SendMessage", SendMessage);
-        _app.StartAsync().GetAwaiter().GetResult();
+        try { _app.StartAsync().GetAwaiter().GetResult(); }
+        catch { (_app as IDisposable)?.Dispose(); _app = null; throw; }
         string address = _app.Services.GetRequiredService<IServer>().Features.Get<IServerAddressesFeature>().Addresses.First();
         Port = new Uri(address).Port;
     }
