@@ -12,6 +12,7 @@ using Microsoft.AspNetCore.Hosting.Server;
 using Microsoft.AspNetCore.Hosting.Server.Features;
 using Microsoft.AspNetCore.Http;
 using Microsoft.Extensions.DependencyInjection;
+using Microsoft.Extensions.Hosting;
 using Microsoft.Extensions.Logging;
 
 namespace OpenAIStub;
@@ -60,6 +61,7 @@ public sealed class OpenAIStubServer : IDisposable
         if (_app != null) return;
         var builder = WebApplication.CreateSlimBuilder();
         builder.Logging.ClearProviders();
+        builder.Services.AddSingleton<IHostLifetime, NoSignals>();
         builder.WebHost.UseKestrel(o => o.Listen(IPAddress.Loopback, _requestedPort));
         _app = builder.Build();
         _app.Use(Normalize);
@@ -169,9 +171,9 @@ public sealed class OpenAIStubServer : IDisposable
     }
 
     /// <summary>The assistant service: the message joins the session's thread and the reply comes back at once.</summary>
-    async Task<IResult> SendMessage(HttpContext context)
+    async Task<IResult> SendMessage(HttpRequest request)
     {
-        JsonNode body = await ReadJson(context);
+        JsonNode body = await ReadJson(request.HttpContext);
         string sessionId = body?["sessionId"]?.ToString();
         string message = body?["message"]?.ToString();
         if (string.IsNullOrEmpty(message)) return Error(400, "'message' is required.");
@@ -223,4 +225,11 @@ public sealed class OpenAIStubServer : IDisposable
     static string NewId(string prefix) => prefix + "_" + Guid.NewGuid().ToString("N")[..24];
 
     static long Now() => DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+}
+
+/// <summary>Leaves Ctrl+C and SIGTERM to the process (the program, or the tests' host), not to this server.</summary>
+sealed class NoSignals : IHostLifetime
+{
+    public Task WaitForStartAsync(CancellationToken cancellationToken) => Task.CompletedTask;
+    public Task StopAsync(CancellationToken cancellationToken) => Task.CompletedTask;
 }
