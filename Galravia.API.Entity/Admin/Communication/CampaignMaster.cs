@@ -10,7 +10,7 @@ namespace Galravia.API.Entity.Admin.Communication
         public string Description { get; set; }
         public long ThreadCount { get; set; }
         public DateTime StartDate { get; set; }
-        public DateTime EndDate { get; set; }
+        public DateTime? EndDate { get; set; }
         public bool IsProcess { get; set; }
         public long ThreadID { get; set; }
         public long Priority { get; set; }

@@ -9,8 +9,8 @@ namespace Galravia.API.Entity.Admin.Communication
         public int NoOfDays { get; set; }
         public int Priority { get; set; }
         public long ThreadCount { get; set; }
-        public string Audiene_Code { get; set; }
-        public string Event_Code { get; set; }
-        public string Template_Code { get; set; }
+        public string[] Audiene_Code { get; set; }
+        public string[] Event_Code { get; set; }
+        public string[] Template_Code { get; set; }
     }
 }

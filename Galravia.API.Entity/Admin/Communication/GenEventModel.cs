@@ -11,7 +11,7 @@ namespace Galravia.API.Entity.Admin.Communication
         public string description { get; set; }
         public string identifier { get; set; }
         public string moduleCode { get; set; }
-        public string priority { get; set; }
+        public int priority { get; set; }
         public bool IsAvailableForUnsubscribe { get; set; }
         public string extras { get; set; }
         public bool isActive { get; set; }

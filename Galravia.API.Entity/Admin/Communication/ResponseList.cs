@@ -1,6 +1,6 @@
 namespace Galravia.API.Entity.Admin.Communication
 {
-    public class ResponseList<T>
+    public class ResponseList<T> : List<T>
     {
     }
 }

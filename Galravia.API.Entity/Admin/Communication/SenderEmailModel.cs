@@ -8,7 +8,7 @@ namespace Galravia.API.Entity.Admin.Communication
         public string name { get; set; }
         public string description { get; set; }
         public string email { get; set; }
-        public long refDomainID { get; set; }
+        public long? refDomainID { get; set; }
         public string domainName { get; set; }
         public string password { get; set; }
         public string identifier { get; set; }

@@ -6,7 +6,7 @@ namespace Galravia.API.Entity.Admin.Communication
     {
         public long refUserID { get; set; }
         public string signatureCode { get; set; }
-        public long refDomainID { get; set; }
+        public long? refDomainID { get; set; }
         public string identifier { get; set; }
         public string name { get; set; }
         public string description { get; set; }

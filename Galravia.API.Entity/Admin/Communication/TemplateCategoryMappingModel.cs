@@ -3,7 +3,7 @@ namespace Galravia.API.Entity.Admin.Communication
     public class TemplateCategoryMappingModel
     {
         public long refUserID { get; set; }
-        public long refDomainID { get; set; }
+        public long? refDomainID { get; set; }
         public string templatesCategoryMappingCode { get; set; }
         public string templateIdentifier { get; set; }
         public string categoryCode { get; set; }

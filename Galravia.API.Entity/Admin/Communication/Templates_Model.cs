@@ -8,7 +8,7 @@ namespace Galravia.API.Entity.Admin.Communication
         public string template_Keys_Codes { get; set; }
         public string attachment_Keys_Codes { get; set; }
         public string mode_Code { get; set; }
-        public Guid templateCode { get; set; }
+        public Guid? templateCode { get; set; }
         public string identifier { get; set; }
         public string to { get; set; }
         public string cc { get; set; }
@@ -18,8 +18,8 @@ namespace Galravia.API.Entity.Admin.Communication
         public string static_Attachment { get; set; }
         public string language_ID { get; set; }
         public string body { get; set; }
-        public bool active_Flag { get; set; }
-        public bool isGlobal { get; set; }
+        public bool? active_Flag { get; set; }
+        public bool? isGlobal { get; set; }
         public bool? isAttachmentAvailable { get; set; }
         public long refDomainID { get; set; }
         public string flag { get; set; }

@@ -6,7 +6,6 @@ using System.Threading.Tasks;
 using Microsoft.Extensions.Configuration;
 using Galravia.API.DataHelper.DataHelper;
 using Galravia.API.Entity.Admin.Communication;
-using Galravia.Communication.Services;
 using Version = Galravia.API.Entity.Admin.Communication.Version;
 
 namespace Galravia.API.DataAccessLayer.Admin.Communication
