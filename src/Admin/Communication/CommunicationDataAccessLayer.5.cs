@@ -356,7 +356,7 @@ namespace Galravia.API.DataAccessLayer.Admin.Communication
                 DBParameterCollection ObJParameterCOl = new DBParameterCollection();
 
                 DBParameter ObjParameter;
-                ObjParameter = new DBParameter("@Module_Code", moduleCode, DbType.String, ParameterDirection.Input);
+                ObjParameter = new DBParameter("@Module_Code", moduleCode?.ToString(), DbType.String, ParameterDirection.Input);
                 ObJParameterCOl.Add(ObjParameter);
 
                 ObjParameter = new DBParameter("@Ref_Domain_ID ", Ref_Domain_ID, DbType.Int64, ParameterDirection.Input);
