@@ -20,12 +20,12 @@ namespace Galravia.API.DataHelper.DataHelper
         {
         }
 
-        public DBParameter(string name, object value, DbType type, ParameterDirection paramDirection)
+        public DBParameter(string name, object value, DbType type, ParameterDirection direction)
         {
             Name = name;
             Value = value;
             Type = type;
-            ParamDirection = paramDirection;
+            ParamDirection = direction;
         }
     }
 
