@@ -1153,7 +1153,7 @@ namespace Galravia.API.DataAccessLayer.Communication
                         }
                     }
 
-                    officialAddress.To = string.Join(",", [string.Join(",", toEmail), string.Join(",", toEmailP)]);
+                    officialAddress.To = string.Join(",", toEmail.Concat(toEmailP));
                 }
 
                 if (!string.IsNullOrWhiteSpace(cc))
@@ -1199,7 +1199,7 @@ namespace Galravia.API.DataAccessLayer.Communication
                         }
                     }
 
-                    officialAddress.CC = string.Join(",", [string.Join(",", ccEmail), string.Join(",", ccEmailP)]);
+                    officialAddress.CC = string.Join(",", ccEmail.Concat(ccEmailP));
                 }
 
                 if (!string.IsNullOrWhiteSpace(bcc))
@@ -1244,7 +1244,7 @@ namespace Galravia.API.DataAccessLayer.Communication
                         }
                     }
 
-                    officialAddress.BCC = string.Join(",", [string.Join(",", bccEmail), string.Join(",", bccEmailP)]);
+                    officialAddress.BCC = string.Join(",", bccEmail.Concat(bccEmailP));
                 }
 
                 recipient.officialAddress = officialAddress;
@@ -1580,7 +1580,7 @@ namespace Galravia.API.DataAccessLayer.Communication
                                     // The template is stored even when no block was found (the
                                     // value is then null), so the row loop below can look up every
                                     // table number from 1 to rowCount.
-                                    localTableBodies.Add(i, localTableBody);
+                                    localTableBodies[i] = localTableBody;
                                 }
                             }
 
