@@ -29,6 +29,7 @@ internal static class Program
         var stop = new ManualResetEventSlim();
         Console.CancelKeyPress += (_, e) => { e.Cancel = true; stop.Set(); };
         AppDomain.CurrentDomain.ProcessExit += (_, _) => stop.Set();
+        server.Stopping.Register(stop.Set);
         stop.Wait();
         return 0;
     }

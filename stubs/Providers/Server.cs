@@ -69,6 +69,9 @@ public sealed class ProvidersStubServer : IDisposable
     public string HttpUrl { get; private set; }
     public int SmtpPort { get; private set; }
 
+    /// <summary>Cancelled when the listener is asked to stop (Ctrl+C, SIGTERM).</summary>
+    public CancellationToken Stopping => _http.Lifetime.ApplicationStopping;
+
     public IReadOnlyList<ProviderRequest> Requests { get { lock (_requests) return _requests.ToArray(); } }
     public IReadOnlyList<SmtpMessage> Messages { get { lock (_messages) return _messages.ToArray(); } }
 

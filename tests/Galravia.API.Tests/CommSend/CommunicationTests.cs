@@ -220,7 +220,7 @@ namespace Galravia.API.Tests.CommSend
         }
 
         [Fact]
-        public async Task TheRouteAnswersPendingDirectEvents()
+        public async Task TheRouteAnswersPendingDirectEventsAndSends()
         {
             PendingEvent();
             Db.ClearCalls();
@@ -229,6 +229,13 @@ namespace Galravia.API.Tests.CommSend
             var events = JArray.Parse(await response.Content.ReadAsStringAsync());
             Assert.Equal(("EV_WELCOME", "ann@x.test"), ((string)events[0]["EventIdentifier"], (string)events[0]["To"]));
             Assert.Equal(42L, Sent("Communication.USP_GetDirectEventsForUser")["@UserID"]);
+
+            Provider("SendGrid", Providers.HttpUrl + "/v3/mail/send");
+            response = await Route().PostAsync("/api/Communication/CommunicationDataAccessLayer/Send", new StringContent("{\"queueItem\":[{\"APIDetails_Code\":\"" + ApiCode
+                + "\",\"From\":\"noreply@galravia.test\",\"To\":\"ann@x.test\",\"Subject\":\"Hi\",\"Body\":\"Hello\",\"EncryptionKey\":\"k\",\"EmailStrategy\":\"Default Recipients\"}]}", Encoding.UTF8, "application/json"));
+            Assert.True(response.IsSuccessStatusCode);
+            Assert.Equal("ann@x.test", Assert.Single(Providers.Requests).Json.GetProperty("personalizations")[0].GetProperty("to")[0].GetProperty("email").GetString());
+            Assert.Equal("Hello", Assert.Single(Logs())["@Body"]);
         }
     }
 }
