@@ -38,6 +38,8 @@ namespace Galravia.API.DataHelper.DataHelper
             return ds.Tables.Count > 0 ? ds.Tables[0] : new DataTable();
         }
 
+        public DataTable ExecuteDataTable(string commandText) => ExecuteDataTable(commandText, CommandType.StoredProcedure);
+
         public DataTable ExecuteDataTable(string commandText, CommandType commandType) => ExecuteDataTable(commandText, new DBParameterCollection(), commandType);
 
         public DataTable ExecuteDataTable(string commandText, DBParameter parameter, CommandType commandType) => ExecuteDataTable(commandText, new DBParameterCollection { parameter }, commandType);

@@ -2,14 +2,6 @@ namespace Galravia.API.Entity.Admin.AssignmentManagement
 {
     public class ClsLibraryReportFilters : Galravia.API.Entity.Admin.Report.ClsCommonReportFilters
     {
-        public string ReportName { get; set; }
-        public string procName { get; set; }
-        public string executeProcess { get; set; }
-        public string ReportFilters { get; set; }
-        public long DomainID { get; set; }
-        public string SearchBy { get; set; }
-        public string SearchValue { get; set; }
-        public string MasterDataIDs { get; set; }
         public string UserFieldCode { get; set; }
         public string UserFieldValue { get; set; }
         public string AudienceIDs { get; set; }
@@ -31,7 +23,6 @@ namespace Galravia.API.Entity.Admin.AssignmentManagement
         public int ViewOfDownloadTo { get; set; }
         public int RatingCountRangeFrom { get; set; }
         public int RatingCountRangeTo { get; set; }
-        public string ReportType { get; set; }
         public string AssignedBy { get; set; }
     }
 }

@@ -10,9 +10,9 @@ namespace Galravia.API.Entity.Admin.Domain_Setting
         public string packageType { get; set; }
         public string description { get; set; }
         public string packageThumbnail { get; set; }
-        public string totalCost { get; set; }
-        public string maxDiscountInAmount { get; set; }
-        public short validityInDays { get; set; }
+        public decimal totalCost { get; set; }
+        public decimal maxDiscountInAmount { get; set; }
+        public int validityInDays { get; set; }
         public bool active_Flag { get; set; }
         public int assignmentCount { get; set; }
         public List<ClsDomainPackageModuleList> packageModule { get; set; }

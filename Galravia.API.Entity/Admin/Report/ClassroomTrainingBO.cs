@@ -2,14 +2,6 @@ namespace Galravia.API.Entity.Admin.Report
 {
     public class ClassroomTrainingBO : ClsCommonReportFilters
     {
-        public string ReportName { get; set; }
-        public string procName { get; set; }
-        public string executeProcess { get; set; }
-        public string ReportFilters { get; set; }
-        public long DomainID { get; set; }
-        public string SearchBy { get; set; }
-        public string SearchValue { get; set; }
-        public string MasterDataIDs { get; set; }
         public string TrainingIDs { get; set; }
         public string LanguageIDs { get; set; }
         public string BatchIds { get; set; }
@@ -32,7 +24,6 @@ namespace Galravia.API.Entity.Admin.Report
         public string TrainingAcceptanceStatus { get; set; }
         public string ModeOfAttendance { get; set; }
         public string ReportBasedOn { get; set; }
-        public string ReportType { get; set; }
         public string AssignedBy { get; set; }
     }
 }

@@ -2,14 +2,6 @@ namespace Galravia.API.Entity.Admin.Report
 {
     public class ClsAssignmentFilters : ClsCommonReportFilters
     {
-        public string ReportName { get; set; }
-        public string procName { get; set; }
-        public long DomainID { get; set; }
-        public string executeProcess { get; set; }
-        public string ReportFilters { get; set; }
-        public string SearchBy { get; set; }
-        public string SearchValue { get; set; }
-        public string MasterDataIDs { get; set; }
         public string UserFieldCode { get; set; }
         public string UserFieldValue { get; set; }
         public string AudienceIDs { get; set; }
@@ -40,7 +32,6 @@ namespace Galravia.API.Entity.Admin.Report
         public string NumberofAttemptsFrom { get; set; }
         public string NumberofAttemptsTo { get; set; }
         public string UserAssignmentStatus { get; set; }
-        public string ReportType { get; set; }
         public string AssignedBy { get; set; }
     }
 }

@@ -2,12 +2,6 @@ namespace Galravia.API.Entity.Admin.Report
 {
     public class ClsAuditLogReportFilters : ClsCommonReportFilters
     {
-        public string executeProcess { get; set; }
-        public string ReportFilters { get; set; }
-        public long DomainID { get; set; }
-        public string SearchBy { get; set; }
-        public string SearchValue { get; set; }
-        public string MasterDataIDs { get; set; }
         public string AudienceIDs { get; set; }
         public string ObjectType { get; set; }
         public string ObjectIDs { get; set; }
@@ -15,9 +9,6 @@ namespace Galravia.API.Entity.Admin.Report
         public string ActionType { get; set; }
         public string LogType { get; set; }
         public string LogDateRange { get; set; }
-        public string ReportName { get; set; }
-        public string ReportType { get; set; }
         public string ServerName { get; set; }
-        public string procName { get; set; }
     }
 }

@@ -2,14 +2,6 @@ namespace Galravia.API.Entity.Admin.Report
 {
     public class ClsElearnFilters : ClsCommonReportFilters
     {
-        public string ReportName { get; set; }
-        public string procName { get; set; }
-        public string executeProcess { get; set; }
-        public string ReportFilters { get; set; }
-        public long DomainID { get; set; }
-        public string SearchBy { get; set; }
-        public string SearchValue { get; set; }
-        public string MasterDataIDs { get; set; }
         public string AudienceIDs { get; set; }
         public string TopicIDs { get; set; }
         public string CategoryIDs { get; set; }
@@ -51,7 +43,6 @@ namespace Galravia.API.Entity.Admin.Report
         public string AttemptsTo { get; set; }
         public string AssignedUsersFrom { get; set; }
         public string AssignedUsersTo { get; set; }
-        public string ReportType { get; set; }
         public string ReportBasedOn { get; set; }
         public string AssignedBy { get; set; }
         public string AuthorIDs { get; set; }

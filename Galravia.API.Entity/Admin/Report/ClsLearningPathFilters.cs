@@ -2,10 +2,6 @@ namespace Galravia.API.Entity.Admin.Report
 {
     public class ClsLearningPathFilters : ClsCommonReportFilters
     {
-        public long DomainID { get; set; }
-        public string SearchBy { get; set; }
-        public string SearchValue { get; set; }
-        public string MasterDataIDs { get; set; }
         public string AudienceIDs { get; set; }
         public string LearningPathIDs { get; set; }
         public string Level { get; set; }
@@ -31,14 +27,9 @@ namespace Galravia.API.Entity.Admin.Report
         public string Catalouge { get; set; }
         public string Certificate { get; set; }
         public string IsMandatory { get; set; }
-        public string ReportName { get; set; }
         public string AssignedBy { get; set; }
         public string PathIDs { get; set; }
-        public string executeProcess { get; set; }
-        public string procName { get; set; }
-        public string ReportFilters { get; set; }
         public string ReportBasedOn { get; set; }
-        public string ReportType { get; set; }
         public string CouponCode { get; set; }
     }
 }

@@ -2,13 +2,6 @@ namespace Galravia.API.Entity.Admin.Report
 {
     public class ClsLoginReportFilters : ClsCommonReportFilters
     {
-        public string executeProcess { get; set; }
-        public string procName { get; set; }
-        public string ReportFilters { get; set; }
-        public long DomainID { get; set; }
-        public string SearchBy { get; set; }
-        public string SearchValue { get; set; }
-        public string MasterDataIDs { get; set; }
         public string UserFieldCode { get; set; }
         public string UserFieldValue { get; set; }
         public string AudienceIDs { get; set; }
@@ -23,6 +16,5 @@ namespace Galravia.API.Entity.Admin.Report
         public int DaysTo { get; set; }
         public string LoginStatus { get; set; }
         public string Browser { get; set; }
-        public string ReportType { get; set; }
     }
 }

@@ -2,11 +2,6 @@ namespace Galravia.API.Entity.Admin.Report
 {
     public class ClsSPOCReviewReminderFilters : ClsCommonReportFilters
     {
-        public string executeProcess { get; set; }
-        public string ReportName { get; set; }
-        public string procName { get; set; }
-        public string ReportFilters { get; set; }
-        public long DomainID { get; set; }
         public string CategoryIDs { get; set; }
         public string TrainingIDs { get; set; }
         public string TopicIDs { get; set; }
@@ -21,6 +16,5 @@ namespace Galravia.API.Entity.Admin.Report
         public string MailSendDate { get; set; }
         public string UserUpdateDate { get; set; }
         public string IsReviewResolved { get; set; }
-        public string MasterDataIDs { get; set; }
     }
 }

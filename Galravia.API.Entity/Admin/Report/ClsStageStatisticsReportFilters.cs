@@ -2,15 +2,7 @@ namespace Galravia.API.Entity.Admin.Report
 {
     public class ClsStageStatisticsReportFilters : ClsCommonReportFilters
     {
-        public string executeProcess { get; set; }
-        public string procName { get; set; }
-        public string ReportFilters { get; set; }
-        public long DomainID { get; set; }
-        public string SearchBy { get; set; }
-        public string SearchValue { get; set; }
-        public string MasterDataIDs { get; set; }
         public string ColumnMasterName { get; set; }
         public string RowMasterName { get; set; }
-        public string ReportType { get; set; }
     }
 }

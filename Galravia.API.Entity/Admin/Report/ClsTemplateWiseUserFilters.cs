@@ -2,16 +2,7 @@ namespace Galravia.API.Entity.Admin.Report
 {
     public class ClsTemplateWiseUserFilters : ClsCommonReportFilters
     {
-        public string executeProcess { get; set; }
-        public string procName { get; set; }
-        public string ReportFilters { get; set; }
-        public long DomainID { get; set; }
         public string AudienceIDs { get; set; }
-        public string MasterDataIDs { get; set; }
-        public string ReportName { get; set; }
-        public string ReportType { get; set; }
-        public string SearchBy { get; set; }
-        public string SearchValue { get; set; }
         public string UserFieldCode { get; set; }
         public string ReportBasedOn { get; set; }
         public string SendDateTime { get; set; }

@@ -2,15 +2,7 @@ namespace Galravia.API.Entity.Admin.Report
 {
     public class ClsUserActivitiesReportFilters : ClsCommonReportFilters
     {
-        public string executeProcess { get; set; }
-        public string procName { get; set; }
-        public string ReportFilters { get; set; }
-        public long DomainID { get; set; }
-        public string SearchBy { get; set; }
-        public string SearchValue { get; set; }
-        public string MasterDataIDs { get; set; }
         public string AudienceIDs { get; set; }
-        public string ReportType { get; set; }
         public string UserFieldCode { get; set; }
         public string UserFieldValue { get; set; }
         public string FormIDs { get; set; }
@@ -19,7 +11,6 @@ namespace Galravia.API.Entity.Admin.Report
         public string PageSessionsStartDateTime { get; set; }
         public string SessionStartDateTime { get; set; }
         public string SessionEndDateTime { get; set; }
-        public string ReportName { get; set; }
         public string Activity { get; set; }
     }
 }

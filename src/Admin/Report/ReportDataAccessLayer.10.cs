@@ -8,8 +8,6 @@ using Galravia.API.DataAccessLayer.Admin.Domain_Setting;
 using Galravia.API.DataHelper.DataHelper;
 using Galravia.API.Entity.Admin.Domain_Setting;
 using Galravia.API.Entity.Admin.Report;
-using Galravia.Communication.Models.Log;
-using Galravia.Communication.Services;
 
 namespace Galravia.API.DataAccessLayer.Admin.Report
 {

@@ -2,19 +2,12 @@ using System;
 using System.Data;
 using System.IO.Compression;
 using System.Threading.Tasks;
-using Amazon;
-using Amazon.S3;
 using ClosedXML.Excel;
 using DocumentFormat.OpenXml.EMMA;
-using iTextSharp.text;
-using iTextSharp.text.pdf;
 using Microsoft.Extensions.Configuration;
 using Newtonsoft.Json;
 using Galravia.API.DataHelper.DataHelper;
 using Galravia.API.Entity.Admin.Report;
-using Galravia.Communication.Models;
-using Galravia.Communication.Services;
-using Workflow;
 
 namespace Galravia.API.DataAccessLayer.Admin.Report
 {

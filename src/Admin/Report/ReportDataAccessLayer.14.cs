@@ -2,7 +2,6 @@ using Galravia.API.Entity.Admin.Report;
 using Galravia.API.Entity.Admin.Master;
 using Microsoft.Extensions.Configuration;
 using System.Data;
-using Galravia.API.DataAccessLayer.Admin.ApproveSetting;
 using Galravia.API.DataHelper.DataHelper;
 using Galravia.API.DataAccessLayer.Admin.Domain_Setting;
 using Galravia.API.Entity.Admin.Domain_Setting;

@@ -2,13 +2,11 @@ using System;
 using Galravia.API.Entity;
 using Galravia.API.DataHelper;
 using Newtonsoft.Json;
-using static Galravia.API.DataHelper.Common.CommonDataContext;
 using System.Data;
 using Microsoft.Extensions.Configuration;
 using System.Threading.Tasks;
 using System.Net.Http;
 using Galravia.API.Security;
-using static Galravia.API.Services.Helpers.Common.CryptoEngine;
 using Galravia.API.Entity.Admin.Report;
 
 namespace Galravia.API.DataAccessLayer.Admin.Report

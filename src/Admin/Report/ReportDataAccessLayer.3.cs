@@ -3,17 +3,13 @@ using System.Data;
 using System.Linq;
 using System.Threading.Tasks;
 using Galravia.API.DataHelper.DataHelper;
-using Galravia.API.DataHelper.AppCommon;
 using Galravia.API.Entity.Admin;
 using Microsoft.Extensions.Configuration;
 using Newtonsoft.Json;
 using Microsoft.VisualBasic;
-using static Galravia.API.DataHelper.DataHelper.AWSHelper;
 using System.Net.Http;
 using System.Text.RegularExpressions;
 using Galravia.API.Entity.Admin.Report;
-using Galravia.API.DataAccessLayer.Admin.Masterdata;
-using Galravia.API.DataAccessLayer.Admin.UserProfile;
 using Galravia.API.Entity.Admin.AssignmentManagement;
 using System.Text.Json;
 
@@ -24,7 +20,6 @@ namespace Galravia.API.DataAccessLayer.Admin.Report
     /// </summary> 
     public partial class ReportDataAccessLayer : IDisposable
     {
-        private IConfiguration _configuration;
 
         public async Task<string> GetLearningPathReports(string UserCode, ClsLearningPathFilters ObjReportFilters)
         {

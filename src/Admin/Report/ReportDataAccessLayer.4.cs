@@ -3,14 +3,10 @@ using System.Collections.Generic;
 using System.Data;
 using System.Threading.Tasks;
 using Galravia.API.DataHelper.DataHelper;
-using Galravia.API.DataHelper.Helpers;
 using Galravia.API.Entity.Admin.Report;
 using Microsoft.Extensions.Configuration;
 using System.Collections;
-using iTextSharp.text.pdf;
 using ClosedXML.Excel;
-using iTextSharp.text;
-using Font = iTextSharp.text.Font;
 using System.Linq;
 
 namespace Galravia.API.DataAccessLayer.Admin.Report

@@ -7,15 +7,12 @@ using System.Data;
 using System.Threading.Tasks;
 using Galravia.API.DataAccessLayer.Admin.Domain_Setting;
 using Galravia.API.DataAccessLayer.Common;
-using Galravia.API.DataAccessLayer.Common.Common_Email;
 using Galravia.API.DataHelper.DataHelper;
-using Galravia.API.DataHelper.DataHelperExtension;
 using Galravia.API.Entity;
 using Galravia.API.Entity.Admin.Domain_Setting;
 using Galravia.API.Entity.Admin.Master;
 using Galravia.API.Entity.Admin.Report;
 using Galravia.API.Entity.Training;
-using Galravia.API.Security.Cryptography;
 
 namespace Galravia.API.DataAccessLayer.Admin.Report
 {

@@ -11,7 +11,6 @@ using Galravia.API.DataAccessLayer.Admin.Domain_Setting;
 using Galravia.API.DataHelper.DataHelper;
 using Galravia.API.Entity.Admin.Domain_Setting;
 using Galravia.API.Entity.Admin.Report;
-using Galravia.Communication.Models;
 
 
 namespace Galravia.API.DataAccessLayer.Admin.Report

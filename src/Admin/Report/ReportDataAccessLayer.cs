@@ -440,5 +440,9 @@ namespace Galravia.API.DataAccessLayer.Admin.Report
                 throw ex;
             }
         }
+
+        public void Dispose()
+        {
+        }
     }
 }
