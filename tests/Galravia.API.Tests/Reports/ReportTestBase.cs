@@ -65,10 +65,11 @@ namespace Galravia.API.Tests.Reports
             Assert.Equal(("Safety", "Asha"), ((string)row["Course"], (string)row["User_Name"]));
         }
 
-        /// <summary>Runs an inline report whose procedure answers with the given sets; checks the domain sent.</summary>
+        /// <summary>Runs an inline report whose procedure answers with the given sets, earlier calls forgotten; checks the domain sent.</summary>
         protected static async Task<string> Run(string procedure, Func<Task<string>> report, params StubResultSet[] sets)
         {
             Set(procedure, sets);
+            Db.ClearCalls();
             string result = await report();
             Assert.Equal(Domain, Sent(procedure)["@Ref_Domain_ID"]);
             return result;
