@@ -8,7 +8,7 @@ namespace Galravia.API.Entity.Admin.Competency
         public string Proficiency_Name { get; set; }
         public string Alias_Name { get; set; }
         public string Proficiency_Description { get; set; }
-        public long Sequence { get; set; }
+        public long? Sequence { get; set; }
         public bool Is_Active { get; set; }
         public string User_Name { get; set; }
         public Guid Proficiency_Code { get; set; }

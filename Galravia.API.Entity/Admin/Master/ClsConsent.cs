@@ -8,7 +8,7 @@ namespace Galravia.API.Entity.Admin.Master
         public long Ref_Consent_ID { get; set; }
         public string ConsentFor { get; set; }
         public bool RequireToUseSite { get; set; }
-        public long IsActive { get; set; }
+        public bool IsActive { get; set; }
         public string LastVersionDate { get; set; }
         public List<ClsConsentVersion> Versions { get; set; }
     }

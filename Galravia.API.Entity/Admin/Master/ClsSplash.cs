@@ -15,7 +15,7 @@ namespace Galravia.API.Entity.Admin.Master
         public bool fullScreen { get; set; }
         public bool isSplashMandatory { get; set; }
         public bool IsConfete { get; set; }
-        public short PPRTime { get; set; }
+        public int PPRTime { get; set; }
         public long domain_ID { get; set; }
     }
 }

@@ -13,7 +13,6 @@ using System.Security.Cryptography.X509Certificates;
 using System.Threading.Tasks;
 using StackExchange.Redis;
 using DocumentFormat.OpenXml.Spreadsheet;
-using Microsoft.Web.Administration;
 using DocumentFormat.OpenXml.Office.CustomUI;
 using Galravia.API.DataAccessLayer.Common;
 using DocumentFormat.OpenXml.Wordprocessing;
