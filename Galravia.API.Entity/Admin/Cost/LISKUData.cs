@@ -3,6 +3,6 @@ namespace Galravia.API.Entity.Admin.Cost
     public class LISKUData
     {
         public long domainID { get; set; }
-        public string mappingCodes { get; set; }
+        public List<string> mappingCodes { get; set; }
     }
 }

@@ -259,7 +259,7 @@ namespace Galravia.API.DataAccessLayer.Admin.Reward
                 param = new DBParameter("@UserCode", UserCode, DbType.String);
                 paramCol.Add(param);               
                 MSSqlDBHelper objDBHelper = new MSSqlDBHelper(_configuration);              
-                return await Task.Run(() => Convert.ToString(objDBHelper.ExecuteDataTable("[API].[RedeemUserCoins]", paramCol, CommandType.StoredProcedure)));                        
+                return await Task.Run(() => Convert.ToString(objDBHelper.ExecuteScalar("[API].[RedeemUserCoins]", paramCol, CommandType.StoredProcedure)));                        
             }
             catch (Exception ex)
             {

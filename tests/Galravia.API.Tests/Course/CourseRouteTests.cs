@@ -41,5 +41,32 @@ namespace Galravia.API.Tests.Course
             Assert.Equal("Technical", (string)user["Competency_Types"][0]["Type"]);
             Assert.Equal(Code, Sent("API.GetUserCompetencyProficiencyList")["@UCMMCode"]);
         }
+
+        [Fact]
+        public async Task CostsCompaniesWorkflowsWomGatewaysAndRewardsAnswerThroughTheRoute()
+        {
+            Answer("Cost.SKUList", One("SKUCode:uniqueidentifier, Identifier:nvarchar, Name:nvarchar, Description:nvarchar, ProductCode:uniqueidentifier, ProductName:nvarchar, PriceTypeCode:uniqueidentifier, PriceTypeName:nvarchar, Cost:float, Is_Active:bit, PriceTypeIdentifier:nvarchar", ("Cost", 99.5d)));
+            Assert.Equal(99.5d, (double)(await Post("Admin/Cost/CostDataAccessLayer/SKUList", "{\"Ref_Domain_ID\":3,\"Is_Test\":false}"))["sKUs"][0]["Cost"]);
+            Assert.Equal(DBNull.Value, Sent("Cost.SKUList")["@SKUCode"]);
+
+            Answer("dbo.USP_GetEncryptionKey", Table("ENCRYPTION_KEY:nvarchar", new object[] { "route-key" }));
+            Answer("API.AddModifyCompanyFieldMapping");
+            Answer("API.AddModifyCompany", Scalar(Code.ToString()));
+            Assert.Equal("COMPANYADDED", (string)await Post("Admin/Company/CompanyDataAccessLayer/AddModifyCompany", "{\"UserCode\":\"u1\",\"ObjCompany\":{\"ref_Domain_ID\":3,\"companyName\":\"Acme\",\"companyFieldMapping\":[{\"companyFieldCode\":\"" + Code + "\",\"isEncrypted\":true,\"companyFieldStartValue\":\"GST-1\",\"companyFieldEndValue\":\"\"}]}}"));
+            Assert.Equal("GST-1", Galravia.API.Security.ClsEncryption.DecryptString((string)Sent("API.AddModifyCompanyFieldMapping")["@CompanyFieldStartValue"], "route-key"));
+
+            Answer("DBO.WorkflowTypeList", One("WorkflowTypeCode:uniqueidentifier, WorkflowTypeIdentifer:nvarchar, WorkflowTypeName:nvarchar", ("WorkflowTypeName", "Approval")));
+            Assert.Equal("Approval", (string)(await Post("Admin/Workflow/WorkflowDataAccessLayer/WorkflowTypeList", "{\"objRequestInfo\":{\"Ref_Domain_ID\":3}}"))[0]["WorkflowTypeName"]);
+
+            Answer("dbo.ManageWOMPackage", One("Package_Code:uniqueidentifier, CustomerName:nvarchar, ConfigSettingName:nvarchar, Customer_Code:uniqueidentifier, Course_Path:nvarchar, CourseName:nvarchar, Course_Code:bigint, Is_Active:bit", ("Course_Code", 57L)));
+            Assert.Equal(57L, (long)(await Post("Admin/WOM/WOMDataAccessLayer/GetPackage", "{\"Ref_Domain_ID\":3}"))["lstPackage"][0]["Course_Code"]);
+
+            Answer("dbo.USP_GetAvailableGatewaySequence", Table("SequenceNumber:int", new object[] { 5 }));
+            Assert.Equal(5, (int)await Post("Admin/Gateway/GatewayDataAccessLayer/GetAvailableSequenceNumber", "{\"Flag\":\"GATEWAY\",\"Ref_Domain_ID\":3}"));
+
+            Answer("API.RedeemUserCoins", Scalar("REDEEMED"));
+            Assert.Equal("REDEEMED", (string)await Post("Admin/Reward/RewardDataAccessLayer/RedeemUserCoins", "{\"UserCode\":\"u1\",\"ObjCoin\":{\"Ref_Domain_ID\":3,\"Ref_User_ID\":9,\"CoinRedeem\":50}}"));
+            Assert.Equal(50, Sent("API.RedeemUserCoins")["@CoinRedeem"]);
+        }
     }
 }
