@@ -37,7 +37,7 @@ namespace Galravia.API.Entity.Admin.Assessment
         public string displayResultType { get; set; }
         public string resultDateAndTime { get; set; }
         public string TimeBaseAssessment { get; set; }
-        public int QuestionTime { get; set; }
+        public long QuestionTime { get; set; }
         public bool isPreview { get; set; }
         public bool isShowReport { get; set; }
         public bool isRepeatAllowed { get; set; }

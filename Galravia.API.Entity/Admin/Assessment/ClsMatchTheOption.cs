@@ -8,7 +8,7 @@ namespace Galravia.API.Entity.Admin.Assessment
         public bool rightanswer { get; set; }
         public string optionalternateText { get; set; }
         public string alternateText { get; set; }
-        public bool IsAllowDownload { get; set; }
+        public bool? IsAllowDownload { get; set; }
         public string optionAttachName { get; set; }
     }
 }

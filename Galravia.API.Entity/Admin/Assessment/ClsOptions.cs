@@ -12,7 +12,7 @@ namespace Galravia.API.Entity.Admin.Assessment
         public string optionalternateText { get; set; }
         public string alternateText { get; set; }
         public List<ClsMatchTheOption> matchTheOption { get; set; }
-        public bool IsAllowDownload { get; set; }
+        public bool? IsAllowDownload { get; set; }
         public string optionAttachName { get; set; }
     }
 }

@@ -1,4 +1,3 @@
-using Galravia.API.Entity.Admin.LearningPath;
 using Galravia.API.Entity.Admin.Master;
 
 namespace Galravia.API.Entity.Admin.Assessment
@@ -8,12 +7,12 @@ namespace Galravia.API.Entity.Admin.Assessment
         public long questionsID { get; set; }
         public string questionBankName { get; set; }
         public long questionID { get; set; }
-        public string questionMaxLength { get; set; }
-        public string questionMinLength { get; set; }
-        public string questionTime { get; set; }
-        public bool IsAllowDownload { get; set; }
+        public int? questionMaxLength { get; set; }
+        public int? questionMinLength { get; set; }
+        public int? questionTime { get; set; }
+        public bool? IsAllowDownload { get; set; }
         public long domainID { get; set; }
-        public TopicID topicID { get; set; }
+        public long? topicID { get; set; }
         public string question { get; set; }
         public string questionImage { get; set; }
         public string questionAttachName { get; set; }
@@ -28,11 +27,11 @@ namespace Galravia.API.Entity.Admin.Assessment
         public string randomizeOptions { get; set; }
         public string alternateText { get; set; }
         public string mtcType { get; set; }
-        public QuestionWPM questionWPM { get; set; }
-        public QuestionAccuracy questionAccuracy { get; set; }
+        public int? questionWPM { get; set; }
+        public int? questionAccuracy { get; set; }
         public List<ClsOptions> options { get; set; }
         public List<ClsCategory> category { get; set; }
-        public List<Galravia.API.Entity.Admin.LearningPath.Competency> competency { get; set; }
+        public List<ClsQuestionCompetency> competency { get; set; }
         public List<ClsAttachment> attachment { get; set; }
     }
 }

@@ -1,5 +1,3 @@
-using Galravia.API.Entity.Assessment;
-
 namespace Galravia.API.Entity.Admin.LearningPath
 {
     public class ClsAssessmentLearningPath
@@ -18,6 +16,6 @@ namespace Galravia.API.Entity.Admin.LearningPath
         public string expiryDate { get; set; }
         public string isAssign { get; set; }
         public string keywords { get; set; }
-        public List<ClsAssessment> assessment { get; set; }
+        public List<ClsLearningPathAssessment> assessment { get; set; }
     }
 }

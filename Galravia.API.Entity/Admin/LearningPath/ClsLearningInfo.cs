@@ -10,7 +10,7 @@ namespace Galravia.API.Entity.Admin.LearningPath
         public string InfoImage { get; set; }
         public string InfoType { get; set; }
         public string FileUrl { get; set; }
-        public string ViewInPopup { get; set; }
+        public bool ViewInPopup { get; set; }
         public string VisibleTo { get; set; }
         public bool IsActive { get; set; }
         public string Response { get; set; }

@@ -1,3 +1,6 @@
+using System.Collections.Generic;
+using Galravia.API.Entity.Admin.Assessment;
+
 namespace Galravia.API.Entity.Admin.LearningPath
 {
     public class ClsLearningPathAssessment
@@ -20,8 +23,9 @@ namespace Galravia.API.Entity.Admin.LearningPath
         public bool isRepeatAllowed { get; set; }
         public bool isShowReport { get; set; }
         public string report { get; set; }
+        public string questionBankName { get; set; }
         public bool isCompetencyBasedQuestion { get; set; }
-        public string questions { get; set; }
-        public string assessmentConfig { get; set; }
+        public List<ClsAssessmentQuestion> questions { get; set; }
+        public List<ClsQuestionsConfig> assessmentConfig { get; set; }
     }
 }

@@ -6,7 +6,7 @@ namespace Galravia.API.Entity.Admin.LearningPath
         public long StageID { get; set; }
         public string StageName { get; set; }
         public string StageDescription { get; set; }
-        public string Sequence { get; set; }
+        public int Sequence { get; set; }
         public bool IsActive { get; set; }
         public string Response { get; set; }
     }

@@ -54,7 +54,7 @@ namespace Galravia.API.Entity.Admin.LearningPath
         public ClsLearningPathAssignStatus assignStatus { get; set; }
         public List<ClsObjectParametersDataList> parametersMapping { get; set; }
         public List<ClsObjectTemplateList> templateMapping { get; set; }
-        public List<StepDetail> stepDetails { get; set; }
-        public string multiImages { get; set; }
+        public List<ClsMasterLearningPathStepDetails> stepDetails { get; set; }
+        public List<ClsLearningObjectImages> multiImages { get; set; }
     }
 }

@@ -38,6 +38,11 @@ namespace Galravia.API.Entity.Admin.LearningPath
         public List<ClsObjectLanguageMapping> multilingual { get; set; }
         public List<ClsLearningPathCompetency> competency { get; set; }
         public List<ClsLearningPathDocuments> documents { get; set; }
-        public string assessment { get; set; }
+        public List<ClsLearningPathAssessment> assessment { get; set; }
+        public bool isAssessment { get; set; }
+        public bool isQuiz { get; set; }
+        public bool isChapter { get; set; }
+        public string assessCategory { get; set; }
+        public bool isPrint { get; set; }
     }
 }

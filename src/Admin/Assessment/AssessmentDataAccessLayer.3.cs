@@ -20,7 +20,6 @@ namespace Galravia.API.DataAccessLayer.Admin.Assessment
 {
     public partial class AssessmentDataAccessLayer : IDisposable
     {
-        IConfiguration _configuration;
         /// <summary>
         /// This method lists the assessments for a domain and topic that the user can see,
         /// including their expired and active flags.

@@ -13,7 +13,6 @@ namespace Galravia.API.DataAccessLayer.Admin.Assessment
 
     public partial class AssessmentDataAccessLayer : IDisposable
     {
-        private IConfiguration _configuration;
 
         public async Task<string> UpdateAssessmentYearDAL(AssessmentYear ASS)
         {

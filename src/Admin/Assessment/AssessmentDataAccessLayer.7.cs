@@ -10,11 +10,6 @@ namespace Galravia.API.DataAccessLayer.Admin.Assessment
 {
     public partial class AssessmentDataAccessLayer : IDisposable
     {
-        /// <summary>
-        /// The configuration is handed to every MSSqlDBHelper this class creates, so it must be set
-        /// before any of these methods run.
-        /// </summary>
-        IConfiguration _configuration;
 
         #region GetAssessmentDetails
         /// <summary>

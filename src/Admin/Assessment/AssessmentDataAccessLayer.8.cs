@@ -5,7 +5,6 @@ using System.ComponentModel;
 using System.Data;
 using System.Linq;
 using System.Threading.Tasks;
-using Galravia.API.DataAccessLayer.Admin.UsersSkills;
 using Galravia.API.DataHelper.DataHelper;
 using Galravia.API.Entity;
 using Galravia.API.Entity.Admin.Assessment;
@@ -16,11 +15,6 @@ namespace Galravia.API.DataAccessLayer.Admin.Assessment
 {
     public partial class AssessmentDataAccessLayer : IDisposable
     {
-        /// <summary>
-        /// This is shared by every method in this file, and each call builds a new MSSqlDBHelper
-        /// from it. It must be assigned before any method runs.
-        /// </summary>
-        private IConfiguration _configuration;
 
         /// <summary>
         /// Returns the camera captures for one attempt as a JSON array of the rows, serialized

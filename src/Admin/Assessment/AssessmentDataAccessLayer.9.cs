@@ -5,7 +5,6 @@ using System.Linq;
 using System.Threading.Tasks;
 using Galravia.API.DataHelper;
 using Galravia.API.Entity.Admin.Assessment;
-using Galravia.Communication.Models;
 using Galravia.API.DataHelper.DataHelper;
 using SqlHelper = Galravia.API.DataHelper.DataHelper.MSSqlDBHelper;
 using Microsoft.Extensions.Configuration;
@@ -14,7 +13,6 @@ namespace Galravia.API.DataAccessLayer.Admin.Assessment
 {
     public partial class AssessmentDataAccessLayer : IDisposable
     {
-        private IConfiguration _configuration;
 
         /// <summary>
         /// Builds the review tree for one learner's attempts from the result sets of one stored

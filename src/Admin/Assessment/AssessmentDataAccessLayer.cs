@@ -14,7 +14,6 @@ using Galravia.API.Entity.Admin;
 using System.Net.Http.Json;
 using Newtonsoft.Json;
 using Microsoft.Data.SqlClient.Server;
-using Galravia.API.Common.Infrastucture;
 using System.Net.Sockets;
 using StackExchange.Redis;
 using System.Web;

@@ -6,7 +6,6 @@ using Galravia.API.DataHelper.DataHelper;
 using Microsoft.Extensions.Configuration;
 using System.Data;
 using System.Threading.Tasks;
-using Galravia.API.Security.Encryption;
 using Galravia.API.Entity.Admin.LearningPath;
 #endregion
 

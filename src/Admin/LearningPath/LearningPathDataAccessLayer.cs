@@ -4,7 +4,6 @@ using System.Configuration;
 using System.Data;
 using System.Web;
 
-using DataHelperConfiguration = Galravia.API.DataHelper.Configuration;
 using Microsoft.Extensions.Configuration;
 using SQLHelper = Galravia.API.DataHelper.DataHelper.MSSqlDBHelper;
 using Galravia.API.DataHelper.DataHelper;
@@ -237,10 +236,8 @@ namespace Galravia.API.DataAccessLayer.Admin.LearningPath
                             paramCompetency = new DBParameter("@Ref_Domain_ID", ObjLearningPath.domainID, DbType.Int64);
                             paramLPCompetencyCol.Add(paramCompetency);
 
-                            // Competencies, equivalences, documents and the expert mapping use the
-                            // returned key, Ref_LP_ID. The reset, language, parameter, template
-                            // and image mappings below use the incoming ObjLearningPath.id, which
-                            // is zero for a new path.
+                            // Every child mapping uses the returned key, Ref_LP_ID, so the rows
+                            // of a new path, whose incoming id is zero, land under its new id.
                             paramCompetency = new DBParameter("@Ref_Object_ID", Ref_LP_ID, DbType.Int64);
                             paramLPCompetencyCol.Add(paramCompetency);
 
@@ -369,9 +366,8 @@ namespace Galravia.API.DataAccessLayer.Admin.LearningPath
                             paramRetain = new DBParameter("@ObjectType", 'L', DbType.String);
                             paramRetainCol.Add(paramRetain);
 
-                            // The incoming id is used here, not the returned key. For a new path
-                            // this sends zero.
-                            paramRetain = new DBParameter("@ObjectID", ObjLearningPath.id, DbType.Int64);
+                            // The returned key is used here too, so a new path gets its own id.
+                            paramRetain = new DBParameter("@ObjectID", Ref_LP_ID, DbType.Int64);
                             paramRetainCol.Add(paramRetain);
 
                             paramRetain = new DBParameter("@Retain", retain.Retain, DbType.Boolean);
@@ -414,7 +410,7 @@ namespace Galravia.API.DataAccessLayer.Admin.LearningPath
                             paramLang = new DBParameter("@ObjectType", "LEARNINGPATH", DbType.String);
                             paramLangCol.Add(paramLang);
 
-                            paramLang = new DBParameter("@ObjectID", ObjLearningPath.id, DbType.Int64);
+                            paramLang = new DBParameter("@ObjectID", Ref_LP_ID, DbType.Int64);
                             paramLangCol.Add(paramLang);
 
                             // childLPID is the path in another language that gets mapped to this
@@ -454,7 +450,7 @@ namespace Galravia.API.DataAccessLayer.Admin.LearningPath
                             paramL = new DBParameter("@ObjectType", "LEARNINGPATH", DbType.String);
                             paramLCol.Add(paramL);
 
-                            paramL = new DBParameter("@ObjectID", ObjLearningPath.id, DbType.Int64);
+                            paramL = new DBParameter("@ObjectID", Ref_LP_ID, DbType.Int64);
                             paramLCol.Add(paramL);
 
                             paramL = new DBParameter("@Ref_ParameterID", param.ParameterID, DbType.Int64);
@@ -492,7 +488,7 @@ namespace Galravia.API.DataAccessLayer.Admin.LearningPath
                             paramtemp = new DBParameter("@CategoryType", "L", DbType.String);
                             paramtempCol.Add(paramtemp);
 
-                            paramtemp = new DBParameter("@Ref_Category_ID", ObjLearningPath.id, DbType.Int64);
+                            paramtemp = new DBParameter("@Ref_Category_ID", Ref_LP_ID, DbType.Int64);
                             paramtempCol.Add(paramtemp);
 
                             paramtemp = new DBParameter("@Ref_Template_ID", template.TemplateID, DbType.Int64);
@@ -530,7 +526,7 @@ namespace Galravia.API.DataAccessLayer.Admin.LearningPath
                             paramMul = new DBParameter("@DomainID", ObjLearningPath.domainID, DbType.Int64);
                             paramMulCol.Add(paramMul);
 
-                            paramMul = new DBParameter("@ObjectID", ObjLearningPath.id, DbType.Int64);
+                            paramMul = new DBParameter("@ObjectID", Ref_LP_ID, DbType.Int64);
                             paramMulCol.Add(paramMul);
 
                             paramMul = new DBParameter("@ObjectType", "LEARNINGPATH", DbType.String);

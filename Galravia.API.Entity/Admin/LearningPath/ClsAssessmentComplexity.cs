@@ -1,9 +1,0 @@
-namespace Galravia.API.Entity.Admin.LearningPath
-{
-    public class ClsAssessmentComplexity
-    {
-        public long complexityID { get; set; }
-        public string questionBankName { get; set; }
-        public int noOfQuestions { get; set; }
-    }
-}
