@@ -16,15 +16,14 @@ namespace Galravia.API.DataHelper.DataHelper
         {
         }
 
-        /// <summary>
-        /// A parameter whose type is inferred from its value, as SqlClient infers it (string to
-        /// NVarChar, long to BigInt, ...).
-        /// </summary>
-        public DBParameter(string name, object value) : this(name, value, new Microsoft.Data.SqlClient.SqlParameter(name, value ?? DBNull.Value).DbType)
+        public DBParameter(string name, object value, DbType type) : this(name, value, type, ParameterDirection.Input)
         {
         }
 
-        public DBParameter(string name, object value, DbType type) : this(name, value, type, ParameterDirection.Input)
+        /// <summary>
+        /// The type is the one SqlClient infers from the value (string: String, long: Int64, bool: Boolean, ...).
+        /// </summary>
+        public DBParameter(string name, object value) : this(name, value, new Microsoft.Data.SqlClient.SqlParameter(name, value ?? DBNull.Value).DbType)
         {
         }
 
