@@ -28,6 +28,7 @@ namespace Galravia.API.DataHelper.DataHelper
         }
 
         public DBParameter(string name, object value, DbType type, ParameterDirection direction)
+        public DBParameter(string name, object value, DbType type, ParameterDirection paramDirection)
         {
             Name = name;
             Value = value;
