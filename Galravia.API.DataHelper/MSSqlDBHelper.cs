@@ -35,7 +35,12 @@ namespace Galravia.API.DataHelper.DataHelper
         public DataTable ExecuteDataTable(string commandText, DBParameterCollection parameters, CommandType commandType)
         {
             DataSet ds = ExecuteDataSet(commandText, parameters, commandType);
-            return ds.Tables.Count > 0 ? ds.Tables[0] : new DataTable();
+            if (ds.Tables.Count == 0)
+                return new DataTable();
+            // A table of its own (not held by the DataSet), so a caller may add it to another DataSet.
+            DataTable table = ds.Tables[0];
+            ds.Tables.Remove(table);
+            return table;
         }
 
         public DataTable ExecuteDataTable(string commandText, CommandType commandType) => ExecuteDataTable(commandText, new DBParameterCollection(), commandType);
@@ -79,7 +84,9 @@ namespace Galravia.API.DataHelper.DataHelper
             var sent = new List<(DBParameter, SqlParameter)>();
             foreach (DBParameter parameter in parameters ?? new DBParameterCollection())
             {
-                SqlParameter sqlParameter = new SqlParameter(parameter.Name, parameter.Value ?? DBNull.Value) { DbType = parameter.Type, Direction = parameter.ParamDirection };
+                // A Guid given as text (the entities carry some codes as strings) is sent as the Guid it spells.
+                object value = parameter.Type == DbType.Guid && parameter.Value is string text ? Guid.Parse(text) : parameter.Value;
+                SqlParameter sqlParameter = new SqlParameter(parameter.Name, value ?? DBNull.Value) { DbType = parameter.Type, Direction = parameter.ParamDirection };
                 if (parameter.ParamDirection != ParameterDirection.Input && parameter.Type == DbType.String)
                     sqlParameter.Size = -1;
                 command.Parameters.Add(sqlParameter);

@@ -6,7 +6,7 @@ namespace Galravia.API.Entity.Admin.AssignmentManagement
         public long LearningAssignmentID { get; set; }
         public long LearningTrainerID { get; set; }
         public string AssignmentName { get; set; }
-        public string BatchNo { get; set; }
+        public int BatchNo { get; set; }
         public string ObjectType { get; set; }
         public string ObjectID { get; set; }
         public string AssignmentStartDate { get; set; }

@@ -12,7 +12,7 @@ namespace Galravia.API.Entity.Admin.AudienceManagement
         public string UserFieldCode { get; set; }
         public string UserFieldValue { get; set; }
         public string AudienceIDs { get; set; }
-        public string UserCodes { get; set; }
-        public string UserEmails { get; set; }
+        public List<string> UserCodes { get; set; }
+        public List<string> UserEmails { get; set; }
     }
 }

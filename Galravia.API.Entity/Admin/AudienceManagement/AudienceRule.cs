@@ -11,14 +11,14 @@ namespace Galravia.API.Entity.Admin.AudienceManagement
         public string Rule_Condition_Master { get; set; }
         public string Valid_From { get; set; }
         public string Valid_UpTo { get; set; }
-        public bool Is_Active { get; set; }
+        public bool? Is_Active { get; set; }
         public bool? Is_MailSend { get; set; }
         public bool? OneTimeAssign { get; set; }
         public DateTime? FromDate { get; set; }
         public DateTime? EndDate { get; set; }
         public bool? ProgressiveAssignment { get; set; }
         public bool? UpdatePastAssignment { get; set; }
-        public string Task { get; set; }
+        public char Task { get; set; }
         public string Created_Datetime { get; set; }
         public bool Is_deleted { get; set; }
         public long Ref_Domain_ID { get; set; }

@@ -7,8 +7,8 @@ namespace Galravia.API.Entity.Admin.AudienceManagement
         public string Identifier { get; set; }
         public string Name { get; set; }
         public string Description { get; set; }
-        public short EquivalentCount { get; set; }
-        public short ThresholdCount { get; set; }
+        public int EquivalentCount { get; set; }
+        public int ThresholdCount { get; set; }
         public bool IsActive { get; set; }
     }
 }

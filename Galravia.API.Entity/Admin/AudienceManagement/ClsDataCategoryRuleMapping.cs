@@ -9,9 +9,9 @@ namespace Galravia.API.Entity.Admin.AudienceManagement
         public Guid DataCategoryCode { get; set; }
         public Guid RuleCode { get; set; }
         public string ValueType { get; set; }
-        public short FromValue { get; set; }
-        public short ToValue { get; set; }
-        public short Weightage { get; set; }
+        public int FromValue { get; set; }
+        public int ToValue { get; set; }
+        public int Weightage { get; set; }
         public string DataCategoryName { get; set; }
         public string RuleName { get; set; }
         public bool IsActive { get; set; }
