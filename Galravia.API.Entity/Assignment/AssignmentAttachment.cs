@@ -7,7 +7,7 @@ namespace Galravia.API.Entity.Assignment
         public long? Ref_AttachmentFormat_ID { get; set; }
         public string Attachment_Name { get; set; }
         public string Attachment_File_URL { get; set; }
-        public bool AllowDownload { get; set; }
+        public bool? AllowDownload { get; set; }
         public bool? IsActive { get; set; }
         public string Attachment_Path { get; set; }
         public bool? IsDeleted { get; set; }

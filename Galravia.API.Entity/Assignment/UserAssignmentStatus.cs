@@ -3,15 +3,15 @@ namespace Galravia.API.Entity.Assignment
     public class UserAssignmentStatus
     {
         public int Ref_UserAssignment_Status_ID { get; set; }
-        public long Ref_UserAssignment_Mapping_ID { get; set; }
+        public long? Ref_UserAssignment_Mapping_ID { get; set; }
         public int Ref_UserAssignment_Log_ID { get; set; }
         public string Assignment_Status { get; set; }
         public bool IsActive { get; set; }
         public bool IsDeleted { get; set; }
         public long Ref_Domain_ID { get; set; }
         public string Ref_User { get; set; }
-        public long ReviewedBy_UserID { get; set; }
-        public DateTime ReviewedDatetime { get; set; }
+        public long? ReviewedBy_UserID { get; set; }
+        public DateTime? ReviewedDatetime { get; set; }
         public decimal AssignmentScore { get; set; }
         public string Assignment_ratings { get; set; }
         public string Comment { get; set; }

@@ -38,8 +38,8 @@ namespace Galravia.API.Entity.Assignment
         public string TrainerComment { get; set; }
         public string Ref_Username { get; set; }
         public List<UserAssignmentAttachment> LstSubmittedAttachment { get; set; }
-        public string LstAssignmentAttachment { get; set; }
-        public string LstAssignmentSubmissionDetails { get; set; }
-        public string LstAttemptedHistory { get; set; }
+        public List<AssignmentAttachment> LstAssignmentAttachment { get; set; }
+        public List<AssignmentSubmissionDetails> LstAssignmentSubmissionDetails { get; set; }
+        public List<UserViewAssignment> LstAttemptedHistory { get; set; }
     }
 }

@@ -24,8 +24,8 @@ namespace Galravia.API.Entity.Assignment
         public string InstructionMessage { get; set; }
         public string AcknowledgeMessage { get; set; }
         public int? Assign_Attempts { get; set; }
-        public bool IsActive { get; set; }
-        public bool IsDeleted { get; set; }
+        public bool? IsActive { get; set; }
+        public bool? IsDeleted { get; set; }
         public DateTime? CreatedDatetime { get; set; }
         public string CreatedBy { get; set; }
         public string ThumbnailImageUrl { get; set; }

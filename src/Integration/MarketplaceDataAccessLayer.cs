@@ -4,8 +4,6 @@ using System.Net.Mail;
 using System.Net.Security;
 using System.Security.Cryptography.X509Certificates;
 using Galravia.API.DataHelper.DataHelper;
-using Galravia.Communication.Models;
-using Galravia.Communication.Services;
 
 namespace Galravia.API.DataAccessLayer.Integration
 {

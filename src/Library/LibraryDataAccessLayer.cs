@@ -7,7 +7,6 @@ using Galravia.API.DataHelper.DataHelper;
 using Galravia.API.Entity.Library;
 using Galravia.API.Entity.Report;
 using Galravia.API.Entity.Shared;
-using Galravia.API.Common.HelperFunctions;
 using Galravia.API.Entity.Dashboard;
 using Microsoft.Extensions.Configuration;
 using System.Net.Security;

@@ -11,14 +11,14 @@ namespace Galravia.API.Entity.Admin.DecisionTree
         public string AttachFAQ { get; set; }
         public string AttachDT { get; set; }
         public string id { get; set; }
-        public IsEnableControlFooter IsEnableControlFooter { get; set; }
-        public IsBody IsBody { get; set; }
-        public IsAction IsAction { get; set; }
-        public IsBookmark IsBookmark { get; set; }
-        public IsLikeComment IsLikeComment { get; set; }
-        public IsCopyButton IsCopyButton { get; set; }
-        public IsResolveButton IsResolveButton { get; set; }
-        public IsEscalateButton IsEscalateButton { get; set; }
+        public bool? IsEnableControlFooter { get; set; }
+        public bool? IsBody { get; set; }
+        public bool? IsAction { get; set; }
+        public bool? IsBookmark { get; set; }
+        public bool? IsLikeComment { get; set; }
+        public bool? IsCopyButton { get; set; }
+        public bool? IsResolveButton { get; set; }
+        public bool? IsEscalateButton { get; set; }
         public List<Children> children { get; set; }
     }
 }

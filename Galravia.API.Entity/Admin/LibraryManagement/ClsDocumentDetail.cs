@@ -4,7 +4,7 @@ namespace Galravia.API.Entity.Admin.LibraryManagement
 {
     public class ClsDocumentDetail
     {
-        public long Ref_Document_ID { get; set; }
+        public long? Ref_Document_ID { get; set; }
         public long Ref_Domain_ID { get; set; }
         public long Ref_Topic_ID { get; set; }
         public long Ref_DocCategory_ID { get; set; }

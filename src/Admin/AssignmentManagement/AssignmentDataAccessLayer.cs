@@ -1119,7 +1119,7 @@ namespace Galravia.API.DataAccessLayer.Admin.AssignmentManagement
                 paramCol.Add(Parameter);
                 Parameter = new DB.DBParameter("@VersionNoFrom", ObjReportFilters.VersionNoFrom, System.Data.DbType.Int32);
                 paramCol.Add(Parameter);
-                Parameter = new DB.DBParameter("@VersionNoTo", ObjReportFilters.VersionNoTo, System.Data.DbType.Int32);
+                Parameter = new DB.DBParameter("@VersionNoTo ", ObjReportFilters.VersionNoTo, System.Data.DbType.Int32);
                 paramCol.Add(Parameter);
                 Parameter = new DB.DBParameter("@Rating", ObjReportFilters.Rating, System.Data.DbType.String);
                 paramCol.Add(Parameter);

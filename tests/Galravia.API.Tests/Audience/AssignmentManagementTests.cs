@@ -103,7 +103,7 @@ namespace Galravia.API.Tests.Audience
                 new object[] { 5L, 900L, "Onboarding", "4", 50, "2", "In progress", null, null, null, null, "2026-01-01", "Active" }));
             var paths = await dal.GetUserAssignedLearningPathList("admin", new ClsLearningPathFilters { DomainID = 3, VersionNoTo = 4, MangerFeedback = "good" });
             Assert.Equal((900L, 50), (paths.assignedLearningPath[0].Ref_Assignment_ID, paths.assignedLearningPath[0].Percentage));
-            Assert.Equal((4, "good"), (Sent("API.GetUserAssignedLearningPathList")["@VersionNoTo"], Sent("API.GetUserAssignedLearningPathList")["@ManagerFeedback"]));
+            Assert.Equal((4, "good"), (Sent("API.GetUserAssignedLearningPathList")["@VersionNoTo "], Sent("API.GetUserAssignedLearningPathList")["@ManagerFeedback"]));
 
             Answer("API.GetUserAssignedSurvey", Users(), Masters(), Table("Ref_User_ID:bigint, Ref_Assignment_ID:bigint, SurveyName:nvarchar, AssignmentDate:nvarchar, DueDate:nvarchar, ExpiryDate:nvarchar, LastAttemptDate:nvarchar", new object[] { 5L, 61L, "Pulse", "2026-01-01", null, null, null }));
             var surveys = await dal.GetUserAssignedSurvey("admin", new SurveyQuestionWiseReportFilters { DomainID = 3, FormCode = "f1" });

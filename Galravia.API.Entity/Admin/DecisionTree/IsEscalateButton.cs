@@ -1,6 +1,0 @@
-namespace Galravia.API.Entity.Admin.DecisionTree
-{
-    public class IsEscalateButton
-    {
-    }
-}
