@@ -28,7 +28,6 @@ namespace Galravia.API.DataHelper.DataHelper
         }
 
         public DBParameter(string name, object value, DbType type, ParameterDirection direction)
-        public DBParameter(string name, object value, DbType type, ParameterDirection paramDirection)
         {
             Name = name;
             Value = value;
