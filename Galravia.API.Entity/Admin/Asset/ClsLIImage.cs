@@ -16,8 +16,8 @@ namespace Galravia.API.Entity.Admin.Asset
         public string FileType { get; set; }
         public string AssetType { get; set; }
         public bool IsResolutionMatch { get; set; }
-        public long ImageWidth { get; set; }
-        public long ImageHeight { get; set; }
+        public long? ImageWidth { get; set; }
+        public long? ImageHeight { get; set; }
         public string imgThumbnail { get; set; }
         public string videoThumbnail { get; set; }
         public string AltText { get; set; }

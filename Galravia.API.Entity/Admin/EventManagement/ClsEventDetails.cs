@@ -14,13 +14,13 @@ namespace Galravia.API.Entity.Admin.EventManagement
         public bool IsActive { get; set; }
         public long Ref_Domain_ID { get; set; }
         public long Ref_Training_ID { get; set; }
-        public string Ref_Location_ID { get; set; }
+        public long Ref_Location_ID { get; set; }
         public string EventAgenda { get; set; }
         public string PatternType { get; set; }
         public int PatternInterval { get; set; }
         public string PatternIndex { get; set; }
-        public string DayOfMonth { get; set; }
-        public string MonthOfYear { get; set; }
+        public int DayOfMonth { get; set; }
+        public int MonthOfYear { get; set; }
         public string DaysOfWeek { get; set; }
         public string PatternEndDate { get; set; }
         public int NoOfOccurrences { get; set; }

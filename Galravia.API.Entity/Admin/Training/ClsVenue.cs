@@ -19,7 +19,7 @@ namespace Galravia.API.Entity.Admin.Training
         public string email { get; set; }
         public string address { get; set; }
         public string googleaddress { get; set; }
-        public string meters { get; set; }
+        public int meters { get; set; }
         public string latitude { get; set; }
         public string longitude { get; set; }
         public bool activeFlag { get; set; }

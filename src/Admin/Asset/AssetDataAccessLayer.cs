@@ -6,8 +6,6 @@ using System.Linq;
 using System.Threading.Tasks;
 using Galravia.API.DataHelper.DataHelper;
 using Galravia.API.Entity.Admin.Asset;
-using static System.Net.WebRequestMethods;
-using System.Net;
 
 namespace Galravia.API.DataAccessLayer.Admin.Asset
 {

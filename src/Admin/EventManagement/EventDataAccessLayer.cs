@@ -7,8 +7,6 @@ using Galravia.API.DataHelper.DataHelper;
 using Galravia.API.Entity.Admin.EventManagement;
 
 using Microsoft.Extensions.Configuration;
-using System.Net.Security;
-using System.Security.Cryptography.X509Certificates;
 
 namespace Galravia.API.DataAccessLayer.Admin.EventManagement
 {
