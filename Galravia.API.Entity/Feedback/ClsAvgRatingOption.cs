@@ -5,8 +5,8 @@ namespace Galravia.API.Entity.Feedback
         public string Option { get; set; }
         public string OptionShape { get; set; }
         public string OptionIconCode { get; set; }
-        public string OptionValue { get; set; }
-        public string OptionSequence { get; set; }
-        public string UserCount { get; set; }
+        public int OptionValue { get; set; }
+        public int OptionSequence { get; set; }
+        public int UserCount { get; set; }
     }
 }

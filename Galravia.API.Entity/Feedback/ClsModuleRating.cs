@@ -5,7 +5,7 @@ namespace Galravia.API.Entity.Feedback
         public int Counts { get; set; }
         public int Rating { get; set; }
         public int Total_Votes { get; set; }
-        public string AVGRating { get; set; }
+        public decimal AVGRating { get; set; }
         public string Response { get; set; }
     }
 }

@@ -1,8 +1,10 @@
+using System.Collections.Generic;
+
 namespace Galravia.API.Entity.Feedback
 {
     public class ClsObjectAvgRating
     {
-        public string AvgRating { get; set; }
-        public string RatingOption { get; set; }
+        public int AvgRating { get; set; }
+        public List<ClsAvgRatingOption> RatingOption { get; set; }
     }
 }

@@ -2,12 +2,12 @@ namespace Galravia.API.Entity.Feedback
 {
     public class ClsUserPendingFeedback
     {
-        public string feedback_FromID { get; set; }
-        public string managerFeedBackID { get; set; }
-        public string trainerID { get; set; }
-        public string venueID { get; set; }
-        public string sessionID { get; set; }
-        public string module_ID { get; set; }
+        public long feedback_FromID { get; set; }
+        public long managerFeedBackID { get; set; }
+        public long trainerID { get; set; }
+        public long venueID { get; set; }
+        public long sessionID { get; set; }
+        public long module_ID { get; set; }
         public string FeedbackType { get; set; }
         public string moduleType { get; set; }
         public string topicName { get; set; }
@@ -21,10 +21,10 @@ namespace Galravia.API.Entity.Feedback
         public string TrainingName { get; set; }
         public string SessionName { get; set; }
         public string VenueName { get; set; }
-        public string isMandatory { get; set; }
-        public string appearAfter { get; set; }
-        public string disappearAfter { get; set; }
-        public string feedBackInPopUp { get; set; }
+        public int isMandatory { get; set; }
+        public int appearAfter { get; set; }
+        public int disappearAfter { get; set; }
+        public bool feedBackInPopUp { get; set; }
         public string feedbackDateTime { get; set; }
     }
 }

@@ -1,12 +1,15 @@
+using System.Collections.Generic;
+using Galravia.API.Entity.Shared;
+
 namespace Galravia.API.Entity.Feedback
 {
     public class ClsUserPendingRating
     {
-        public string ratingID { get; set; }
-        public string moduleID { get; set; }
+        public long ratingID { get; set; }
+        public long moduleID { get; set; }
         public string moduleName { get; set; }
         public string moduleType { get; set; }
-        public string isMandatory { get; set; }
-        public string RatingOption { get; set; }
+        public int isMandatory { get; set; }
+        public List<ClsRatingOption> RatingOption { get; set; }
     }
 }

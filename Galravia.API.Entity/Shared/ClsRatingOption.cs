@@ -11,6 +11,6 @@ namespace Galravia.API.Entity.Shared
         public int RatingOptionSequence { get; set; }
         public long RatingID { get; set; }
         public string ObjectType { get; set; }
-        public string UserOptionID { get; set; }
+        public long UserOptionID { get; set; }
     }
 }

@@ -1,7 +1,5 @@
 using System.Data;
-using Galravia.API.DataHelper.DataHelper;
 using Microsoft.Extensions.Configuration;
-using Microsoft.Web.Administration;
 using Galravia.API.Entity.Dashboard;
 using Newtonsoft.Json;
 

@@ -7,16 +7,9 @@ using System.Threading.Tasks;
 using Galravia.API.DataHelper.DataHelper;
 using Galravia.API.Entity.Feedback;
 using Galravia.API.Entity.Shared;
-using Galravia.Communication.Services;
-using Galravia.Communication.Models;
-using Galravia.API.Security.Security;
 using Microsoft.Extensions.Configuration;
 using System.Linq;
-using System.Runtime.InteropServices;
-using System.Net.Http;
 using Galravia.API.Entity;
-using System.Data.Common;
-using static System.Data.DataRowExtensions;
 
 #endregion Packages
 
@@ -37,6 +30,8 @@ namespace Galravia.API.DataAccessLayer.Feedback
         {
             this.configuration = iconfiguration;
         }
+
+        private static T Field<T>(DataRow row, string columnName) => DataRowExtensions.Field<T>(row, columnName);
 
         /// <summary>
         /// Returns the feedback items still pending for the user in the given domain and module
@@ -70,7 +65,7 @@ namespace Galravia.API.DataAccessLayer.Feedback
                 {
                     if (Dt.Rows.Count > 0)
                     {
-                        // Field<T> comes from the static DataRowExtensions import. For value types
+                        // Field<T> forwards to the framework's DataRowExtensions. For value types
                         // it throws on a DBNull column, while string columns map DBNull to null.
                         // The procedure must therefore return non-null values for every long, int
                         // and bool column here.

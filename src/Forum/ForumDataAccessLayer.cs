@@ -1,6 +1,5 @@
 using System.Data;
 using Microsoft.Extensions.Configuration;
-using Galravia.API.DataHelper.DataHelper;
 using Galravia.API.Entity.Forum;
 
 namespace Galravia.API.DataAccessLayer.Forum

@@ -11,10 +11,10 @@ namespace Galravia.API.Entity.Admin.Feedback
         public string name { get; set; }
         public string description { get; set; }
         public string displayType { get; set; }
-        public string preLogin { get; set; }
-        public string appearAfter { get; set; }
-        public string disappearAfter { get; set; }
-        public string allAudience { get; set; }
+        public bool preLogin { get; set; }
+        public int appearAfter { get; set; }
+        public int disappearAfter { get; set; }
+        public bool allAudience { get; set; }
         public string typeName { get; set; }
         public bool isActive { get; set; }
         public string response { get; set; }

@@ -5,7 +5,7 @@ namespace Galravia.API.Entity.Admin.Feedback
 {
     public class ClsFeedbackQuestion
     {
-        public long questionID { get; set; }
+        public long? questionID { get; set; }
         public long domainID { get; set; }
         public long categoryID { get; set; }
         public long feedbackID { get; set; }

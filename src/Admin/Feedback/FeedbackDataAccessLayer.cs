@@ -1,5 +1,4 @@
 using Microsoft.Extensions.Configuration;
-using Galravia.API.DataHelper.DataHelper;
 using Galravia.API.Entity.Admin.Feedback;
 using Galravia.API.Entity.Admin.Shared;
 using System;
@@ -7,7 +6,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using System.Threading.Tasks;
-using Galravia.API.DataAccessLayer.Admin.Shared;
 using System.Net.Security;
 using System.Security.Cryptography.X509Certificates;
 
