@@ -6,8 +6,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using System.Threading.Tasks;
-using System.Net.Security;
-using System.Security.Cryptography.X509Certificates;
 
 namespace Galravia.API.DataAccessLayer.Admin.Feedback
 {
@@ -172,7 +170,7 @@ namespace Galravia.API.DataAccessLayer.Admin.Feedback
                         description = row.Field<string>("Feedback_CategoryDescription"),
                         isActive = row.Field<bool>("IsActive"),
                         response = row.Field<string>("Response"),
-                        multilingual = Result.Tables[1].AsEnumerable().Where(x => x.Field<long>("ObjectCodeOrID") == row.Field<long>("Ref_FC_ID"))
+                        multilingual = Result.Tables[1].AsEnumerable().Where(x => x.Field<string>("ObjectCodeOrID") == Convert.ToString(row.Field<long>("Ref_FC_ID")))
                                     .Select(Objects => new ClsObjectLanguageMapping
                                     {
                                         LanguageID = Objects.Field<long>("Ref_Language_ID"),
@@ -303,7 +301,7 @@ namespace Galravia.API.DataAccessLayer.Admin.Feedback
                         allAudience = row.Field<bool>("allAudience"),
                         isActive = row.Field<bool>("IsActive"),
                         response = row.Field<string>("Response"),
-                        multilingual = Result.Tables[1].AsEnumerable().Where(x => x.Field<long>("ObjectCodeOrID") == row.Field<long>("Ref_FF_ID"))
+                        multilingual = Result.Tables[1].AsEnumerable().Where(x => x.Field<string>("ObjectCodeOrID") == Convert.ToString(row.Field<long>("Ref_FF_ID")))
                                     .Select(Objects => new ClsObjectLanguageMapping
                                     {
                                         LanguageID = Objects.Field<long>("Ref_Language_ID"),
@@ -453,7 +451,7 @@ namespace Galravia.API.DataAccessLayer.Admin.Feedback
                         isScoreCalculate = row.Field<bool>("IsScoreCalculate"),
                         isActive = row.Field<bool>("IsActive"),
                         response = row.Field<string>("Response"),
-                        multilingual = Result.Tables[1].AsEnumerable().Where(x => x.Field<long>("ObjectCodeOrID") == row.Field<long>("Ref_FQ_ID"))
+                        multilingual = Result.Tables[1].AsEnumerable().Where(x => x.Field<string>("ObjectCodeOrID") == Convert.ToString(row.Field<long>("Ref_FQ_ID")))
                                     .Select(Objects => new ClsObjectLanguageMapping
                                     {
                                         LanguageID = Objects.Field<long>("Ref_Language_ID"),
