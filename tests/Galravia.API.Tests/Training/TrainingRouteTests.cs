@@ -23,6 +23,16 @@ namespace Galravia.API.Tests.Training
                 "API.GetEventList", new[] { One("Ref_Event_ID:bigint, TrainingName, LocationName, EventType, EventName, StartDateTime, EndDateTime, IsActive:bit", ("EventName", "Kick-off")) }, "[0].EventName", "Kick-off" },
             { "Admin/Asset/AssetDataAccessLayer/GetIntegrationPlatformFilters", "{\"IntegrationName\":\"Udemy\",\"DomainID\":3}",
                 "API.USP_GetIntegrationPlatformFilters", new[] { Many("AssetName", new object[] { "Course" }), Many("AssetName, ParameterName, OptionValue") }, "[0].AssetType", "Course" },
+            { "Dashboard/DashboardDataAccessLayer/GetUserBadgesList", "{\"Ref_User_ID\":11,\"Ref_Domain_ID\":3}",
+                "dbo.USP_GetUserBadges", new[] { One("Badge_Name, Image_Path, TotalBadge:int, Badge_Type", ("Badge_Name", "Star")) }, "[0].Name", "Star" },
+            { "Forum/ForumDataAccessLayer/GetForumLists", "{\"UserCode\":\"u1\",\"ObjClsForumFilter\":{\"DomainID\":3}}",
+                "API.GetForumLists", new[] { One("Ref_Forum_ID:bigint, ForumIdentifier, ForumName, ForumDescription, Is_Active:bit", ("ForumName", "Safety")) }, "[0].ForumName", "Safety" },
+            { "Admin/Forum/ForumDataAccessLayer/ManageUserInterest", "{\"objInterest\":{\"Interest\":\"Safety\",\"Ref_Domain_Id\":3,\"Flag\":\"I\"}}",
+                "dbo.USP_ManageUserInterest", new[] { Table("Result:nvarchar", new object[] { "INTERESTADDED" }) }, "$", "INTERESTADDED" },
+            { "Feedback/FeedbackDataAccessLayer/CheckUserFeedbackStatus", "{\"DomainID\":3,\"UserCode\":\"u1\",\"ModuleType\":\"Course\",\"ModuleID\":8}",
+                "API.CheckUserFeedbackStatus", new[] { Table("Status:nvarchar", new object[] { "PENDING" }) }, "$", "PENDING" },
+            { "Admin/Feedback/FeedbackDataAccessLayer/GetSetFeedbackType", "{\"UserCode\":\"admin\",\"objFeedback\":{\"domainID\":3,\"name\":\"Trainer\"}}",
+                "API.GetFeedbackFormType", new[] { One("Ref_FT_ID:bigint, Feedback_TypeName, Feedback_TypeDescription, IsActive:bit, Response", ("Response", "FEEDBACKTYPEADDED")) }, "[0].response", "FEEDBACKTYPEADDED" },
         };
 
         [Theory]
