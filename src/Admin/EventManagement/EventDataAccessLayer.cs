@@ -3,7 +3,6 @@ using System.Threading.Tasks;
 using System.Data;
 using System.Collections.Generic;
 using System.Linq;
-using Galravia.API.DataHelper.DataHelper;
 using Galravia.API.Entity.Admin.EventManagement;
 
 using Microsoft.Extensions.Configuration;
