@@ -214,6 +214,11 @@ namespace Galravia.API.Tests.Training
             var calls = Db.Calls.Where(c => c.Procedure == "API.AddModifyRatingOption").Select(c => c.Parameters).ToList();
             Assert.Equal(new object[] { "Great", "Poor", null }, calls.Select(p => p.GetValueOrDefault("@Option")));
             Assert.All(calls, p => Assert.Equal(7L, p["@Ref_Rating_ID"]));
+
+            // A scale that is not saved writes no option and is still read back.
+            Answer("API.AddModifyRating", Table("ID:bigint", new object[] { 0L }));
+            Assert.Equal("Stars", Assert.Single(await admin.GetSetRating("admin", new ClsRating { DomainID = 3 })).Name);
+            Assert.Equal(0L, Assert.Single(Db.Calls, c => c.Procedure == "API.AddModifyRatingOption").Parameters["@Ref_Rating_ID"]);
         }
     }
 }
