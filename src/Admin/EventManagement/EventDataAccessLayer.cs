@@ -3,12 +3,9 @@ using System.Threading.Tasks;
 using System.Data;
 using System.Collections.Generic;
 using System.Linq;
-using Galravia.API.DataHelper.DataHelper;
 using Galravia.API.Entity.Admin.EventManagement;
 
 using Microsoft.Extensions.Configuration;
-using System.Net.Security;
-using System.Security.Cryptography.X509Certificates;
 
 namespace Galravia.API.DataAccessLayer.Admin.EventManagement
 {

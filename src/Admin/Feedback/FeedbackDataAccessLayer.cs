@@ -1,5 +1,4 @@
 using Microsoft.Extensions.Configuration;
-using Galravia.API.DataHelper.DataHelper;
 using Galravia.API.Entity.Admin.Feedback;
 using Galravia.API.Entity.Admin.Shared;
 using System;
@@ -7,9 +6,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using System.Threading.Tasks;
-using Galravia.API.DataAccessLayer.Admin.Shared;
-using System.Net.Security;
-using System.Security.Cryptography.X509Certificates;
 
 namespace Galravia.API.DataAccessLayer.Admin.Feedback
 {
@@ -174,7 +170,7 @@ namespace Galravia.API.DataAccessLayer.Admin.Feedback
                         description = row.Field<string>("Feedback_CategoryDescription"),
                         isActive = row.Field<bool>("IsActive"),
                         response = row.Field<string>("Response"),
-                        multilingual = Result.Tables[1].AsEnumerable().Where(x => x.Field<long>("ObjectCodeOrID") == row.Field<long>("Ref_FC_ID"))
+                        multilingual = Result.Tables[1].AsEnumerable().Where(x => x.Field<string>("ObjectCodeOrID") == Convert.ToString(row.Field<long>("Ref_FC_ID")))
                                     .Select(Objects => new ClsObjectLanguageMapping
                                     {
                                         LanguageID = Objects.Field<long>("Ref_Language_ID"),
@@ -305,7 +301,7 @@ namespace Galravia.API.DataAccessLayer.Admin.Feedback
                         allAudience = row.Field<bool>("allAudience"),
                         isActive = row.Field<bool>("IsActive"),
                         response = row.Field<string>("Response"),
-                        multilingual = Result.Tables[1].AsEnumerable().Where(x => x.Field<long>("ObjectCodeOrID") == row.Field<long>("Ref_FF_ID"))
+                        multilingual = Result.Tables[1].AsEnumerable().Where(x => x.Field<string>("ObjectCodeOrID") == Convert.ToString(row.Field<long>("Ref_FF_ID")))
                                     .Select(Objects => new ClsObjectLanguageMapping
                                     {
                                         LanguageID = Objects.Field<long>("Ref_Language_ID"),
@@ -455,7 +451,7 @@ namespace Galravia.API.DataAccessLayer.Admin.Feedback
                         isScoreCalculate = row.Field<bool>("IsScoreCalculate"),
                         isActive = row.Field<bool>("IsActive"),
                         response = row.Field<string>("Response"),
-                        multilingual = Result.Tables[1].AsEnumerable().Where(x => x.Field<long>("ObjectCodeOrID") == row.Field<long>("Ref_FQ_ID"))
+                        multilingual = Result.Tables[1].AsEnumerable().Where(x => x.Field<string>("ObjectCodeOrID") == Convert.ToString(row.Field<long>("Ref_FQ_ID")))
                                     .Select(Objects => new ClsObjectLanguageMapping
                                     {
                                         LanguageID = Objects.Field<long>("Ref_Language_ID"),
