@@ -54,8 +54,15 @@ namespace Galravia.API.Security
             return Convert.ToBase64String(aes.EncryptCbc(Encoding.UTF8.GetBytes(plainText), aes.Key));
         }
 
+        /// <summary>
+        /// The reverse of JSEncryptStringToBytes; null or empty text (nothing sent) is returned as it is.
+        /// </summary>
         public static string JSDecryptStringAES(string cipherText, string key)
         {
+            if (string.IsNullOrEmpty(cipherText))
+            {
+                return cipherText;
+            }
             using Aes aes = Aes.Create();
             aes.Key = Encoding.UTF8.GetBytes(key);
             return Encoding.UTF8.GetString(aes.DecryptCbc(Convert.FromBase64String(cipherText), aes.Key));

@@ -285,7 +285,7 @@ namespace Galravia.API.DataAccessLayer.Admin.Domain_Setting
                 {
                     ClsCommon business = new ClsCommon(_configuration);
                     DataHelper.DataHelper.DBParameterCollection paramCol1 = new DataHelper.DataHelper.DBParameterCollection();
-                    DataHelper.DataHelper.DBParameter j = new DataHelper.DataHelper.DBParameter("@Ref_Domain_ID", objDomainConfiguration.domainID, DbType.Int64);
+                    DataHelper.DataHelper.DBParameter j = new DataHelper.DataHelper.DBParameter("@Ref_Domain_ID", domainID, DbType.Int64);
                     paramCol1.Add(j);
                     j = new DataHelper.DataHelper.DBParameter("@UserEmailID", objDomainConfiguration.userEmailID, DbType.String);
                     paramCol1.Add(j);
@@ -696,7 +696,7 @@ namespace Galravia.API.DataAccessLayer.Admin.Domain_Setting
 
             int level = Array.IndexOf(parents, (from x in dtDomain.AsEnumerable()
                                                 where x.Field<long>("Parent_ID") == ParentID
-                                                select x.Field<long>("Ref_Domain_ID")).FirstOrDefault());
+                                                select x.Field<long>("Parent_ID")).FirstOrDefault());
             List<DomainHierarchy> objDomainList = dtDomain.AsEnumerable().Select(row =>
                       new DomainHierarchy
                       {
