@@ -53,7 +53,7 @@ namespace Galravia.API.Tests.Domains
         [Fact]
         public async Task TheIisSiteCheckAnswersThroughTheRoute()
         {
-            new Hosting("Acme.Example.com");
+            using var hosting = new Hosting("Acme.Example.com");
             Assert.True((bool)await Post("Admin/DomainSetting/IISConfiguration/CheckSiteExistsInIIS", "{\"domainName\":\"acme.example.com\"}"));
             Assert.False((bool)await Post("Admin/DomainSetting/IISConfiguration/CheckSiteExistsInIIS", "{\"domainName\":\"north.example.com\"}"));
         }

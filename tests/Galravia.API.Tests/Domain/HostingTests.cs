@@ -13,7 +13,7 @@ namespace Galravia.API.Tests.Domains
     /// This machine's IIS sites (an applicationHost.config named by IIS_APPLICATIONHOST_CONFIG) and
     /// Route 53 zones (JSON files in the folder named by ROUTE53_ZONES), made fresh for each test.
     /// </summary>
-    public class Hosting
+    public sealed class Hosting : IDisposable
     {
         public string Folder { get; } = Directory.CreateTempSubdirectory("domain-hosting").FullName;
 
@@ -33,6 +33,8 @@ namespace Galravia.API.Tests.Domains
         public List<(string Name, string Address, long Ttl)> Records() =>
             JsonDocument.Parse(File.ReadAllText(Path.Combine(Folder, "zones", "Z1.json"))).RootElement.EnumerateArray()
                 .Select(r => (r.GetProperty("Name").GetString(), r.GetProperty("ResourceRecords")[0].GetProperty("Value").GetString(), r.GetProperty("TTL").GetInt64())).ToList();
+
+        public void Dispose() => Directory.Delete(Folder, true);
     }
 
     public class HostingTests
@@ -54,7 +56,7 @@ namespace Galravia.API.Tests.Domains
         [Fact]
         public async Task ANewDomainGetsItsFirstUserAndAnARecordWhenNoSiteHasItsName()
         {
-            var hosting = new Hosting("Other.example.com");
+            using var hosting = new Hosting("Other.example.com");
             NewDomain(9101, "NO");
             Assert.Equal("DOMAINADDED", await dal.AddModifyDomain("u1", Domain("north.example.com")));
 
@@ -77,7 +79,7 @@ namespace Galravia.API.Tests.Domains
         [InlineData("Other.example.com", "YES", "DOMAINADDED")]
         public async Task AnExistingSiteOrACdnDomainGetsNoRecord(string site, string cdnRequired, string expected)
         {
-            var hosting = new Hosting(site);
+            using var hosting = new Hosting(site);
             NewDomain(9103, cdnRequired);
             Assert.Equal(expected, await dal.AddModifyDomain("u1", Domain("north.example.com ")));
             Assert.Empty(hosting.Records());
@@ -87,7 +89,7 @@ namespace Galravia.API.Tests.Domains
         [Fact]
         public void ASiteIsFoundByItsNameInAnyCase()
         {
-            new Hosting("Acme.Example.com");
+            using var hosting = new Hosting("Acme.Example.com");
             using var iis = new IISConfiguration();
             Assert.True(iis.CheckSiteExistsInIIS(" acme.example.COM "));
             Assert.False(iis.CheckSiteExistsInIIS("example.com"));
@@ -100,7 +102,7 @@ namespace Galravia.API.Tests.Domains
         [Fact]
         public void AnARecordIsCreatedOnceInAnExistingZone()
         {
-            var hosting = new Hosting();
+            using var hosting = new Hosting();
             using var iis = new IISConfiguration();
             Assert.True(iis.AWSRoute53Binding("south.example.com", "10.0.0.6", "Z1"));
             Assert.Equal(("south.example.com.", "10.0.0.6", 60L), Assert.Single(hosting.Records()));
