@@ -1,9 +1,11 @@
 using Galravia.API.DataAccessLayer;
 using Galravia.API.DataHelper.DataHelper;
+using System.Text;
 using Microsoft.AspNetCore.Hosting;
 using Microsoft.AspNetCore.Mvc.Testing;
 using Microsoft.Extensions.Configuration;
 using Microsoft.Extensions.DependencyInjection;
+using Newtonsoft.Json.Linq;
 using SqlServerStub;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -99,6 +101,18 @@ namespace Galravia.API.Tests
         /// The parameters of the last call of the procedure (name without brackets, e.g. "API.GetFAQTopic").
         /// </summary>
         public static Dictionary<string, object> Sent(string procedure) => Db.Calls.Last(c => c.Procedure == procedure).Parameters;
+
+        /// <summary>
+        /// Posts the JSON body to the back end's route (the path after /api/) and answers the parsed
+        /// result; a status other than success fails the test with the answer's text.
+        /// </summary>
+        public static async Task<JToken> Post(string path, string body)
+        {
+            var response = await Route().PostAsync("/api/" + path, new StringContent(body, Encoding.UTF8, "application/json"));
+            string text = await response.Content.ReadAsStringAsync();
+            Assert.True(response.IsSuccessStatusCode, text);
+            return JToken.Parse(text);
+        }
 
         private static WebApplicationFactory<Program> host;
 

@@ -7,14 +7,6 @@ namespace Galravia.API.Tests.Assess
 {
     public class AssessRouteTests
     {
-        private static async Task<JToken> Post(string path, string body)
-        {
-            var response = await Route().PostAsync("/api/" + path, new StringContent(body, Encoding.UTF8, "application/json"));
-            string text = await response.Content.ReadAsStringAsync();
-            Assert.True(response.IsSuccessStatusCode, text);
-            return JToken.Parse(text);
-        }
-
         [Fact]
         public async Task EachClassAnswersAJobThroughTheRoute()
         {

@@ -7,14 +7,6 @@ namespace Galravia.API.Tests.Course
 {
     public class CourseRouteTests
     {
-        private static async Task<JToken> Post(string path, string body)
-        {
-            var response = await Route().PostAsync("/api/" + path, Json(body));
-            string text = await response.Content.ReadAsStringAsync();
-            Assert.True(response.IsSuccessStatusCode, text);
-            return JToken.Parse(text);
-        }
-
         [Fact]
         public async Task CoursesMastersCompetenciesAndAttributesAnswerThroughTheRoute()
         {
