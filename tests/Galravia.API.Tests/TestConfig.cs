@@ -98,6 +98,12 @@ namespace Galravia.API.Tests
         }
 
         /// <summary>
+        /// A one-column, one-row result set: what ExecuteScalar reads.
+        /// </summary>
+        public static StubResultSet Scalar(object value, string type = null) =>
+            Table("Result:" + (type ?? value switch { long => "bigint", int => "int", Guid => "uniqueidentifier", _ => "nvarchar" }), new[] { value });
+
+        /// <summary>
         /// The parameters of the last call of the procedure (name without brackets, e.g. "API.GetFAQTopic").
         /// </summary>
         public static Dictionary<string, object> Sent(string procedure) => Db.Calls.Last(c => c.Procedure == procedure).Parameters;

@@ -47,8 +47,6 @@ namespace Galravia.API.Tests.Assess
             _ => name,
         };
 
-        /// <summary>A single value, as a scalar-returning procedure answers.</summary>
-        public static StubResultSet Scalar(object value) => Table("Result:" + value switch { long => "bigint", int => "int", _ => "nvarchar" }, new[] { value });
 
         /// <summary>Sets answers without forgetting the calls so far (Answer forgets them).</summary>
         public static void Set(string procedure, params StubResultSet[] resultSets) => Db.SetAnswer(procedure, new StubAnswer { ResultSets = resultSets.ToList() });

@@ -16,7 +16,6 @@ namespace Galravia.API.Tests.Audience
         private static StubResultSet Users() => Table("Ref_User_ID:bigint, User_Code:nvarchar, User_Email:nvarchar, Salutation:nvarchar, User_FirstName:nvarchar, User_MiddleName:nvarchar, User_SurName:nvarchar, User_Type:nvarchar, User_Date_Of_Joining:nvarchar, User_Active:bit",
             new object[] { 5L, "u5", "u5@x.org", "Ms", "Ann", null, "Lee", "Learner", "2025-01-01", true });
         private static StubResultSet Masters() => Table("Ref_User_ID:bigint, MasterName:nvarchar, UserMasterID:bigint, UserMaster:nvarchar", new object[] { 5L, "Region", 9L, "North" });
-        private static StubResultSet Scalar(string value) => Table("Result:nvarchar", new object[] { value });
 
         [Fact]
         public async Task LockedAssessmentsAreListedAndUnlocked()

@@ -29,8 +29,6 @@ namespace Galravia.API.Tests.Course
             return set;
         }
 
-        /// <summary>A one-column, one-row result: what ExecuteScalar reads.</summary>
-        public static StubResultSet Scalar(object value) => Table(value switch { long => "Result:bigint", int => "Result:int", Guid => "Result:uniqueidentifier", _ => "Result:nvarchar" }, new[] { value });
 
         /// <summary>Answers each procedure with no result set; the call log is cleared.</summary>
         public static void Empty(params string[] procedures)

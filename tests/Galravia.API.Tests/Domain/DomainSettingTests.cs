@@ -16,7 +16,6 @@ namespace Galravia.API.Tests.Domains
         /// <summary>Answers the procedure without forgetting earlier calls.</summary>
         internal static void Set(string procedure, params StubResultSet[] sets) => Db.SetAnswer(procedure, new StubAnswer { ResultSets = sets.ToList() });
 
-        internal static StubResultSet Scalar(object value, string type = "nvarchar") => Table("Result:" + type, new[] { value });
 
         [Fact]
         public async Task ADomainIsUpdatedOrFoundToExistAndIsManaged()
