@@ -10,6 +10,8 @@ public sealed class StubAnswer
 {
     public List<StubResultSet> ResultSets = new();
     public int ReturnValue;
+    /// <summary>When above zero, the procedure also reports this many rows changed (what ExecuteNonQuery counts).</summary>
+    public int RowsAffected;
     /// <summary>Values for output parameters, keyed "@Name" (the "@" is optional, case-insensitive).</summary>
     public Dictionary<string, object> Outputs = new(StringComparer.OrdinalIgnoreCase);
     /// <summary>When non-zero, the call is answered with a SQL error of this number (severity 16) instead.</summary>
@@ -49,6 +51,7 @@ public sealed class StubAnswer
                 answer.ResultSets.Add(rs);
             }
         if (Prop(root, "returnValue") is { ValueKind: JsonValueKind.Number } rv) answer.ReturnValue = rv.GetInt32();
+        if (Prop(root, "rowsAffected") is { ValueKind: JsonValueKind.Number } ra) answer.RowsAffected = ra.GetInt32();
         if (Prop(root, "outputs") is { ValueKind: JsonValueKind.Object } outs)
             foreach (var p in outs.EnumerateObject()) answer.Outputs[p.Name] = ToValue(p.Value);
         if (Prop(root, "error") is { ValueKind: JsonValueKind.Number } err) answer.Error = err.GetInt32();

@@ -438,7 +438,7 @@ internal static class Tds
 {
     public const byte DoneToken = 0xFD, DoneProcToken = 0xFE, DoneInProcToken = 0xFF;
     public const int DoneMore = 0x01, DoneError = 0x02, DoneCount = 0x10, DoneAttn = 0x20;
-    public const int CmdSelect = 0xC1, CmdExecute = 0xE0;
+    public const int CmdSelect = 0xC1, CmdUpdate = 0xC5, CmdExecute = 0xE0;
 
     public static void Done(TdsWriter w, byte token, int status, int curCmd, long rows)
     {

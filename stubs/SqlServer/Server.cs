@@ -328,6 +328,8 @@ internal sealed class TdsSession(SqlServerStubServer server, Socket socket, int 
             int rows = WriteResultSet(w, set);
             Tds.Done(w, Tds.DoneInProcToken, Tds.DoneMore | Tds.DoneCount, Tds.CmdSelect, rows);
         }
+        if (answer.RowsAffected > 0)
+            Tds.Done(w, Tds.DoneInProcToken, Tds.DoneMore | Tds.DoneCount, Tds.CmdUpdate, answer.RowsAffected);
         Tds.ReturnStatus(w, answer.ReturnValue);
         for (int i = 0; i < ps.Count; i++)
         {

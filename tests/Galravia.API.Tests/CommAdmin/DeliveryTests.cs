@@ -98,6 +98,8 @@ namespace Galravia.API.Tests.CommAdmin
             Answer("API.ReSendErrorQueue");
             Assert.Equal("FAILED", await dal.ReSendErrorQueue(new[] { "A1", "B2" }));
             Assert.Equal("A1,B2", Sent("API.ReSendErrorQueue")["@EventTriggersHistory_Code"]);
+            Db.SetAnswer("API.ReSendErrorQueue", new SqlServerStub.StubAnswer { RowsAffected = 2 });
+            Assert.Equal("SUCCESS", await dal.ReSendErrorQueue(new[] { "A1", "B2" }));
         }
 
         [Fact]
@@ -144,6 +146,8 @@ namespace Galravia.API.Tests.CommAdmin
 
             Answer("Campaign.USP_ResendCampaignToPendingAudience");
             Assert.Equal("FAILED", await dal.ResendCampaignToPendingAudience(code, "admin1"));
+            Db.SetAnswer("Campaign.USP_ResendCampaignToPendingAudience", new SqlServerStub.StubAnswer { RowsAffected = 1 });
+            Assert.Equal("SUCCESS", await dal.ResendCampaignToPendingAudience(code, "admin1"));
             Assert.Equal((code, "admin1"), (Sent("Campaign.USP_ResendCampaignToPendingAudience")["@CampaignCode"], Sent("Campaign.USP_ResendCampaignToPendingAudience")["@ActionBy"]));
             Db.SetAnswer("Campaign.USP_ResendCampaignToPendingAudience", null);
             Assert.Equal("ERROR_OCCURED", await dal.ResendCampaignToPendingAudience(code, "admin1"));
