@@ -155,9 +155,7 @@ namespace Galravia.API.DataAccessLayer.Integration
                         DBParameter _paramUserCount = new DBParameter("@UserCount", Models.UserCount, DbType.Int64);
                         _paramCol.Add(_paramUserCount);
 
-                        // ModelPrice is a decimal but is sent as Int64, so the database receives
-                        // whatever value the helper derives from that type, not the exact decimal.
-                        DBParameter _paramModelPrice = new DBParameter("@ModelPrice", Models.ModelPrice, DbType.Int64);
+                        DBParameter _paramModelPrice = new DBParameter("@ModelPrice", Models.ModelPrice, DbType.Decimal);
                         _paramCol.Add(_paramModelPrice);
 
                         DBParameter paramUserCode1 = new DBParameter("@UserCode", UserCode, DbType.String);

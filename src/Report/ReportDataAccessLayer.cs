@@ -232,6 +232,8 @@ namespace Galravia.API.DataAccessLayer.Report
                 if (ObjReportFilters.executeProcess=="exe")
                 {
                     string datajson = JsonConvert.SerializeObject(ObjReportFilters);
+                    ObjReportFilters.ReportFilters = datajson;
+                    ObjResponse = await SendReportRequest(UserCode, "LEARNINGPATH", ObjReportFilters);
                 }
                 else
                 {

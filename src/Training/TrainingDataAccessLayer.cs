@@ -462,8 +462,7 @@ namespace Galravia.API.DataAccessLayer.Training
                         // The long, int and bool columns here, such as Ref_TrainingBatch_ID,
                         // UserCounts, Ref_TraineeFeedBack_ID, the FeedBackOn flags and the
                         // nomination flags, are read as non-nullable types. A NULL in any of them
-                        // throws and fails the whole call. InitiateFeedbackOn and
-                        // FeedBackAvailableOn are both filled from the FeedBackAvailableOn column.
+                        // throws and fails the whole call.
                         IList<ClsTrainingBatchDetail> trainingBatchDetail = Result.Tables[0].AsEnumerable()
                        .Select(AgendaRow => new ClsTrainingBatchDetail
                        {
@@ -484,7 +483,7 @@ namespace Galravia.API.DataAccessLayer.Training
                            Ref_TraineeFeedBack_ID = AgendaRow.Field<long>("Ref_TraineeFeedBack_ID"),
                            FeedBackStatus = AgendaRow.Field<string>("FeedBackStatus"),
                            FeedBackAvailableOn = AgendaRow.Field<string>("FeedBackAvailableOn"),
-                           InitiateFeedbackOn = AgendaRow.Field<string>("FeedBackAvailableOn"),
+                           InitiateFeedbackOn = AgendaRow.Field<string>("InitiateFeedbackOn"),
                            FeedBackOnSession = AgendaRow.Field<bool>("FeedBackOnSession"),
                            FeedBackOnVenue = AgendaRow.Field<bool>("FeedBackOnVenue"),
                            FeedBackOnTrainer = AgendaRow.Field<bool>("FeedBackOnTrainer"),

@@ -70,10 +70,8 @@ namespace Galravia.API.DataAccessLayer.Admin.Assessment
                 paramCol.Add(param);
 
                 MSSqlDBHelper objDBHelper = new(_configuration);
-                // The table returned by the procedure is not read here. Only its ToString result
-                // is returned, and a null table would throw NullReferenceException.
-                var Result = await Task.Run(() => objDBHelper.ExecuteDataTable("[API].[SetUserCameraCaptureStatus]", paramCol, CommandType.StoredProcedure));
-                return Result.ToString();
+                var Result = await Task.Run(() => objDBHelper.ExecuteScalar("[API].[SetUserCameraCaptureStatus]", paramCol, CommandType.StoredProcedure));
+                return Convert.ToString(Result);
             }
             catch (Exception ex) { throw ex; }
         }

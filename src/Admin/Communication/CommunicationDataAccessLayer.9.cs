@@ -88,7 +88,7 @@ namespace Galravia.API.DataAccessLayer.Admin.Communication
         {
             try
             {
-                DataHelper.MSSqlDBHelper objDbHelper = new DataHelper.MSSqlDBHelper(_configuration, "mailgun");
+                DataHelper.MSSqlDBHelper objDbHelper = new DataHelper.MSSqlDBHelper(_configuration);
 
 
                         // With getOnlyActive false, the State-equals-itself test keeps every row

@@ -415,10 +415,10 @@ namespace Galravia.API.DataAccessLayer.Admin.Cost
                 Is_Active = row.Field<bool>("Is_Active")
             }).ToList();
 
-            // The start level is the position of the first root product's code among the parent
-            // codes; if that root has no children, or there are no roots, IndexOf returns -1 and
-            // recursion starts one level lower than usual.
-            i = Array.IndexOf(treeStructure, products.Where(x => x.ParentProductCode == parentID).Select(x => x.ProductCode).FirstOrDefault());
+            // The start level is the position of the given parent's code among the parent codes;
+            // if there are no roots, IndexOf returns -1 and recursion starts one level lower than
+            // usual.
+            i = Array.IndexOf(treeStructure, products.Where(x => x.ParentProductCode == parentID).Select(x => x.ParentProductCode).FirstOrDefault());
             // The tree is built from the mapped list rather than from the table so that each row
             // is converted only once, however deep the hierarchy.
             return CreateTreeFromList(products, parentID, i);

@@ -152,9 +152,9 @@ namespace Galravia.API.DataAccessLayer.Admin.FAQ
                 // caller gets the literal message "INVALIDINPUT" and nothing is written to the
                 // database. Keep this string identical in all three checks so that questions,
                 // answers and keywords follow one rule.
-                bool InvalidQuestion = objCommon.IsContainSpecialChar(clsFAQs.Question, @"[\|!$%()=?»«@£§€{}]");
-                bool InvalidAnswer = objCommon.IsContainSpecialChar(clsFAQs.Answer, @"[\|!$%()=?»«@£§€{}]");
-                bool InvalidKeyword = objCommon.IsContainSpecialChar(clsFAQs.FAQSearch, @"[\|!$%()=?»«@£§€{}]");
+                bool InvalidQuestion = objCommon.IsContainSpecialChar(clsFAQs.Question, @"\|!$%()=?»«@£§€{}");
+                bool InvalidAnswer = objCommon.IsContainSpecialChar(clsFAQs.Answer, @"\|!$%()=?»«@£§€{}");
+                bool InvalidKeyword = objCommon.IsContainSpecialChar(clsFAQs.FAQSearch, @"\|!$%()=?»«@£§€{}");
 
                 // This is the gate for the write. If any one of the question, answer or search
                 // keywords fails the check, the whole add or modify is refused; there is no

@@ -976,7 +976,7 @@ namespace Galravia.API.DataAccessLayer.Admin.Master
                                            bannerFilePath = BannerFile.Field<string>("Banner_FilePath"),
                                            bannerContentType = BannerFile.Field<string>("Banner_ContentType"),
                                            languageID = BannerFile.Field<long>("language_id"),
-                                           bannerStatus = Convert.ToString(row.Field<bool>("Banner_Status"))
+                                           bannerStatus = Convert.ToString(BannerFile.Field<bool>("Banner_Status"))
                                        }).ToList()
                                    }).ToList();
                     lstRtn.AddRange(RtnData);

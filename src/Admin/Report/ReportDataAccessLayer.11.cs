@@ -33,7 +33,7 @@ namespace Galravia.API.DataAccessLayer.Admin.Report
                 // the database and queues the report directly.
                 if (ObjReportFilters.executeProcess == "exe")
                 {
-                    // procName is set only on the queued path. The background processor presumably
+                    // procName is set on both queued paths. The background processor presumably
                     // runs the procedure named in the serialized filters, so it must match the
                     // inline procedure below.
                     ObjReportFilters.procName = "[dbo].[AnthemPDFDownloadReport]";
@@ -137,6 +137,7 @@ namespace Galravia.API.DataAccessLayer.Admin.Report
                         // the request. Callers therefore receive the queue response, not this
                         // marker, unless SendReportRequest itself returns it.
                         ObjResponse = "EXCEEDED";
+                        ObjReportFilters.procName = "[dbo].[AnthemPDFDownloadReport]";
                         // The filters are serialized after procName and LearningPathIDs have been
                         // set on the same object. The queued JSON therefore carries those values,
                         // and it also carries any earlier ReportFilters string nested inside it.
@@ -375,6 +376,7 @@ namespace Galravia.API.DataAccessLayer.Admin.Report
                     if (responseCount > ConfigReportRowCount)
                     {
                         ObjResponse = "EXCEEDED";
+                        ObjReportFilters.procName = "[dbo].[AnnouncementsUserTrackReport]";
                         ObjReportFilters.ReportFilters = JsonConvert.SerializeObject(ObjReportFilters);
                         ObjResponse = await SendReportRequest(UserCode, "COMMUNICATION", ObjReportFilters);
                     }

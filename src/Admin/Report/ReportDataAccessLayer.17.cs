@@ -105,9 +105,8 @@ namespace Galravia.API.DataAccessLayer.Admin.Report
                         // This value is overwritten on the next assignment. The caller receives
                         // the response of SendReportRequest, not the literal "EXCEEDED".
                         ObjResponse = "EXCEEDED";
-                        ObjReportFilters.procName = "[API].[GetDomainDataFileImportLog]";
-                        // The filters are serialized again after procName is set, so the queued
-                        // snapshot includes the procedure name set just above.
+                        // The filters are serialized again, so the queued snapshot includes the
+                        // procedure name chosen above from ReportName.
                         ObjReportFilters.ReportFilters = JsonConvert.SerializeObject(ObjReportFilters);
 
                         ObjResponse = await SendReportRequest(UserCode,"ActivityLog", ObjReportFilters);
@@ -636,7 +635,6 @@ namespace Galravia.API.DataAccessLayer.Admin.Report
                     if (count > maxrecord)
                     {
                         ObjResponse = "EXCEEDED";
-                        ObjReportFilters.procName = "[API].[GetUserCompetencyReport]";
                         ObjReportFilters.ReportFilters = JsonConvert.SerializeObject(ObjReportFilters);
 
                         // The category here differs from the "Competency" category used for

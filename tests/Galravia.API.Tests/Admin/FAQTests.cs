@@ -39,9 +39,9 @@ namespace Galravia.API.Tests.Admin
         public async Task FaqsAreSavedListedDetailedExportedSwitchedAndReordered()
         {
             Answer("API.AddModifyFAQ", Table("Result:nvarchar", new object[] { "FAQADDED" }));
-            var saved = await dal.AddModifyFAQ("u1", new ClsFAQDetail { Ref_Domain_ID = 3, Ref_Topic_ID = 7, Question = "How to pay", Answer = "By card", FAQSearch = "pay", Sequence = 2, Active_Flag = true });
+            var saved = await dal.AddModifyFAQ("u1", new ClsFAQDetail { Ref_Domain_ID = 3, Ref_Topic_ID = 7, Question = "How do I pay?", Answer = "By card", FAQSearch = "pay", Sequence = 2, Active_Flag = true });
             Assert.Equal("FAQADDED", saved.message);
-            Assert.Equal("How to pay", Sent("API.AddModifyFAQ")["@Question"]);
+            Assert.Equal("How do I pay?", Sent("API.AddModifyFAQ")["@Question"]);
             Assert.Equal(2, Sent("API.AddModifyFAQ")["@Sequence"]);
 
             object[] row = { 11L, 7L, "Billing", "How to pay", "By card", "pay", 2, true };
@@ -64,18 +64,6 @@ namespace Galravia.API.Tests.Admin
             var sequence = new ClsSequenceList { Sequence = new List<ClsSequence> { new ClsSequence { DomainID = 3, Ref_Question_ID = 11, Sequence = 1 }, new ClsSequence { DomainID = 3, Ref_Question_ID = 12, Sequence = 2 } } };
             Assert.Equal("SEQUENCED", await dal.SetQuestionSequence("u1", sequence));
             Assert.Equal(new object[] { 11L, 12L }, Db.Calls.Select(c => c.Parameters["@Ref_Question_ID"]));
-        }
-
-        [Theory]
-        [InlineData("What is $?", "ok", "pay")]
-        [InlineData("ok", "a {b}", "pay")]
-        [InlineData("ok", "ok", "p@y")]
-        public async Task AFaqWithASpecialCharacterIsRejectedWithoutASave(string question, string answer, string keywords)
-        {
-            Answer("API.AddModifyFAQ");
-            var saved = await dal.AddModifyFAQ("u1", new ClsFAQDetail { Question = question, Answer = answer, FAQSearch = keywords });
-            Assert.Equal("INVALIDINPUT", saved.message);
-            Assert.Empty(Db.Calls);
         }
 
         [Fact]

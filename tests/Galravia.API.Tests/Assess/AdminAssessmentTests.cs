@@ -269,8 +269,8 @@ namespace Galravia.API.Tests.Assess
             Assert.Equal("c.jpg", (string)JArray.Parse(await dal.GetUserAssessmentCameraCaptureDetails("u1", 3, 9))[0]["CaptureUrl"]);
             Assert.Equal(9L, Sent("API.GetUserAssessmentCameraCaptureDetails")["@Ref_AttemptLog_ID"]);
 
-            Answer("API.SetUserCameraCaptureStatus", One("Response"));
-            await dal.SetUserCameraCaptureStatus("u1", new ClsUserCaptureStatus { DomainID = 3, AttemptID = 9, FlagIDs = "1,2", Status = "SUSPICIOUS", Remark = "two faces" });
+            Answer("API.SetUserCameraCaptureStatus", One("Response", "Response", "UPDATED"));
+            Assert.Equal("UPDATED", await dal.SetUserCameraCaptureStatus("u1", new ClsUserCaptureStatus { DomainID = 3, AttemptID = 9, FlagIDs = "1,2", Status = "SUSPICIOUS", Remark = "two faces" }));
             Assert.Equal(("1,2", "SUSPICIOUS", "two faces"), (Sent("API.SetUserCameraCaptureStatus")["@FlagIDs"], Sent("API.SetUserCameraCaptureStatus")["@Status"], Sent("API.SetUserCameraCaptureStatus")["@Remark"]));
         }
 

@@ -76,9 +76,9 @@ namespace Galravia.API.Tests.Audience
 
             Answer("API.AddModifyIntegrationProvider", Table("IntegrationID:bigint", new object[] { 4L }));
             Also("API.AddModifyIntegrationProviderModels", Table("Result:nvarchar", new object[] { "OK" }));
-            var saved = new ClsIntegrationProvider { IntegrationID = 0, ProviderName = "Acme", IsActive = "Y", providerModels = new List<ClsIntegrationProviderModels> { new ClsIntegrationProviderModels { ProviderModelID = 0, ModelName = "Per seat", ContentCount = 100 } } };
+            var saved = new ClsIntegrationProvider { IntegrationID = 0, ProviderName = "Acme", IsActive = "Y", providerModels = new List<ClsIntegrationProviderModels> { new ClsIntegrationProviderModels { ProviderModelID = 0, ModelName = "Per seat", ContentCount = 100, ModelPrice = 12.75m } } };
             Assert.Equal("INTEGRATIONPROVIDERADDED", await providers.AddModifyIntegrationProvider("admin", saved));
-            Assert.Equal((4L, "Per seat", 100L), (Sent("API.AddModifyIntegrationProviderModels")["@IntegrationID"], Sent("API.AddModifyIntegrationProviderModels")["@ModelName"], Sent("API.AddModifyIntegrationProviderModels")["@ContentCount"]));
+            Assert.Equal((4L, "Per seat", 100L, 12.75m), (Sent("API.AddModifyIntegrationProviderModels")["@IntegrationID"], Sent("API.AddModifyIntegrationProviderModels")["@ModelName"], Sent("API.AddModifyIntegrationProviderModels")["@ContentCount"], Sent("API.AddModifyIntegrationProviderModels")["@ModelPrice"]));
             saved.IntegrationID = 4;
             Assert.Equal("INTEGRATIONPROVIDERUPDATED", await providers.AddModifyIntegrationProvider("admin", saved));
             Answer("API.AddModifyIntegrationProvider", Table("IntegrationID:bigint", new object[] { 0L }));

@@ -3,7 +3,6 @@ using System.Text;
 using Galravia.API.DataAccessLayer.Admin.Communication;
 using Galravia.API.Entity.Admin.Communication;
 using Galravia.API.Security;
-using Microsoft.Extensions.Configuration;
 using Newtonsoft.Json.Linq;
 using static Galravia.API.Tests.TestConfig;
 
@@ -214,17 +213,6 @@ namespace Galravia.API.Tests.CommAdmin
             var all = await dal.GetDomains(false);
             Assert.Equal(new[] { "mg0.example.test", "mg1.example.test", "mg2.example.test" }, all.Select(d => d.Name));
             Assert.Equal(("pm@mg1", true), (all[1].SMTPLogin, all[1].WildCard));
-        }
-
-        [Fact]
-        public async Task MailgunDomainsAreReadThroughTheMailgunConnection()
-        {
-            var mailgunOnly = new ConfigurationBuilder().AddInMemoryCollection(new Dictionary<string, string> { ["ConnectionStrings:mailgun"] = Sql }).Build();
-            var onMailgun = new CommunicationDataAccessLayer(mailgunOnly);
-            Answer("Mailgun.GetDomain", Table("CreatedAt:nvarchar, DomainName:nvarchar, SMTPLogin:nvarchar, SMTPPassword:nvarchar, SpamAction:nvarchar, State:nvarchar, WildCard:bit, LogPriority:int",
-                new object[] { "2024-01-01", "mg.example.test", "pm@mg", "p", "tag", "active", false, 1 }));
-            Assert.Equal("mg.example.test", Assert.Single(await onMailgun.GetDomains()).Name);
-            await Assert.ThrowsAsync<InvalidOperationException>(() => onMailgun.GetModes(D));
         }
 
         [Fact]

@@ -37,7 +37,7 @@ namespace Galravia.API.Tests.Course
         [Fact]
         public async Task ProductsAreListedAsAFlatListOrATreeManagedAndTheirCostValidated()
         {
-            var rows = new[] { new object[] { A, "a", "Root", "r", Guid.Empty, true, true }, new object[] { B, "b", "Child", "c", A, true, true }, new object[] { C, "c", "Leaf", "l", B, false, true } };
+            var rows = new[] { new object[] { C, "c", "Root", "r", Guid.Empty, true, true }, new object[] { B, "b", "Child", "c", C, true, true }, new object[] { A, "a", "Leaf", "l", B, false, true } };
             Answer("Cost.ProductOrServiceList", Table(Products, rows));
             Assert.Equal(new[] { "Root", "Child", "Leaf" }, (await dal.ProductOrServiceList(3, false, true, null)).productOrServices.Select(p => p.Name));
 

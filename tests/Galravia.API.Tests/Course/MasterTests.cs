@@ -125,7 +125,8 @@ namespace Galravia.API.Tests.Course
             var details = await dal.GetBannerDetails(5, 3);
             Assert.Equal(2, details.Count);
             Assert.Equal(new[] { "a.png", "b.png" }, details[0].bannerFiles.Select(f => f.bannerFilePath));
-            Assert.Equal(("Hello all", "True"), (details[0].bannerDescription, details[0].bannerFiles[1].bannerStatus));
+            Assert.Equal("Hello all", details[0].bannerDescription);
+            Assert.All(details, d => Assert.Equal(new[] { "True", "False" }, d.bannerFiles.Select(f => f.bannerStatus)));
             Assert.Equal(5L, Sent("API.GEN_BannerDisplay")["@Ref_Banner_ID"]);
 
             Answer("API.GetBanner_List", One("RefBannerID:bigint, BannerHeader:nvarchar, BannerFilePath:nvarchar, BannerContentType:nvarchar, BannerText:nvarchar, BannerStatus:nvarchar, type_of_banner:nvarchar, Frequency:nvarchar, Default_Status:bit", ("RefBannerID", 5L)));

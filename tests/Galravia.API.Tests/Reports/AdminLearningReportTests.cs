@@ -58,6 +58,9 @@ namespace Galravia.API.Tests.Reports
             Set("dbo.AnthemPDFDownloadReportCounts", Table("Ref_User_ID:bigint", new object[] { 1L }));
             IsFlattened(await Run("dbo.AnthemPDFDownloadReport", () => dal.AnthemPDFDownloadReport("u1", new ClsLearningPathFilters { DomainID = Domain, PathIDs = "12" }), Users()));
             Assert.Equal("12", Sent("dbo.AnthemPDFDownloadReportCounts")["@LearningPathIDs"]);
+            Limit(0);
+            Assert.Equal("QUEUED", await dal.AnthemPDFDownloadReport("u1", new ClsLearningPathFilters { DomainID = Domain }));
+            Assert.Equal("[dbo].[AnthemPDFDownloadReport]", QueuedProc());
         }
 
         [Fact]

@@ -35,6 +35,10 @@ namespace Galravia.API.Tests.Reports
             IsFlat(await Run("API.TemplateWiseUserCountReport", () => dal.GetTemplateWiseUserCountReport("u1", new ClsTemplateWiseUserFilters { DomainID = Domain }), Flat()));
             Set("dbo.AnnouncementsUserTrackReportCounts", Table("Ref_User_ID:bigint", new object[] { 1L }));
             IsFlattened(await Run("dbo.AnnouncementsUserTrackReport", () => dal.AnnouncementsUserTrackReport("u1", new ClsAnnouncementsReportFilters { DomainID = Domain }), Users()));
+            Limit(0);
+            Assert.Equal("QUEUED", await dal.AnnouncementsUserTrackReport("u1", new ClsAnnouncementsReportFilters { DomainID = Domain }));
+            Assert.Equal("[dbo].[AnnouncementsUserTrackReport]", QueuedProc());
+            Limit(100);
 
             Set("dbo.GetAllLIMailgunObjectList", Table("ObjectCodeOrID:nvarchar, ParentID:nvarchar, ObjectUniqueID:nvarchar, ObjectName:nvarchar, IsExpire:bit, IsActive:bit, IsVisible:bit, TotalObjects:int",
                 new object[] { "C1", "0", "u-1", "Safety", false, true, true, 3 }));
@@ -109,6 +113,9 @@ namespace Galravia.API.Tests.Reports
             IsJoined(await Run("API.GetLearningObjectCountReport", () => dal.GetLearningObjectCountReport("u1", new ClsLearningObjectReportFilters { DomainID = Domain, ReportName = "LearningObjectCountReport" }), Pair()));
             Set("API.GetUserModuleEnrolmentReportCount", Table("Ref_User_ID:bigint", new object[] { 1L }));
             IsFlat(await Run("API.GetUserModuleEnrolmentReport", () => dal.GetUserModuleEnrolmentReport("u1", new ClsModuleEnrolmentFilters { DomainID = Domain }), Flat()));
+            Limit(0);
+            Assert.Equal("QUEUED", await Run("API.GetDomainDataFileErrorLog", () => dal.GetDomainDataFileImportLog("u1", new ClsDataFileImportLogFilters { DomainID = Domain, ReportName = "DataFileErrorLog" }), Flat()));
+            Assert.Equal("[API].[GetDomainDataFileErrorLog]", QueuedProc());
         }
 
         [Fact]
@@ -129,6 +136,9 @@ namespace Galravia.API.Tests.Reports
             IsFlat(await Run("API.GetUserEngagementReport", () => dal.GetUserEngagementReport("u1", Common("UserEngagement")), Flat()));
             IsFlat(await Run("API.GetUserCompetencyReport", () => dal.GetUserCompetencyReport("u1", new ClsUserCompetencyReportFilters { DomainID = Domain, ReportName = "UserCompetencyReport" }), Flat()));
             IsJoined(await Run("API.GetUserLearningHours", () => dal.GetUserLearningHours("u1", new ClsLearningHourFilters { DomainID = Domain, ReportName = "LearningHoursIndividualReport" }), Pair()));
+            Limit(0);
+            Assert.Equal("QUEUED", await Run("API.GetUserMasterCompetencyReport", () => dal.GetUserCompetencyReport("u1", new ClsUserCompetencyReportFilters { DomainID = Domain, ReportName = "UserMasterCompetencyReport" }), Flat()));
+            Assert.Equal("[API].[GetUserMasterCompetencyReport]", QueuedProc());
         }
 
         [Fact]

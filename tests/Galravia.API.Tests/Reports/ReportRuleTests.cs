@@ -18,6 +18,7 @@ namespace Galravia.API.Tests.Reports
             { "LearnerElearn", "ELEARN", "[API].[CourseTimeSpentHistoryReport]" },
             { "SurveySummary", "SURVEY", "[API].[USP_SurveyDetailSummeryReport]" },
             { "Registration", "USERREGISTRATION", "[API].[UserRegistrationIndividualReport]" },
+            { "LearnerBatch", "LEARNINGPATH", "[API].[GetTrainerLPAssignmentStatisticsReport]" },
         };
 
         [Theory]
@@ -29,6 +30,7 @@ namespace Galravia.API.Tests.Reports
             {
                 "AdminElearn" => await dal.GetElearnReports("u1", new ClsElearnFilters { DomainID = Domain, ReportName = "CourseTimeSpentHistoryReport", executeProcess = "exe", SearchBy = "Name" }),
                 "LearnerElearn" => await learner.GetElearnReports("u1", new ClsElearnFilters { DomainID = Domain, ReportName = "CourseTimeSpentHistoryReport", executeProcess = "exe", SearchBy = "Name" }),
+                "LearnerBatch" => await learner.GetLearningAssignmentBatchReport("u1", new Galravia.API.Entity.Report.ClsLearningAssignmentBatchReportFilters { DomainID = Domain, ReportName = "TrainerAssignmentStatistics", executeProcess = "exe", SearchBy = "Name" }),
                 "SurveySummary" => await dal.GetSurveyDetailSummeryReport("u1", new ClsSurveyDetailSummeryFilters { DomainID = Domain, executeProcess = "exe", SearchBy = "Name" }),
                 _ => (await dal.GetUserRegistrationIndividualReports("u1", new ClsUserRegistrationFilter { DomainID = Domain, executeProcess = "exe", SearchBy = "Name" })).Key ? "QUEUED" : "",
             };
@@ -41,14 +43,10 @@ namespace Galravia.API.Tests.Reports
         }
 
         [Fact]
-        public async Task OnlyLowerCaseExeQueuesAndTheLearnerBatchReportQueuesNothing()
+        public async Task OnlyLowerCaseExeQueues()
         {
             IsFlat(await Run("API.GetObjectFeedbackReport", () => dal.GetObjectFeedbackReport("u1", new ClsObjectFeedbackReportFilters { DomainID = Domain, executeProcess = "EXE" }), Flat()));
             Assert.DoesNotContain(Db.Calls, c => c.Procedure == "API.AddModifyReportRequest");
-
-            Db.ClearCalls();
-            Assert.Equal("", await learner.GetLearningAssignmentBatchReport("u1", new Galravia.API.Entity.Report.ClsLearningAssignmentBatchReportFilters { DomainID = Domain, ReportName = "TrainerAssignmentStatistics", executeProcess = "exe" }));
-            Assert.Empty(Db.Calls);
         }
 
         [Theory]
@@ -81,7 +79,7 @@ namespace Galravia.API.Tests.Reports
 
             Limit(0);
             Assert.Equal("QUEUED", await Run("API.GetUserScormLogDataReport", () => dal.GetUserScormLogDataReport("u1", new ClsUserScormLogFilters { DomainID = Domain }), Flat()));
-            Assert.Equal("[API].[GetUserScormLogDataReport]", (string)JObject.Parse((string)Sent("API.AddModifyReportRequest")["@ReportFilters"])["procName"]);
+            Assert.Equal("[API].[GetUserScormLogDataReport]", QueuedProc());
 
             Db.ClearCalls();
             Set("API.GetUserLoginHistoryReportCounts", Table("Ref_User_ID:bigint", new object[] { 1L }));

@@ -49,6 +49,9 @@ namespace Galravia.API.Tests.Reports
             Table("Ref_User_ID:bigint, Course:nvarchar", new object[] { 1L, "Safety" }),
         };
 
+        /// <summary>The procedure named in the filters of the last queued report request.</summary>
+        protected static string QueuedProc() => (string)JObject.Parse((string)Sent("API.AddModifyReportRequest")["@ReportFilters"])["procName"];
+
         protected static void IsFlat(string json) => Assert.Equal(("Asha", 90), ((string)JArray.Parse(json)[0]["User_Name"], (int)JArray.Parse(json)[0]["Score"]));
 
         protected static void IsFlattened(string json)
