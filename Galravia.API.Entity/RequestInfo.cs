@@ -4,7 +4,7 @@ namespace Galravia.API.Entity
     {
         public string UserCode { get; set; }
         public long Ref_Domain_ID { get; set; }
-        public Guid FormTypeCode { get; set; }
+        public Guid? FormTypeCode { get; set; }
         public bool IsSurveyList { get; set; }
         public long IsTest { get; set; }
     }

@@ -31,10 +31,14 @@ namespace Galravia.API.Security
 
         /// <summary>
         /// As EncryptString; with useHashing false the key's UTF-8 bytes, padded or cut to 32,
-        /// are the AES key.
+        /// are the AES key. Null text (nothing given) is returned as it is.
         /// </summary>
         public static string Encrypt(string plainText, string key, bool useHashing)
         {
+            if (plainText == null)
+            {
+                return null;
+            }
             byte[] keyBytes = Encoding.UTF8.GetBytes(key);
             using Aes aes = Aes.Create();
             aes.Key = useHashing ? SHA256.HashData(keyBytes) : keyBytes.Concat(new byte[32]).Take(32).ToArray();

@@ -1,8 +1,10 @@
 using System.Data;
+using System.Net.Http.Headers;
 using System.Runtime.ExceptionServices;
 using System.Text;
 using Galravia.API.DataHelper.DataHelper;
 using Galravia.Communication.Models.Configuration;
+using Galravia.Communication.Models.Domain;
 using Galravia.Communication.Models.Queue;
 using MailKit.Net.Smtp;
 using MailKit.Security;
@@ -18,7 +20,8 @@ namespace Galravia.Communication.Services
     /// credentials APIKey and SecretKey (SMTP: the login from Extras when there is one). Each send puts
     /// the provider's answer (or the error) in item.Response and logs the outcome under the log code
     /// through [Communication].[USP_AddInLogs]; a failure is thrown after its log only with throwOnError.
-    /// Number-based providers take the one number in item.To.
+    /// Number-based providers take the one number in item.To. The email providers carry the item's
+    /// inline images (the body's cid: references) in the form each one's API takes inline files.
     /// </summary>
     public class CommunicationService : IDisposable
     {
@@ -38,7 +41,12 @@ namespace Galravia.Communication.Services
 
         public void SendFromSMTP(QueueItem item, APIDetail commAPIDetail, Guid logCode, bool throwOnError) => Deliver(item, logCode, throwOnError, () =>
         {
-            MimeMessage message = new MimeMessage { Subject = item.Subject ?? "", Body = new BodyBuilder { HtmlBody = item.Body }.ToMessageBody() };
+            BodyBuilder body = new BodyBuilder { HtmlBody = item.Body };
+            foreach (var image in Images(item.InlineImages) ?? [])
+            {
+                body.LinkedResources.Add(image.Id, image.Bytes, ContentType.Parse(image.Type)).ContentId = image.Id;
+            }
+            MimeMessage message = new MimeMessage { Subject = item.Subject ?? "", Body = body.ToMessageBody() };
             message.From.Add(MailboxAddress.Parse(item.From));
             message.To.AddRange((Addresses(item.To) ?? []).Select(MailboxAddress.Parse));
             message.Cc.AddRange((Addresses(item.CC) ?? []).Select(MailboxAddress.Parse));
@@ -58,10 +66,27 @@ namespace Galravia.Communication.Services
             return answer;
         });
 
+        /// <summary>A form; with inline images a multipart one, each image an "inline" file named by its content ID.</summary>
         public void SendFromMailgun(QueueItem item, APIDetail commAPIDetail, Guid logCode, bool throwOnError) =>
-            Post(item, commAPIDetail, logCode, throwOnError,
-                Form(("from", item.From), ("to", item.To), ("cc", item.CC), ("bcc", item.BCC), ("subject", item.Subject), ("html", item.Body), ("o:tag", item.Tags)),
-                Basic("api", commAPIDetail.APIKey));
+            Post(item, commAPIDetail, logCode, throwOnError, (Func<HttpContent>)(() =>
+            {
+                Dictionary<string, string> form = Form(("from", item.From), ("to", item.To), ("cc", item.CC), ("bcc", item.BCC), ("subject", item.Subject), ("html", item.Body), ("o:tag", item.Tags));
+                var images = Images(item.InlineImages);
+                if (images == null)
+                {
+                    return new FormUrlEncodedContent(form);
+                }
+                MultipartFormDataContent multipart = new MultipartFormDataContent();
+                foreach (var field in form)
+                {
+                    multipart.Add(new StringContent(field.Value), field.Key);
+                }
+                foreach (var image in images)
+                {
+                    multipart.Add(new ByteArrayContent(image.Bytes) { Headers = { ContentType = MediaTypeHeaderValue.Parse(image.Type) } }, "inline", image.Id);
+                }
+                return multipart;
+            }), Basic("api", commAPIDetail.APIKey));
 
         public void SendFromAzure(QueueItem item, APIDetail commAPIDetail, Guid logCode, bool throwOnError) =>
             Post(item, commAPIDetail, logCode, throwOnError, new
@@ -73,7 +98,12 @@ namespace Galravia.Communication.Services
                     from = new { emailAddress = new { address = item.From } },
                     toRecipients = Addresses(item.To)?.Select(a => new { emailAddress = new { address = a } }),
                     ccRecipients = Addresses(item.CC)?.Select(a => new { emailAddress = new { address = a } }),
-                    bccRecipients = Addresses(item.BCC)?.Select(a => new { emailAddress = new { address = a } })
+                    bccRecipients = Addresses(item.BCC)?.Select(a => new { emailAddress = new { address = a } }),
+                    attachments = Images(item.InlineImages)?.Select(i => new Dictionary<string, object>
+                    {
+                        ["@odata.type"] = "#microsoft.graph.fileAttachment", ["name"] = i.Id, ["contentType"] = i.Type,
+                        ["contentBytes"] = Convert.ToBase64String(i.Bytes), ["contentId"] = i.Id, ["isInline"] = true
+                    })
                 },
                 saveToSentItems = false
             }, ("Authorization", "Bearer " + commAPIDetail.APIKey));
@@ -84,7 +114,8 @@ namespace Galravia.Communication.Services
                 personalizations = new[] { new { to = Emails(item.To), cc = Emails(item.CC), bcc = Emails(item.BCC) } },
                 from = new { email = item.From },
                 subject = item.Subject,
-                content = new[] { new { type = "text/html", value = item.Body } }
+                content = new[] { new { type = "text/html", value = item.Body } },
+                attachments = Images(item.InlineImages)?.Select(i => new { content = Convert.ToBase64String(i.Bytes), type = i.Type, filename = i.Id, disposition = "inline", content_id = i.Id })
             }, ("Authorization", "Bearer " + commAPIDetail.APIKey));
 
         public void SendFromPepipost(QueueItem item, APIDetail commAPIDetail, Guid logCode, bool throwOnError) =>
@@ -226,16 +257,16 @@ namespace Galravia.Communication.Services
         #region Delivery and logs
 
         /// <summary>
-        /// Posts the content to the provider's endpoint: a form for a field list, JSON for anything
-        /// else, with the given headers. The answer is the response text, led by the status code when
-        /// the provider refused.
+        /// Posts the content to the provider's endpoint: a form for a field list, the content a
+        /// function builds, JSON for anything else, with the given headers. The answer is the
+        /// response text, led by the status code when the provider refused.
         /// </summary>
         private void Post(QueueItem item, APIDetail commAPIDetail, Guid logCode, bool throwOnError, object content, params (string Name, string Value)[] headers) =>
             Deliver(item, logCode, throwOnError, () =>
             {
                 using HttpRequestMessage request = new HttpRequestMessage(HttpMethod.Post, commAPIDetail.API)
                 {
-                    Content = content is Dictionary<string, string> form ? new FormUrlEncodedContent(form)
+                    Content = content is Dictionary<string, string> form ? new FormUrlEncodedContent(form) : content is Func<HttpContent> build ? build()
                         : new StringContent(JsonConvert.SerializeObject(content, jsonSettings), Encoding.UTF8, "application/json")
                 };
                 foreach (var header in headers)
@@ -316,6 +347,19 @@ namespace Galravia.Communication.Services
 
         private static (string, string) Basic(string user, string password) =>
             ("Authorization", "Basic " + Convert.ToBase64String(Encoding.UTF8.GetBytes(user + ":" + password)));
+
+        /// <summary>
+        /// The item's inline images (InlineImages: a JSON list of InlineImage), each fetched from its Link
+        /// as it is enumerated, so within the delivery; null when there are none.
+        /// </summary>
+        private static IEnumerable<(string Id, string Type, byte[] Bytes)> Images(string inlineImages) =>
+            string.IsNullOrEmpty(inlineImages) ? null : JsonConvert.DeserializeObject<List<InlineImage>>(inlineImages).Select(image =>
+            {
+                using HttpResponseMessage response = http.Send(new HttpRequestMessage(HttpMethod.Get, image.Link)).EnsureSuccessStatusCode();
+                using MemoryStream bytes = new MemoryStream();
+                response.Content.ReadAsStream().CopyTo(bytes);
+                return (image.ContentID, response.Content.Headers.ContentType?.MediaType ?? "application/octet-stream", bytes.ToArray());
+            });
 
         /// <summary>The item's data as JSON when it is JSON, else as the text.</summary>
         private static object Data(string data)

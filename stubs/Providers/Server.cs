@@ -27,8 +27,15 @@ public sealed class ProviderRequest
     /// <summary>The fields of a form body (application/x-www-form-urlencoded); empty otherwise.</summary>
     public Dictionary<string, string> Form = new(StringComparer.OrdinalIgnoreCase);
 
-    /// <summary>The body as JSON (for a JSON body).</summary>
-    public JsonElement Json => JsonDocument.Parse(Body).RootElement;
+    /// <summary>The body as JSON; a body that is not JSON (a form post) as a JSON string of its text.</summary>
+    public JsonElement Json
+    {
+        get
+        {
+            try { return JsonDocument.Parse(Body).RootElement; }
+            catch (JsonException) { return JsonSerializer.SerializeToElement(Body); }
+        }
+    }
 }
 
 /// <summary>One mail the SMTP server took.</summary>

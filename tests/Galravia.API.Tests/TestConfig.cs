@@ -42,7 +42,7 @@ namespace Galravia.API.Tests
                 ["Redis"] = Redis,
                 ["OpenAIApiKey"] = "local-key",
                 ["BotAssistantId"] = "asst_local",
-                ["OpenAIBaseUrl"] = "http://127.0.0.1:5090/",
+                ["OpenAIBaseUrl"] = "http://127.0.0.1:5090",
                 ["AssistantServiceUrl"] = "http://127.0.0.1:5090",
                 ["txtNodeEncryptionKey"] = "LocalNodeKey0123456789",
             })

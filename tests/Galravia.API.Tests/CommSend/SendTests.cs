@@ -22,7 +22,9 @@ namespace Galravia.API.Tests.CommSend
         {
             string extras = "{\"Username\":\"" + ClsEncryption.EncryptString("mailer", RowKey) + "\",\"Password\":\"" + ClsEncryption.EncryptString("pa55", RowKey) + "\"}";
             Provider("SMTP", "127.0.0.1:" + Providers.SmtpPort, extras: extras);
-            Send(Item("ann@x.test,bob@x.test", cc: "cc@x.test"));
+            QueueItem item = Item("ann@x.test,bob@x.test", cc: "cc@x.test", body: "<img src=\"cid:1_Logo\" />Hello {{User_Unsubscribe_Link}}");
+            item.InlineImages = "[{\"ContentID\":\"1_Logo\",\"Link\":\"" + Providers.HttpUrl + "/logo.png\"}]";
+            Send(item);
 
             var mail = Assert.Single(Providers.Messages);
             Assert.Equal(("mailer", "pa55", "noreply@galravia.test"), (mail.Username, mail.Password, mail.Sender));
@@ -30,9 +32,13 @@ namespace Galravia.API.Tests.CommSend
             var message = MimeMessage.Load(new MemoryStream(System.Text.Encoding.UTF8.GetBytes(mail.Data)));
             Assert.Equal("Welcome", message.Subject);
             var log = Assert.Single(Logs());
-            Assert.Equal(Unsubscribed(message.HtmlBody["Hello ".Length..].Trim()), log["@LogCode"].ToString());
+            Assert.Equal(Unsubscribed(message.HtmlBody.Split("Hello ")[1].Trim()), log["@LogCode"].ToString());
             Assert.EndsWith("queued as " + mail.Id, (string)log["@Response"]);
-            Assert.Empty(Providers.Requests);
+            // The only HTTP request fetches the inline image from its link; the image goes as a part under its content ID.
+            var fetched = Assert.Single(Providers.Requests);
+            Assert.Equal(("GET", "/logo.png"), (fetched.Method, fetched.Path));
+            var image = (MimePart)Assert.Single(message.BodyParts, p => p.ContentId == "1_Logo");
+            Assert.Contains("\"id\":\"" + fetched.Id + "\"", new StreamReader(image.Content.Open()).ReadToEnd());
         }
 
         [Theory]

@@ -105,17 +105,19 @@ namespace Galravia.API.Tests.Course
             var company = new ClsAddModifyCompany
             {
                 ref_Domain_ID = 3, companyCode = "", companyName = "Acme",
-                companyFieldMapping = new() { new CompanyFieldMapping { companyFieldCode = Field, isEncrypted = true, companyFieldStartValue = "GST-123", companyFieldEndValue = "GST-999" }, new CompanyFieldMapping { companyFieldCode = Master, companyFieldStartValue = "plain" } },
+                companyFieldMapping = new() { new CompanyFieldMapping { companyFieldCode = Field, isEncrypted = true, companyFieldStartValue = "GST-123", companyFieldEndValue = "GST-999" }, new CompanyFieldMapping { companyFieldCode = Master, companyFieldStartValue = "plain" }, new CompanyFieldMapping { companyFieldCode = Field, isEncrypted = true, companyFieldStartValue = "GST-500" } },
             };
             Assert.Equal("COMPANYADDED", dal.AddModifyCompany("u1", company));
 
-            // The key is read once per encrypted value, for the company's domain.
-            Assert.Equal(new object[] { 3L, 3L }, Db.Calls.Where(c => c.Procedure == "dbo.USP_GetEncryptionKey").Select(c => c.Parameters["@Ref_Domain_ID"]));
+            // The key is read once per value of an encrypted field (an absent one too), for the company's domain.
+            Assert.Equal(new object[] { 3L, 3L, 3L, 3L }, Db.Calls.Where(c => c.Procedure == "dbo.USP_GetEncryptionKey").Select(c => c.Parameters["@Ref_Domain_ID"]));
             var mappings = Db.Calls.Where(c => c.Procedure == "API.AddModifyCompanyFieldMapping").Select(c => c.Parameters).ToList();
-            Assert.Equal(new object[] { Code, Code }, mappings.Select(p => p["@CompanyCode"]));
+            Assert.Equal(new object[] { Code, Code, Code }, mappings.Select(p => p["@CompanyCode"]));
             Assert.Equal(("GST-123", "GST-999"), (ClsEncryption.DecryptString((string)mappings[0]["@CompanyFieldStartValue"], "domain-3-key"), ClsEncryption.DecryptString((string)mappings[0]["@CompanyFieldEndValue"], "domain-3-key")));
             Assert.NotEqual("GST-123", mappings[0]["@CompanyFieldStartValue"]);
             Assert.Equal("plain", mappings[1]["@CompanyFieldStartValue"]);
+            // An encrypted field given only a start value saves no end value.
+            Assert.Equal(("GST-500", DBNull.Value), (ClsEncryption.DecryptString((string)mappings[2]["@CompanyFieldStartValue"], "domain-3-key"), mappings[2]["@CompanyFieldEndValue"]));
 
             Answer("API.GetCompanyList", Table("CompanyName:nvarchar, CompanyID:nvarchar", new object[] { "Acme", "AC" }));
             Assert.Equal("Acme", (string)JArray.Parse(dal.GetCompanyList("u1", 3))[0]["CompanyName"]);

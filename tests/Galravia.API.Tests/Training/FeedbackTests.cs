@@ -67,6 +67,9 @@ namespace Galravia.API.Tests.Training
             Assert.Equal((6L, null, Day), (Assert.Single(forms.objUserAssignedFormList).AssignmentID, forms.objUserAssignedFormList[0].FormTypeCode, forms.objUserAssignedFormList[0].DueDate));
             Assert.Equal((G(4), "Quiz"), (forms.objFormType.FormTypeCode, forms.objFormType.FormTypeName));
             Assert.Equal((G(4), true), (Sent("DBO.GetUserAssignedForms")["@FormTypeCode"], Sent("DBO.GetUserAssignedForms")["@IsSurveyList"]));
+            // No form type (null through the route) reaches the procedure as NULL.
+            await Post("Feedback/FeedbackDataAccessLayer/GetUserAssignedForms", "{\"objRequestInfo\":{\"UserCode\":\"u1\",\"Ref_Domain_ID\":3,\"FormTypeCode\":null}}");
+            Assert.Equal(DBNull.Value, Sent("DBO.GetUserAssignedForms")["@FormTypeCode"]);
         }
 
         [Fact]
