@@ -182,9 +182,9 @@ namespace Galravia.API.DataAccessLayer.Admin.Assessment
                         {
                             // Match-the-option rows pass @Ref_Option_ID as the parent, so they
                             // must be appended straight after their option's EXEC. isLeftOption is
-                            // always false here. This EXEC also writes @Ref_Option_ID through
+                            // always false here. This EXEC writes its own ID to @Option_ID through
                             // OUTPUT.
-                            questionOptionString.Append("  EXEC [API].[AddModifyQuestionsOptions] @Ref_Question_ID,@Ref_Option_ID,N'" + EscapeSql(matchTheOption.option) + "','" + EscapeSql(System.Web.HttpUtility.UrlDecode(matchTheOption.optionImage)) + "','" + EscapeSql(System.Web.HttpUtility.UrlDecode(matchTheOption.optionAttachName)) + "','" + EscapeSql(System.Web.HttpUtility.UrlDecode(matchTheOption.optionFeedback)) + "'," + false + "," + matchTheOption.rightanswer + "," + ((matchTheOption.IsAllowDownload == null) ? false : matchTheOption.IsAllowDownload) + ",'" + EscapeSql(matchTheOption.alternateText) + "'," + question.domainID + ",'" + EscapeSql(UserCode) + "',@Ref_Option_ID OUTPUT");
+                            questionOptionString.Append("  EXEC [API].[AddModifyQuestionsOptions] @Ref_Question_ID,@Ref_Option_ID,N'" + EscapeSql(matchTheOption.option) + "','" + EscapeSql(System.Web.HttpUtility.UrlDecode(matchTheOption.optionImage)) + "','" + EscapeSql(System.Web.HttpUtility.UrlDecode(matchTheOption.optionAttachName)) + "','" + EscapeSql(System.Web.HttpUtility.UrlDecode(matchTheOption.optionFeedback)) + "'," + false + "," + matchTheOption.rightanswer + "," + ((matchTheOption.IsAllowDownload == null) ? false : matchTheOption.IsAllowDownload) + ",'" + EscapeSql(matchTheOption.alternateText) + "'," + question.domainID + ",'" + EscapeSql(UserCode) + "',@Option_ID OUTPUT");
                         });
 
                     });
