@@ -28,6 +28,12 @@ namespace Galravia.API.DataAccessLayer.Admin.Assessment
     {
         IConfiguration _configuration;
         private readonly RedisCacheService _cache;
+        static AssessmentDataAccessLayer()
+        {
+            // The callback is process-wide, so it is added once per process rather than per instance.
+            // It accepts a certificate only when the chain and name checks report no errors.
+            ServicePointManager.ServerCertificateValidationCallback += (sender, certificate, chain, sslPolicyErrors) => sslPolicyErrors == SslPolicyErrors.None;
+        }
         /// <summary>
         /// Both dependencies are kept as given, and the cache is shared with other data operations
         /// rather than owned here.
@@ -36,9 +42,6 @@ namespace Galravia.API.DataAccessLayer.Admin.Assessment
         {
             _cache = cache;
             _configuration = iconfiguration;
-            // The callback is process-wide and += adds another copy on every construction. It
-            // accepts a certificate only when the chain and name checks report no errors.
-            ServicePointManager.ServerCertificateValidationCallback += (sender, certificate, chain, sslPolicyErrors) => sslPolicyErrors == SslPolicyErrors.None;
         }
     }
     #endregion
