@@ -554,7 +554,7 @@ namespace Galravia.API.DataAccessLayer.Admin.AssignmentManagement
                 DB.MSSqlDBHelper objDBHelper = new DB.MSSqlDBHelper(_configuration);
                 DataTable Result = await Task.Run(() => objDBHelper.ExecuteDataTable("[API].[AssignLearningBatchToTrainer]", paramCol, CommandType.StoredProcedure));
 
-                ObjAssignLearning.assignmentPlan.ForEach(async Plan =>
+                foreach (var Plan in ObjAssignLearning.assignmentPlan)
                 {
                     DB.DBParameterCollection paramCol2 = new DB.DBParameterCollection();
                     DB.DBParameter Parameter2 = new DB.DBParameter("@Ref_Domain_ID", ObjAssignLearning.DomainID, System.Data.DbType.Int64);
@@ -574,7 +574,7 @@ namespace Galravia.API.DataAccessLayer.Admin.AssignmentManagement
                     paramCol2.Add(Parameter2);
 
                     string Results = Convert.ToString(await Task.Run(() => objDBHelper.ExecuteScalar("[API].[AddModifyTrainerBatchPlan]", paramCol2, CommandType.StoredProcedure)));
-                });
+                }
 
                 if (Result != null)
                 {
