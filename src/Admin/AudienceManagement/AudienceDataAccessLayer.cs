@@ -31,12 +31,15 @@ namespace Galravia.API.DataAccessLayer.Admin.AudienceManagement
     {
         private readonly IConfiguration _configuration;
         ClsCommon objCommonFunction;
+        static AudienceDataAccessLayer()
+        {
+            // The handler is added to the process-wide ServicePointManager callback once per
+            // process, when the type is first used.
+            System.Net.ServicePointManager.ServerCertificateValidationCallback += (sender, certificate, chain, sslPolicyErrors) => sslPolicyErrors == System.Net.Security.SslPolicyErrors.None;
+        }
         public AudienceDataAccessLayer(IConfiguration configuration)
         {
             _configuration = configuration;
-            // The handler is added to the process-wide ServicePointManager callback on every
-            // construction, so each new instance adds another delegate.
-            System.Net.ServicePointManager.ServerCertificateValidationCallback += (sender, certificate, chain, sslPolicyErrors) => sslPolicyErrors == System.Net.Security.SslPolicyErrors.None;
 
         }
 
@@ -1802,7 +1805,7 @@ namespace Galravia.API.DataAccessLayer.Admin.AudienceManagement
                     // Each template mapping goes to AddModifyObjectTemplateMapping as its own
                     // call, with the same UserCode, before the assignment itself is written
                     // further down.
-                    objassigntargetaudience.templateMapping.ForEach(async TemplateMapping =>
+                    foreach (var TemplateMapping in objassigntargetaudience.templateMapping)
                     {
                         DBParameterCollection paramCol6 = new DBParameterCollection();
                         DBParameter objParameter = new DBParameter("@DomainID", TemplateMapping.DomainID, DbType.Int64);
@@ -1845,7 +1848,7 @@ namespace Galravia.API.DataAccessLayer.Admin.AudienceManagement
                         {
                             return objDBHelper.ExecuteScalar("[API].[AddModifyObjectTemplateMapping]", paramCol6, CommandType.StoredProcedure);
                         });
-                    });
+                    }
 
                 }
 
