@@ -354,11 +354,10 @@ namespace Galravia.API.DataAccessLayer.Admin.Communication
             }
         }
         /// <summary>
-        /// Because this is async void, the caller cannot await it, so the call returns before the
-        /// procedure has run. Exceptions rethrown here are not delivered to the caller either; they
-        /// are raised on the synchronization context or thread pool instead.
+        /// The call returns after the procedure has run, and exceptions rethrown here reach the
+        /// caller.
         /// </summary>
-        public async void ApproveDomainTemplate(TemplateApprove templateApprove, long domainId, string actionBy)
+        public void ApproveDomainTemplate(TemplateApprove templateApprove, long domainId, string actionBy)
         {
             try
             {
@@ -387,10 +386,7 @@ namespace Galravia.API.DataAccessLayer.Admin.Communication
 
                 // No result count is checked, so a call that changes no rows looks the same to the
                 // caller as one that does.
-                await Task.Run(() =>
-                {
-                    return objDBHelper.ExecuteNonQuery("[Communication].[USP_ApproveDomainTemplate]", _dBParameterCollection, CommandType.StoredProcedure);
-                });
+                objDBHelper.ExecuteNonQuery("[Communication].[USP_ApproveDomainTemplate]", _dBParameterCollection, CommandType.StoredProcedure);
 
             }
             catch
