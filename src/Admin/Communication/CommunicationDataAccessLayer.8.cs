@@ -90,7 +90,7 @@ namespace Galravia.API.DataAccessLayer.Admin.Communication
         /// Marks one user announcement as read, identified by Ref_User_Announcements_Id together
         /// with domain, user and user code.
         /// </summary>
-        public async void UpdateUserAnnouncementsReadStatus(AnnouncementRequest objRequestInfo)
+        public void UpdateUserAnnouncementsReadStatus(AnnouncementRequest objRequestInfo)
         {
             try
             {
@@ -143,7 +143,7 @@ namespace Galravia.API.DataAccessLayer.Admin.Communication
 
                 // Only the execution is run. No row count or result is read back, so nothing here
                 // shows whether a row changed.
-                await Task.Run(() => objDBHelper.ExecuteNonQuery("[Announcements].[ManageAnnouncements]", objParam, CommandType.StoredProcedure));
+                objDBHelper.ExecuteNonQuery("[Announcements].[ManageAnnouncements]", objParam, CommandType.StoredProcedure);
 
             }
             catch
