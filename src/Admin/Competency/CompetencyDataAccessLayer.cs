@@ -520,11 +520,10 @@ namespace Galravia.API.DataAccessLayer.Admin.Competency
                 MSSqlDBHelper objDBHelper = new MSSqlDBHelper(_configuration);
                 string CompetencyCode = await Task.Run(() => Convert.ToString(objDBHelper.ExecuteScalar($"[{StoreProcedure.API.ToString()}].[{StoreProcedure.AddModifyCompetency.ToString()}]", paramCol, CommandType.StoredProcedure)));
 
-                // Translations are written whenever the returned code is non-empty, and the
-                // returned text is not compared with "EXISTS" here. When the procedure answers
-                // "EXISTS", translations are saved with "EXISTS" as their ObjectCodeOrID.
+                // Translations are written whenever the returned code is non-empty and is not
+                // "EXISTS".
                 // multilingual must not be null.
-                if (CompetencyCode != "")
+                if (CompetencyCode != "" && CompetencyCode != "EXISTS")
                 {
                     using (CompetencyDataAccessLayer objDL = new CompetencyDataAccessLayer(_configuration))
                     {

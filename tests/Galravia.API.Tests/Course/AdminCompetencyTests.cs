@@ -96,8 +96,9 @@ namespace Galravia.API.Tests.Course
         {
             Answer("API.AddModifyObjectLanguageMapping");
             Answer("API.AddModifyCompetency", Scalar(returned));
+            Db.ClearCalls();
             Assert.Equal(outcome, await dal.AddModifyCompetency("u1", new ClsCompetencyDetails { DomainID = 3, CompetencyCode = code, multilingual = French }));
-            Assert.Equal(returned, Sent("API.AddModifyObjectLanguageMapping")["@ObjectCodeOrID"]);
+            Assert.Equal(returned == "EXISTS" ? null : returned, Db.Calls.LastOrDefault(c => c.Procedure == "API.AddModifyObjectLanguageMapping")?.Parameters["@ObjectCodeOrID"]);
         }
 
         [Fact]
