@@ -282,6 +282,10 @@ namespace Galravia.API.DataAccessLayer.Admin.Elearn
                         // nothing is reported as COURSEIDALREADYEXISTS.
                         Int64 Ref_Course_ID = Convert.ToInt64(objDBHelper.ExecuteScalar("[API].[AddModifyCourse]", ObJParameterCOl, CommandType.StoredProcedure));
 
+                        // Mappings are written only when the course itself was saved.
+                        if (Ref_Course_ID > 0)
+                        {
+
                         //Insert Competency
                         if (objCourse.ModuleCompetency != null)
                         {
@@ -547,6 +551,7 @@ namespace Galravia.API.DataAccessLayer.Admin.Elearn
 
                         objDBHelper.ExecuteScalar("[API].[AddModifyObjectAskToExpertMapping]", InterventionParam, CommandType.StoredProcedure);
                         #endregion
+                        }
 
                         // The branches are tested in this order. A positive id with ref_CourseID 0
                         // is an insert, and a positive id with ref_CourseID above 0 is an update.
