@@ -18,13 +18,17 @@ namespace Galravia.API.DataAccessLayer.Admin.Forum
     {
         private readonly IConfiguration _configuration;
 
+        static ForumDataAccessLayer()
+        {
+            // This adds to the same process-wide callback as the gateway layer, once per
+            // process rather than once per instance.
+            ServicePointManager.ServerCertificateValidationCallback +=
+                 (sender, certificate, chain, sslPolicyErrors) => sslPolicyErrors == SslPolicyErrors.None;
+        }
+
         public ForumDataAccessLayer(IConfiguration configuration)
         {
             _configuration = configuration;
-            // This adds to the same process-wide callback as the gateway layer, so each new
-            // instance appends one more handler.
-            ServicePointManager.ServerCertificateValidationCallback +=
-                 (sender, certificate, chain, sslPolicyErrors) => sslPolicyErrors == SslPolicyErrors.None;
         }
 
         #region Admin Forum Activity
