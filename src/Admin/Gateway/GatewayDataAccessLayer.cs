@@ -20,13 +20,17 @@ namespace Galravia.API.DataAccessLayer.Admin.Gateway
     {
         private readonly IConfiguration _configuration;
 
+        static GatewayDataAccessLayer()
+        {
+            // Adds a handler to the process-wide ServicePointManager callback once per process,
+            // when the type is first used. It accepts a certificate only when the policy reports
+            // no errors.
+            ServicePointManager.ServerCertificateValidationCallback += (sender, certificate, chain, sslPolicyErrors) => sslPolicyErrors == SslPolicyErrors.None;
+        }
+
         public GatewayDataAccessLayer(IConfiguration configuration)
         {
             _configuration = configuration;
-            // Adds another handler to the process-wide ServicePointManager callback on every
-            // construction, so the handlers build up for the life of the process. It accepts a
-            // certificate only when the policy reports no errors.
-            ServicePointManager.ServerCertificateValidationCallback += (sender, certificate, chain, sslPolicyErrors) => sslPolicyErrors == SslPolicyErrors.None;
 
         }
         /// <summary>
