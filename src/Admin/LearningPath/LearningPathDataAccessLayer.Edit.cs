@@ -123,7 +123,7 @@ namespace Galravia.API.DataAccessLayer.Admin.LearningPath
                             stepNotStartedImage = Step.Field<string>("StepNotStartedImage"),
                             stepInProgressImage = Step.Field<string>("StepInProgressImage"),
                             stepCompletedImage = Step.Field<string>("StepCompletedImage"),
-                            assessment = Result.Tables[2].AsEnumerable().Select(assessment => new ClsLearningPathAssessment
+                            assessment = Result.Tables[2].AsEnumerable().Where(x => x.Field<long>("Ref_Assessment_ID") == Step.Field<long>("Ref_Object_ID") && x.Field<long>("Ref_Topic_ID") == Step.Field<long>("Ref_Topic_ID")).Select(assessment => new ClsLearningPathAssessment
                             {
                                 assessID = assessment.Field<long>("Ref_Assessment_ID"),
                                 topicID = assessment.Field<long>("Ref_Topic_ID"),
