@@ -233,7 +233,7 @@ namespace Galravia.API.DataAccessLayer.Admin.LibraryManagement
                     // versions attach to the new row. The lambda contains no await, so each call
                     // runs in list order, and DocumentID ends up holding the scalar from the last
                     // version processed.
-                    ObjDocument.VersionLog.ForEach(async (ClsDocumentVersionLog Version) =>
+                    ObjDocument.VersionLog.ForEach((ClsDocumentVersionLog Version) =>
                     {
                         DataHelper.DBParameterCollection ParamVersionCol = new DataHelper.DBParameterCollection();
 
