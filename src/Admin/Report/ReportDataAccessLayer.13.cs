@@ -98,10 +98,6 @@ namespace Galravia.API.DataAccessLayer.Admin.Report
                 else { ObjReportFilters.procName = "[API].[GetUserCoinsReport]"; }
                 if (ObjReportFilters.executeProcess == "exe")
                 {
-                    // Queued coin requests always carry [API].[GetUserCoinsReport], replacing the
-                    // status-report procedure chosen above, so the background job runs the detail
-                    // procedure even for USERCOINSSTATUSREPORT.
-                    ObjReportFilters.procName = "[API].[GetUserCoinsReport]";
                     ObjReportFilters.ReportFilters = Newtonsoft.Json.JsonConvert.SerializeObject(ObjReportFilters);
                     ObjResponse = await this.SendReportRequest(UserCode, "USERCOINS", ObjReportFilters);
                 }
