@@ -254,8 +254,8 @@ namespace Galravia.API.DataAccessLayer.Admin.Report
             try
             {
                 // ReportName is upper-cased without a null check, so a null name throws
-                // NullReferenceException here. A name matching neither value leaves procName as
-                // the caller supplied it, and that value is then queued or executed.
+                // NullReferenceException here. A name matching neither value returns an empty
+                // response without queuing or executing anything.
                 if (ObjReportFilters.ReportName.ToUpper() == "USERINFOINDIVIDUALREPORT")
                 {
                     ObjReportFilters.procName = "[API].[UserInfoIndividualReport]";
@@ -263,6 +263,10 @@ namespace Galravia.API.DataAccessLayer.Admin.Report
                 else if (ObjReportFilters.ReportName.ToUpper() == "INFOORGANIZATIONREPORT")
                 {
                     ObjReportFilters.procName = "[API].[InfoOrganizationReport]";
+                }
+                else
+                {
+                    return ObjResponse;
                 }
 
                 if (ObjReportFilters.executeProcess == "exe")
@@ -303,8 +307,7 @@ namespace Galravia.API.DataAccessLayer.Admin.Report
                     DataHelper.DataHelper.MSSqlDBHelper objDBHelper = new DataHelper.DataHelper.MSSqlDBHelper(_configuration, "replication");
                     DataSet ds = await Task.Run(() =>
                     {
-                        // This executes whatever procName ended up holding, which may be a
-                        // caller-supplied name when ReportName matched neither known report.
+                        // This executes the procedure chosen above from ReportName.
                         return objDBHelper.ExecuteDataSet(ObjReportFilters.procName, paramCol, CommandType.StoredProcedure);
                     });
 
