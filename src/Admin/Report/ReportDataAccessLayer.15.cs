@@ -38,8 +38,8 @@ namespace Galravia.API.DataAccessLayer.Admin.Report
                 paramCol.Add(param);
                 param = new DataHelper.DataHelper.DBParameter("@UserCode", UserCode, DbType.String);
                 paramCol.Add(param);
-                // ReportName must not be null, or ToUpper throws. An unrecognised name leaves
-                // procName as the caller sent it and adds no report-specific parameters.
+                // ReportName must not be null, or ToUpper throws. An unrecognised name is
+                // rejected with an ArgumentException.
                 if (ObjReportFilters.ReportName.ToUpper() == "USERLEARNINGSIMULATIONREPORT")
                 {
                     param = new DataHelper.DataHelper.DBParameter("@TopicIDs", ObjReportFilters.TopicIDs, DbType.String);
@@ -85,6 +85,10 @@ namespace Galravia.API.DataAccessLayer.Admin.Report
                     param = new DataHelper.DataHelper.DBParameter("@AssignedDate", ObjReportFilters.AssignedDate, DbType.String);
                     paramCol.Add(param);
                     ObjReportFilters.procName = "[API].[UserAssignedTrainingReport]";
+                }
+                else
+                {
+                    throw new ArgumentException("Unknown report name.");
                 }
                 // In the queued path, paramCol is built but never used. The background process
                 // gets the filters only as ReportFilters, serialized after procName has been set,
@@ -379,8 +383,8 @@ namespace Galravia.API.DataAccessLayer.Admin.Report
         {
             try
             {
-                // ReportName must not be null. For any other name, procName stays as the caller
-                // supplied it and is both executed and queued as given.
+                // ReportName must not be null. Any other name is rejected with an
+                // ArgumentException.
                 if (ObjReportFilters.ReportName.ToUpper() == "NONCOMPLIANCEREPORT")
                 {
                     ObjReportFilters.procName = "[API].[GetDomainNonComplianceReport]";
@@ -388,6 +392,10 @@ namespace Galravia.API.DataAccessLayer.Admin.Report
                 else if (ObjReportFilters.ReportName.ToUpper() == "DOMAINUSERAUDITREPORT")
                 {
                     ObjReportFilters.procName = "[API].[GetDomainUserAuditReport]";
+                }
+                else
+                {
+                    throw new ArgumentException("Unknown report name.");
                 }
                 string ObjResponse = "";
                 if (ObjReportFilters.executeProcess == "exe")
@@ -431,7 +439,7 @@ namespace Galravia.API.DataAccessLayer.Admin.Report
 
         /// <summary>
         /// The learning-object count report sets procName only for "LEARNINGOBJECTCOUNTREPORT". Any
-        /// other name runs the caller-supplied procName.
+        /// other name is rejected with an ArgumentException.
         /// </summary>
         public async Task<String> GetLearningObjectCountReport(string UserCode, ClsLearningObjectReportFilters ObjReportFilters)
         {
@@ -441,6 +449,10 @@ namespace Galravia.API.DataAccessLayer.Admin.Report
                 if (ObjReportFilters.ReportName.ToUpper() == "LEARNINGOBJECTCOUNTREPORT")
                 {
                     ObjReportFilters.procName = "[API].[GetLearningObjectCountReport]";
+                }
+                else
+                {
+                    throw new ArgumentException("Unknown report name.");
                 }
                 if (ObjReportFilters.executeProcess == "exe")
                 {
