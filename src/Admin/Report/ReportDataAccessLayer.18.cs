@@ -356,17 +356,18 @@ namespace Galravia.API.DataAccessLayer.Admin.Report
             DataTable result = new DataTable();
             foreach (DataColumn col in t1.Columns)
             {
-                // On a name clash the t1 column type is kept, and the t2 column is not added
+                // Columns take any value, so the "-" placeholder fits numeric and date columns
+                // too. On a name clash the t1 column is kept, and the t2 column is not added
                 // again.
                 if (result.Columns[col.ColumnName] == null)
-                    result.Columns.Add(col.ColumnName, col.DataType);
+                    result.Columns.Add(col.ColumnName, typeof(object));
             }
             foreach (DataColumn col in t2.Columns)
             {
                 if (result.Columns[col.ColumnName] == null)
                     if (col.ColumnName.ToString() != "Toemail")
                     {
-                        result.Columns.Add(col.ColumnName, col.DataType);
+                        result.Columns.Add(col.ColumnName, typeof(object));
                     }
             }
 
