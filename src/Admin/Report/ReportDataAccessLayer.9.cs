@@ -306,9 +306,8 @@ namespace Galravia.API.DataAccessLayer.Admin.Report
             {
                 string ObjResponse = "";
 
-                // Only these two names set procName. Any other name leaves procName as the caller
-                // sent it, and that value is then both executed at the query line and serialized
-                // for the background request.
+                // Only these two names set procName. Any other name returns an empty string
+                // without running or queuing anything.
                 if (ObjReportFilters.ReportName.ToUpper() == "LEARNINGHOURSINDIVIDUALREPORT")
                 {
                     ObjReportFilters.procName = "[API].[GetUserLearningHours]";
@@ -316,6 +315,10 @@ namespace Galravia.API.DataAccessLayer.Admin.Report
                 else if (ObjReportFilters.ReportName.ToUpper() == "USERTARGETCOMPLETIONHOURS")
                 {
                     ObjReportFilters.procName = "[API].[GetUserTargetCompletionHours]";
+                }
+                else
+                {
+                    return ObjResponse;
                 }
 
                 if (ObjReportFilters.executeProcess == "exe")
