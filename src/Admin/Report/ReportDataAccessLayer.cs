@@ -134,6 +134,7 @@ namespace Galravia.API.DataAccessLayer.Admin.Report
                                  HasParent = Master.Field<bool>("HasParent"),
                                  FilterCol = (
                                  from MasterData in Result.Tables[1].AsEnumerable()
+                                 where MasterData.Field<Int64>("Ref_UserMaster_ID") == Master.Field<Int64>("Ref_UserMaster_ID")
                                  select new ClsMasterDataForReports
                                  {
                                      MasterID = MasterData.Field<Int64>("Ref_UserMaster_ID"),
