@@ -346,7 +346,7 @@ namespace Galravia.API.DataAccessLayer.Admin.VAuthor
         /// <summary>
         /// Stores edited content for one form data entry, keyed by its code.
         /// </summary>
-        public async void SavePageFormData(TranslationPages objTranslationPages)
+        public void SavePageFormData(TranslationPages objTranslationPages)
         {
             try
             {
@@ -358,8 +358,7 @@ namespace Galravia.API.DataAccessLayer.Admin.VAuthor
                 paramCol.Add(param);
 
                 MSSqlDBHelper objDBHelper = new MSSqlDBHelper(_configuration);
-                await Task.Run(() =>
-                   objDBHelper.ExecuteNonQuery("[CA].[USP_SavePageFormData]", paramCol, CommandType.StoredProcedure));
+                objDBHelper.ExecuteNonQuery("[CA].[USP_SavePageFormData]", paramCol, CommandType.StoredProcedure);
 
             }
             catch (Exception ex)
@@ -512,7 +511,7 @@ namespace Galravia.API.DataAccessLayer.Admin.VAuthor
         /// Saves translated text and its audio URL for one content code. The Flag value tells the
         /// procedure which kind of content is being written.
         /// </summary>
-        public async void SaveTranslationOptions(CourseContent objTranslationOptions)
+        public void SaveTranslationOptions(CourseContent objTranslationOptions)
         {
             try
             {
@@ -528,8 +527,7 @@ namespace Galravia.API.DataAccessLayer.Admin.VAuthor
                 paramCol.Add(param);
 
                 MSSqlDBHelper objDBHelper = new MSSqlDBHelper(_configuration);
-                await Task.Run(() =>
-                   objDBHelper.ExecuteNonQuery("[CA].[USP_SaveCourseContent]", paramCol, CommandType.StoredProcedure));
+                objDBHelper.ExecuteNonQuery("[CA].[USP_SaveCourseContent]", paramCol, CommandType.StoredProcedure);
 
             }
             catch (Exception ex)
