@@ -130,7 +130,7 @@ namespace Galravia.API.DataAccessLayer.Admin.VAuthor
         /// Saves the per-language texts of a course: its name, the headset, closing and disclaimer
         /// statements.
         /// </summary>
-        public async void SaveCourseLanguageData(string UserCode, CourseLanguageDataVO objCourseLanagugaeData)
+        public void SaveCourseLanguageData(string UserCode, CourseLanguageDataVO objCourseLanagugaeData)
         {
             try
             {
@@ -162,9 +162,8 @@ namespace Galravia.API.DataAccessLayer.Admin.VAuthor
 
 
                 DataHelper.DataHelper.MSSqlDBHelper objDBHelper = new DataHelper.DataHelper.MSSqlDBHelper(this._configuration);
-                // Nothing is read after the call, so the continuation does not need the original
-                // context.
-                await Task.Run(() => objDBHelper.ExecuteNonQuery("[CA].[USP_SaveCourseLanguageData]", paramCol, System.Data.CommandType.StoredProcedure)).ConfigureAwait(false);
+                // Runs on the caller's thread, so the caller sees completion and any error.
+                objDBHelper.ExecuteNonQuery("[CA].[USP_SaveCourseLanguageData]", paramCol, System.Data.CommandType.StoredProcedure);
 
             }
             catch (Exception ex)
