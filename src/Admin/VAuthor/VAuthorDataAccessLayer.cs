@@ -21,6 +21,17 @@ namespace Galravia.API.DataAccessLayer.Admin.VAuthor
         private readonly BaseDataAccessLayer _baseDataAccessLayer;
         public DataHelper.DataHelper.MSSqlDBHelper objDBHelper;
 
+        static VAuthorDataAccessLayer()
+        {
+            // Registers a process-wide handler on the static ServicePointManager, so it affects
+            // every outbound connection in the application. It accepts a server certificate only
+            // when there are no SSL policy errors. The handler is added once per process, when
+            // the type is first used.
+            ServicePointManager.ServerCertificateValidationCallback += (sender, certificate, chain, sslPolicyErrors) =>
+            {
+                return sslPolicyErrors == SslPolicyErrors.None;
+            };
+        }
 
         /// <summary>
         /// Constructor
@@ -32,14 +43,6 @@ namespace Galravia.API.DataAccessLayer.Admin.VAuthor
             // from this instance use the connection settings that configuration supplies.
             objDBHelper = new DataHelper.DataHelper.MSSqlDBHelper(_configuration);
             _baseDataAccessLayer = new BaseDataAccessLayer();
-            // Registers a process-wide handler on the static ServicePointManager, so it affects
-            // every outbound connection in the application. It accepts a server certificate only
-            // when there are no SSL policy errors. Each new instance adds another copy of the
-            // handler.
-            ServicePointManager.ServerCertificateValidationCallback += (sender, certificate, chain, sslPolicyErrors) =>
-            {
-                return sslPolicyErrors == SslPolicyErrors.None;
-            };
         }
 
         #region Courses
