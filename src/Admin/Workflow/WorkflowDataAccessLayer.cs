@@ -296,6 +296,7 @@ namespace Galravia.API.DataAccessLayer.Admin.Workflow
             }
             catch
             {
+                throw;
             }
             return result;
         }
