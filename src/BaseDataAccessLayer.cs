@@ -44,7 +44,7 @@ namespace Galravia.API.DataAccessLayer
                     // unmatched properties keep their defaults.
                     if (pro.Name == column.ColumnName)
                     {
-                        var val = dr[column.ColumnName];
+                        var val = dr[column.ColumnName] is DBNull ? null : dr[column.ColumnName];
                         pro.SetValue(obj, val, null);
                     }
                 }
