@@ -90,6 +90,8 @@ namespace Galravia.API.DataAccessLayer.Common
             {
                 // Keys are cached per domain for the life of the process and never removed, so a
                 // key changed in the database is only seen after a restart.
+                lock (EncryptionKey.Key)
+                {
                 if (!EncryptionKey.Key.ContainsKey("Key_" + Ref_Domain_ID.ToString()))
                 {
                     DataHelper.DBParameterCollection lclsParams = new DataHelper.DBParameterCollection();
@@ -107,6 +109,7 @@ namespace Galravia.API.DataAccessLayer.Common
                 else
                 {
                     return EncryptionKey.Key["Key_" + Ref_Domain_ID.ToString()];
+                }
                 }
 
             }
