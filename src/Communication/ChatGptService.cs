@@ -49,7 +49,8 @@ namespace Galravia.API.DataAccessLayer.Communication
             var message = new { role = "user", content = content };
             var json = JsonSerializer.Serialize(message);
             var msgContent = new StringContent(json, Encoding.UTF8, "application/json");
-            await _httpClient.PostAsync($"{_baseUrl}/threads/{threadId}/messages", msgContent);
+            var msgResponse = await _httpClient.PostAsync($"{_baseUrl}/threads/{threadId}/messages", msgContent);
+            msgResponse.EnsureSuccessStatusCode();
         }
 
         public async Task StreamResponseAsync(string prompt, Action<string> onChunk, Action? onDone = null, Action<Exception>? onError = null)
@@ -89,7 +90,7 @@ namespace Galravia.API.DataAccessLayer.Communication
 
                     // Five characters is the length of "data:".
                     var data = line.Substring(5).Trim();
-                    if (data == "[DONE]") { onDone?.Invoke(); break; }
+                    if (data == "[DONE]") break;
 
                     try
                     {
