@@ -468,7 +468,7 @@ namespace Galravia.API.DataAccessLayer.Dashboard
                 var Result = await Task.Run(() => objDBHelper.ExecuteDataSet("[API].[GetPerformanceReport]", ObJParameterCOl, CommandType.StoredProcedure));
 
 
-                if (Result != null && Result.Tables.Count > 0)
+                if (Result != null && Result.Tables.Count > 0 && Result.Tables[0].Rows.Count > 0)
                 {
                     var Data = Result.Tables[0].AsEnumerable().Select(row => new ClsUserPerformanceReport
                     {
