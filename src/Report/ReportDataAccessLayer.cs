@@ -437,7 +437,7 @@ namespace Galravia.API.DataAccessLayer.Report
                     }
                     else
                     {
-                        ObjReportFilters.procName = ObjReportFilters.ReportName;
+                        throw new ArgumentException("Unknown report name.");
                     }
                 }
 

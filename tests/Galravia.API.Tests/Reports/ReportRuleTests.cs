@@ -64,11 +64,11 @@ namespace Galravia.API.Tests.Reports
             Db.ClearCalls();
             await Assert.ThrowsAsync<ArgumentException>(() => dal.GetElearnReports("u1", new ClsElearnFilters { DomainID = Domain, ReportName = "Nope" }));
             await Assert.ThrowsAsync<ArgumentException>(() => dal.GetLearningPathReports("u1", new ClsLearningPathFilters { DomainID = Domain, ReportName = "Nope" }));
+            await Assert.ThrowsAsync<ArgumentException>(() => learner.GetElearnReports("u1", new ClsElearnFilters { DomainID = Domain, ReportName = "[API].[MyCourseReport]" }));
             Assert.Equal("", await dal.GetTrainerList("u1", new ClsTrainerFilters { DomainID = Domain, ReportName = "Nope" }));
             Assert.Empty(Db.Calls);
 
             IsFlat(await Run("dbo.UserLearningPathOrgReport", () => dal.GetLearningPathReports("u1", new ClsLearningPathFilters { DomainID = Domain, ReportName = "[dbo].[UserLearningPathOrgReport]" }), Flat()));
-            IsFlat(await Run("API.MyCourseReport", () => learner.GetElearnReports("u1", new ClsElearnFilters { DomainID = Domain, ReportName = "[API].[MyCourseReport]" }), Flat()));
         }
 
         [Fact]
