@@ -16,10 +16,14 @@ namespace Galravia.API.DataAccessLayer.Shared
     {
         IConfiguration configuration;
 
+        static SharedDataAccessLayer()
+        {
+            ServicePointManager.ServerCertificateValidationCallback += (sender, certificate, chain, sslPolicyErrors) => sslPolicyErrors == System.Net.Security.SslPolicyErrors.None;
+        }
+
         public SharedDataAccessLayer(IConfiguration iconfiguration)
         {
             configuration = iconfiguration;
-            ServicePointManager.ServerCertificateValidationCallback += (sender, certificate, chain, sslPolicyErrors) => sslPolicyErrors == System.Net.Security.SslPolicyErrors.None;
         }
 
         /// <summary>
