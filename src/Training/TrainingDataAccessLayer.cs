@@ -195,7 +195,7 @@ namespace Galravia.API.DataAccessLayer.Training
                         ListUserAgenda.AddRange(userAgendaList);
                     }
 
-                    if (Result.Tables.Count > 0 && Result.Tables[1].Rows.Count > 0)
+                    if (Result.Tables.Count > 1 && Result.Tables[1].Rows.Count > 0)
                     {
                         IList<ClsManagerAgendaList> managerAgendaList = Result.Tables[1].AsEnumerable()
                         .Select(ManagerRow => new ClsManagerAgendaList
@@ -341,7 +341,7 @@ namespace Galravia.API.DataAccessLayer.Training
                         ListUserAgenda.AddRange(userAgendaList);
                     }
 
-                    if (Result.Tables.Count > 0 && Result.Tables[1].Rows.Count > 0)
+                    if (Result.Tables.Count > 1 && Result.Tables[1].Rows.Count > 0)
                     {
                         IList<ClsTrainingCalendar> managerAgendaList = Result.Tables[1].AsEnumerable()
                        .Select(ManagerRow => new ClsTrainingCalendar
@@ -532,7 +532,7 @@ namespace Galravia.API.DataAccessLayer.Training
                         ListTrainingBatchDetail.AddRange(trainingBatchDetail);
                     }
 
-                    if (Result.Tables.Count > 0 && Result.Tables[1].Rows.Count > 0)
+                    if (Result.Tables.Count > 1 && Result.Tables[1].Rows.Count > 0)
                     {
                         // Ref_TBTiming_ID, Ref_User_ID and Ref_Trainer_ID must be non-null for
                         // every trainer row.
