@@ -14,10 +14,10 @@ namespace Galravia.API.DataAccessLayer.Admin.Communication
     public partial class CommunicationDataAccessLayer : IDisposable
     {
         /// <summary>
-        /// Callers get no task to await, so they cannot observe when the procedure finishes; the
-        /// method returns to them at the first await.
+        /// The call returns after the procedure has run, and exceptions rethrown here reach the
+        /// caller.
         /// </summary>
-        public async void TriggerEventForAudience(EventTriggerRequestParameters requestParameters, string userCode)
+        public void TriggerEventForAudience(EventTriggerRequestParameters requestParameters, string userCode)
         {
             try
             {
@@ -64,12 +64,7 @@ namespace Galravia.API.DataAccessLayer.Admin.Communication
                
                 DataHelper.MSSqlDBHelper objDbHelper = new DataHelper.MSSqlDBHelper(_configuration);
 
-                // The helper call is synchronous, so it is moved to a thread-pool thread.
-                await Task.Run(() =>
-                {
-
-                    objDbHelper.ExecuteNonQuery("[dbo].[USP_TriggerEventForAudience]", ObJParameterCOl, CommandType.StoredProcedure).ToString();
-                });
+                objDbHelper.ExecuteNonQuery("[dbo].[USP_TriggerEventForAudience]", ObJParameterCOl, CommandType.StoredProcedure).ToString();
 
               
                
