@@ -47,13 +47,15 @@ namespace Galravia.API.DataAccessLayer.Communication
 
         #region Constructor
 
+        static CommunicationDataAccessLayer()
+        {
+            ServicePointManager.ServerCertificateValidationCallback +=
+                (sender, certificate, chain, sslPolicyErrors) => sslPolicyErrors == SslPolicyErrors.None;
+        }
+
         public CommunicationDataAccessLayer(IConfiguration iconfiguration)
         {
             configuration = iconfiguration;
-
-
-            ServicePointManager.ServerCertificateValidationCallback +=
-                (sender, certificate, chain, sslPolicyErrors) => sslPolicyErrors == SslPolicyErrors.None;
         }
 
         #endregion

@@ -19,15 +19,17 @@ namespace Galravia.API.DataAccessLayer.Admin.LearningPath
         // Configuration Object for reading valuse from appsettings.json 
         private IConfiguration _configuration;
         private readonly RedisCacheService _cache;
+        static LearningPathDataAccessLayer()
+        {
+            // The callback is added to the process-wide ServicePointManager once per process, when
+            // the type is first used, so it affects all outbound connections that consult it. It
+            // accepts a certificate only when there are no policy errors.
+            ServicePointManager.ServerCertificateValidationCallback += (sender, certificate, chain, sslPolicyErrors) => sslPolicyErrors == System.Net.Security.SslPolicyErrors.None;
+        }
         public LearningPathDataAccessLayer(IConfiguration iconfiguration, RedisCacheService cache)
         {
             _cache = cache;
             _configuration = iconfiguration;
-            // The callback is added to the process-wide ServicePointManager on every construction,
-            // so it affects all outbound connections that consult it, and each new instance
-            // appends another handler. It accepts a certificate only when there are no policy
-            // errors.
-            ServicePointManager.ServerCertificateValidationCallback += (sender, certificate, chain, sslPolicyErrors) => sslPolicyErrors == System.Net.Security.SslPolicyErrors.None;
         }
 
         #region public string AddModifyLearningPath(string UserCode, ClsLearningPathDetails ObjLearningPath)       
