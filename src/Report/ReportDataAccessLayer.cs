@@ -216,17 +216,21 @@ namespace Galravia.API.DataAccessLayer.Report
                 {
                     ObjReportFilters.procName = "[API].[GetLearningPathAttendanceReport]";
                 }
-                if (ObjReportFilters.ReportName.ToUpper() == "TRAINERASSIGNMENTSTATISTICS")
+                else if (ObjReportFilters.ReportName.ToUpper() == "TRAINERASSIGNMENTSTATISTICS")
                 {
                     ObjReportFilters.procName = "[API].[GetTrainerLPAssignmentStatisticsReport]";
                 }
-                if (ObjReportFilters.ReportName.ToUpper() == "TRAINERASSIGNMENTLASTSTATUS")
+                else if (ObjReportFilters.ReportName.ToUpper() == "TRAINERASSIGNMENTLASTSTATUS")
                 {
                     ObjReportFilters.procName = "[API].[GetTrainerAssignmentLastStatusReport]";
                 }
-                if (ObjReportFilters.ReportName.ToUpper() == "TRAINERLEARNINGASSIGNMENTAVERAGE")
+                else if (ObjReportFilters.ReportName.ToUpper() == "TRAINERLEARNINGASSIGNMENTAVERAGE")
                 {
                     ObjReportFilters.procName = "[API].[GetTrainerLearningAssignmentAverageReports]";
+                }
+                else
+                {
+                    throw new ArgumentException("Unknown report name.");
                 }
 
                 if (ObjReportFilters.executeProcess=="exe")

@@ -30,8 +30,8 @@ namespace Galravia.API.DataAccessLayer.Admin.Report
                 if (ObjReportFilters.executeProcess == "exe")
                 {
                     // ReportName is upper-cased before the comparison, so a null ReportName throws
-                    // here. A name that matches neither report leaves procName as the caller sent
-                    // it.
+                    // here. A name that matches neither report returns an empty string without
+                    // queuing anything.
                     if (ObjReportFilters.ReportName.ToUpper() == "REVIEWREMINDERREPORT")
                     {
                         ObjReportFilters.procName = "[API].[GetReviewReminderReport]";
@@ -39,6 +39,10 @@ namespace Galravia.API.DataAccessLayer.Admin.Report
                     else if (ObjReportFilters.ReportName.ToUpper() == "OBJECTWITHNOREMINDER")
                     {
                         ObjReportFilters.procName = "[API].[GetObjectwithNoReminderReport]";
+                    }
+                    else
+                    {
+                        return ObjResponse;
                     }
 
                     // This must run after procName is assigned, because the serialized JSON

@@ -24,12 +24,13 @@ namespace Galravia.API.DataAccessLayer.Admin.Report
             {
                 string ObjResponse = "";
                 // ReportName is compared upper-cased, so any casing matches. A name outside these
-                // four leaves procName as the caller sent it, and a null ReportName throws a
-                // NullReferenceException.
+                // four returns "" without running or queuing anything, and a null ReportName
+                // throws a NullReferenceException.
                 if (ObjReportFilters.ReportName.ToUpper() == "CHATHISTORYREPORT") { ObjReportFilters.procName  = "[API].[GetChatHistoryReport]"; }
                 else if (ObjReportFilters.ReportName.ToUpper() == "CHATEMOTIONREPORT") { ObjReportFilters.procName = "[API].[GetUserChatEmotionReport]"; }
                 else if (ObjReportFilters.ReportName.ToUpper() == "CHATCONVERSATIONCOUNTREPORT") { ObjReportFilters.procName = "[API].[GetUserChatConversationCountReport]"; }
                 else if (ObjReportFilters.ReportName.ToUpper() == "CHATCONVERSATIONREPORT") { ObjReportFilters.procName = "[chatbot].[GetUserChatConversationReport]"; }
+                else { return ObjResponse; }
                 // The match on "exe" is case-sensitive. Any other value, including null, runs the
                 // report inline.
                 if (ObjReportFilters.executeProcess == "exe")

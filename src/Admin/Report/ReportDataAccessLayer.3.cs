@@ -336,8 +336,8 @@ namespace Galravia.API.DataAccessLayer.Admin.Report
 
         /// <summary>
         /// Runs or queues a splash report. ReportName must match one of the three names exactly as
-        /// spelled here, ignoring case. An unmatched name leaves procName unset, and inline it
-        /// returns "".
+        /// spelled here, ignoring case. An unmatched name returns "" without running or queuing
+        /// anything.
         /// </summary>
         public async Task<string> GetSplashReports(string UserCode, ClsSplashFilters ObjReportFilters)
         {
@@ -356,9 +356,12 @@ namespace Galravia.API.DataAccessLayer.Admin.Report
                 {
                     ObjReportFilters.procName = "[API].[SplashOrgReport]";
                 }
+                else
+                {
+                    return ObjResponse;
+                }
 
-                // Queued splash requests carry the procName chosen above. An unmatched name queues
-                // with procName left at its previous value.
+                // Queued splash requests carry the procName chosen above.
                 if(ObjReportFilters.executeProcess == "exe")
                 {
                     ObjReportFilters.ReportFilters = JsonConvert.SerializeObject(ObjReportFilters);

@@ -88,6 +88,10 @@ namespace Galravia.API.DataAccessLayer.Admin.Report
                 {
                     ObjReportFilters.procName = "[API].[GetUserTrainingNameReport]";
                 }
+                else
+                {
+                    return ObjResponse;
+                }
 
                 if (ObjReportFilters.executeProcess == "exe")
                 {
@@ -264,7 +268,7 @@ namespace Galravia.API.DataAccessLayer.Admin.Report
                 }
                 else
                 {
-                    ObjReportFilters.procName = ObjReportFilters.ReportName;
+                    return ObjResponse;
                 }
 
                 if (ObjReportFilters.executeProcess == "exe")

@@ -273,8 +273,7 @@ namespace Galravia.API.DataAccessLayer.Admin.Report
         #region GetLibraryReports
         /// <summary>
         /// Runs the library individual or organization report, or defers it. An unrecognised report
-        /// name leaves procName as it was on the filters and, inline, sets no result, so the
-        /// response is an empty string.
+        /// name returns an empty string without running or deferring anything.
         /// </summary>
         public async Task<string> GetLibraryReports(string UserCode, ClsLibraryReportFilters ObjReportFilters)
         {
@@ -289,6 +288,10 @@ namespace Galravia.API.DataAccessLayer.Admin.Report
                 else if (ObjReportFilters.ReportName.ToUpper() == "LIBRARYORGANIZATIONREPORT")
                 {
                     ObjReportFilters.procName = "[API].[LibraryOrganizationReport]";                }
+                else
+                {
+                    return ObjResponse;
+                }
                 // As with the other reports, only the exact value "exe" bypasses the inline query.
                 if (ObjReportFilters.executeProcess == "exe")
                 {

@@ -22,8 +22,8 @@ namespace Galravia.API.DataAccessLayer.Admin.Report
         /// <summary>
         /// Runs or queues an assignment report. The response is JSON, "EXCEEDED" when the result is
         /// over the domain row limit, or whatever SendReportRequest returns when the caller asks
-        /// for background execution. Only the individual report name runs a query here; any other
-        /// name with a non-"exe" request returns an empty string.
+        /// for background execution. Only the individual report name runs a query or queues here; any
+        /// other name returns an empty string.
         /// </summary>
         public async Task<string> GetAssignmentReports(string UserCode, ClsAssignmentFilters ObjReportFilters)
         {
@@ -37,6 +37,10 @@ namespace Galravia.API.DataAccessLayer.Admin.Report
                     // procName is set before the "exe" branch so that the serialized filters sent
                     // to the background request already carry the procedure to run.
                     ObjReportFilters.procName = "[API].[UserAssignmentIndividualReport]";
+                }
+                else
+                {
+                    return ObjResponse;
                 }
 
                 List<ClsUsersForReports> ObjUserIds = new List<ClsUsersForReports>();
