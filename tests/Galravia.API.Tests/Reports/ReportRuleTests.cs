@@ -66,6 +66,8 @@ namespace Galravia.API.Tests.Reports
             await Assert.ThrowsAsync<ArgumentException>(() => dal.GetLearningPathReports("u1", new ClsLearningPathFilters { DomainID = Domain, ReportName = "Nope" }));
             await Assert.ThrowsAsync<ArgumentException>(() => learner.GetElearnReports("u1", new ClsElearnFilters { DomainID = Domain, ReportName = "[API].[MyCourseReport]" }));
             Assert.Equal("", await dal.GetTrainerList("u1", new ClsTrainerFilters { DomainID = Domain, ReportName = "Nope" }));
+            Assert.Equal("", await dal.GetClassroomTrainingReport("u1", new ClassroomTrainingBO { DomainID = Domain, ReportName = "[API].[MyCourseReport]" }));
+            Assert.Equal("", await dal.GetInfoReports("u1", new ClsInfoReportFilters { DomainID = Domain, ReportName = "Nope", procName = "[API].[MyCourseReport]", executeProcess = "exe" }));
             Assert.Empty(Db.Calls);
 
             IsFlat(await Run("dbo.UserLearningPathOrgReport", () => dal.GetLearningPathReports("u1", new ClsLearningPathFilters { DomainID = Domain, ReportName = "[dbo].[UserLearningPathOrgReport]" }), Flat()));
