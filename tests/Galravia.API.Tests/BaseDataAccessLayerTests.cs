@@ -42,6 +42,17 @@ namespace Galravia.API.Tests
         }
 
         [Fact]
+        public void ConvertDataTableToListLeavesANullCellsPropertyEmpty()
+        {
+            DataTable table = new DataTable();
+            table.Columns.Add("Id", typeof(long));
+            table.Columns.Add("Name", typeof(string));
+            table.Rows.Add(DBNull.Value, DBNull.Value);
+            Row row = Assert.Single(dal.ConvertDataTableToList<Row>(table));
+            Assert.Equal((0L, null), (row.Id, row.Name));
+        }
+
+        [Fact]
         public void ConvertDataTableToListOfAnEmptyTableIsEmpty()
         {
             DataTable table = new DataTable();

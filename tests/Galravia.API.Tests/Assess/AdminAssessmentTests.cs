@@ -202,6 +202,7 @@ namespace Galravia.API.Tests.Assess
             Assert.EndsWith(",'u1',3,@Ref_Question_ID OUTPUT", statements[1]);
             Assert.StartsWith("[API].[AddModifyQuestionsOptions] @Ref_Question_ID,0,N'Yes'", statements[2]);
             Assert.StartsWith("[API].[AddModifyQuestionsOptions] @Ref_Question_ID,@Ref_Option_ID,N'Match'", statements[3]);
+            Assert.EndsWith(",'u1',@Option_ID OUTPUT", statements[3]);
             Assert.StartsWith("[API].[AddModifyQuestionsCategory] @Ref_Question_ID,'Root','Safety',1,3", statements[4]);
             Assert.StartsWith("[API].[AddModifyQuestionsCompetency] @Ref_Question_ID,'Skills','Fire',1,3", statements[5]);
             Assert.StartsWith("[API].[AddModifyQuestionsAttachment] @Ref_Question_ID,'Guide','g.pdf',3", statements[6]);

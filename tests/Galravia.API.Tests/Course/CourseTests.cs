@@ -55,8 +55,10 @@ namespace Galravia.API.Tests.Course
             redis.StringSet("Elearn_770057", "cached", TimeSpan.FromMinutes(1));
             Empty(Mappings);
             Answer("API.AddModifyCourse", Scalar(returned));
+            Db.ClearCalls();
 
             Assert.Equal(outcome, dal.AddModifyCourse("u1", new ClsCourse { domainID = 3, ref_CourseID = refCourseId, courseName = "Safety", courseID = "SAF" }));
+            Assert.Equal(returned > 0, Db.Calls.Any(c => c.Procedure != "API.AddModifyCourse"));
             Assert.Equal(!cleared, redis.KeyExists("Elearn_770057"));
             redis.KeyDelete("Elearn_770057");
         }

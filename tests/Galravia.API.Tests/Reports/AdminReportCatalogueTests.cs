@@ -41,6 +41,10 @@ namespace Galravia.API.Tests.Reports
                 Table("Ref_UserMaster_ID:bigint, Name:nvarchar, Ref_UserMasterData_ID:bigint, MasterDataName:nvarchar, ParentMasters:nvarchar, ParentID:nvarchar", new object[] { 2L, "Region", 20L, "North", null, null }));
             var master = Assert.Single(await dal.GetUserMasterDataForReports("u1", Domain, "Region"));
             Assert.Equal(("Region", "North"), (master.KeyName, Assert.Single(master.FilterCol).MasterDataName));
+            Set("API.GetUserMasterDataForReports",
+                Table("Ref_UserMaster_ID:bigint, Name:nvarchar, TypeOfView:nvarchar, HasParent:bit", new object[] { 2L, "Region", "List", false }, new object[] { 3L, "Grade", "List", false }),
+                Table("Ref_UserMaster_ID:bigint, Name:nvarchar, Ref_UserMasterData_ID:bigint, MasterDataName:nvarchar, ParentMasters:nvarchar, ParentID:nvarchar", new object[] { 2L, "Region", 20L, "North", null, null }, new object[] { 3L, "Grade", 30L, "G1", null, null }));
+            Assert.Equal(new[] { "North", "G1" }, (await dal.GetUserMasterDataForReports("u1", Domain, "")).Select(m => Assert.Single(m.FilterCol).MasterDataName));
 
             Set("API.GetLeftMenuReport", Table("ReportName:nvarchar, MenuName:nvarchar", new object[] { "CourseIndividualReport", "Courses" }));
             Assert.Equal("Courses", (string)JArray.Parse(await dal.GetLeftMenuReport("u1", new ClsCommonReportFilters { DomainID = Domain, ReportType = "Individual" }))[0]["MenuName"]);
@@ -95,6 +99,8 @@ namespace Galravia.API.Tests.Reports
             DataTable joined = dal.JoinDataTables(staff, mails, (a, b) => (int)a["ID"] == (int)b["ID"]);
             Assert.Equal(new[] { "ID", "Name", "Subject" }, joined.Columns.Cast<DataColumn>().Select(c => c.ColumnName));
             Assert.Equal(new object[] { 1, "Asha", "-" }, Assert.Single(joined.Rows.Cast<DataRow>()).ItemArray);
+            DataTable scores = Mem(Table("ID:int, Score:int", new object[] { 1, null })).Tables[0];
+            Assert.Equal(new object[] { 1, "Asha", "-" }, dal.JoinDataTables(staff, scores, (a, b) => (int)a["ID"] == (int)b["ID"]).Rows[0].ItemArray);
 
             ArrayList search = dal.SearchObjectIntoArrayList("{\"Name\":\"Asha\",\"Region\":\"\"}");
             Assert.Equal(new[] { "Name", "Region" }, search[0]);

@@ -19,6 +19,7 @@ namespace Galravia.API.Tests.Reports
             { "SurveySummary", "SURVEY", "[API].[USP_SurveyDetailSummeryReport]" },
             { "Registration", "USERREGISTRATION", "[API].[UserRegistrationIndividualReport]" },
             { "LearnerBatch", "LEARNINGPATH", "[API].[GetTrainerLPAssignmentStatisticsReport]" },
+            { "CoinStatus", "USERCOINS", "[API].[GetUserCoinsStatusReport]" },
         };
 
         [Theory]
@@ -31,6 +32,7 @@ namespace Galravia.API.Tests.Reports
                 "AdminElearn" => await dal.GetElearnReports("u1", new ClsElearnFilters { DomainID = Domain, ReportName = "CourseTimeSpentHistoryReport", executeProcess = "exe", SearchBy = "Name" }),
                 "LearnerElearn" => await learner.GetElearnReports("u1", new ClsElearnFilters { DomainID = Domain, ReportName = "CourseTimeSpentHistoryReport", executeProcess = "exe", SearchBy = "Name" }),
                 "LearnerBatch" => await learner.GetLearningAssignmentBatchReport("u1", new Galravia.API.Entity.Report.ClsLearningAssignmentBatchReportFilters { DomainID = Domain, ReportName = "TrainerAssignmentStatistics", executeProcess = "exe", SearchBy = "Name" }),
+                "CoinStatus" => await dal.GetUserCoinsReport("u1", new ClsUserCoinReportFilters { DomainID = Domain, ReportName = "UserCoinsStatusReport", executeProcess = "exe", SearchBy = "Name" }),
                 "SurveySummary" => await dal.GetSurveyDetailSummeryReport("u1", new ClsSurveyDetailSummeryFilters { DomainID = Domain, executeProcess = "exe", SearchBy = "Name" }),
                 _ => (await dal.GetUserRegistrationIndividualReports("u1", new ClsUserRegistrationFilter { DomainID = Domain, executeProcess = "exe", SearchBy = "Name" })).Key ? "QUEUED" : "",
             };

@@ -69,7 +69,7 @@ namespace Galravia.API.Tests.Training
             var manager = One(Calendar, ("Title", "manager"));
             var trainer = One(Calendar, ("Title", "trainer"));
             var none = Many(Calendar);
-            foreach (var (sets, shown) in new[] { (new[] { user, manager, trainer }, "trainer"), (new[] { user, manager, none }, "manager"), (new[] { user, none }, "user") })
+            foreach (var (sets, shown) in new[] { (new[] { user, manager, trainer }, "trainer"), (new[] { user, manager, none }, "manager"), (new[] { user, none }, "user"), (new[] { user }, "user") })
             {
                 Answer("API.GetUserAgendaForCalendar", sets);
                 Assert.Equal(shown, Assert.Single((await dal.GetUserAgendaForCalendar(3, "u1", "T", "All", "", "")).Training).title);
@@ -82,6 +82,8 @@ namespace Galravia.API.Tests.Training
             var list = await dal.GetUserAgendaForListView(3, "u1", "U", "All", "F", new DateTime(2024, 5, 1), 0, 10);
             Assert.Equal((1, 0, 0), (list.UserTraining.Count, list.ManagerTraining.Count, list.TrainerTraining.Count));
             Assert.Equal(new DateTime(2024, 5, 1), Sent("dbo.GetUserAgendaForListView")["@FromDate"]);
+            Answer("dbo.GetUserAgendaForListView", One(UserAgenda));
+            Assert.Single((await dal.GetUserAgendaForListView(3, "u1", "U", "All", "F", null, 0, 10)).UserTraining);
         }
 
         [Fact]
