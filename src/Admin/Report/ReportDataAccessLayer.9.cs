@@ -22,8 +22,8 @@ namespace Galravia.API.DataAccessLayer.Admin.Report
         /// <summary>
         /// Runs or queues an assignment report. The response is JSON, "EXCEEDED" when the result is
         /// over the domain row limit, or whatever SendReportRequest returns when the caller asks
-        /// for background execution. Only the individual report name runs a query here; any other
-        /// name with a non-"exe" request returns an empty string.
+        /// for background execution. Only the individual report name runs a query or queues here; any
+        /// other name returns an empty string.
         /// </summary>
         public async Task<string> GetAssignmentReports(string UserCode, ClsAssignmentFilters ObjReportFilters)
         {
@@ -37,6 +37,10 @@ namespace Galravia.API.DataAccessLayer.Admin.Report
                     // procName is set before the "exe" branch so that the serialized filters sent
                     // to the background request already carry the procedure to run.
                     ObjReportFilters.procName = "[API].[UserAssignmentIndividualReport]";
+                }
+                else
+                {
+                    return ObjResponse;
                 }
 
                 List<ClsUsersForReports> ObjUserIds = new List<ClsUsersForReports>();
@@ -306,9 +310,8 @@ namespace Galravia.API.DataAccessLayer.Admin.Report
             {
                 string ObjResponse = "";
 
-                // Only these two names set procName. Any other name leaves procName as the caller
-                // sent it, and that value is then both executed at the query line and serialized
-                // for the background request.
+                // Only these two names set procName. Any other name returns an empty string
+                // without running or queuing anything.
                 if (ObjReportFilters.ReportName.ToUpper() == "LEARNINGHOURSINDIVIDUALREPORT")
                 {
                     ObjReportFilters.procName = "[API].[GetUserLearningHours]";
@@ -316,6 +319,10 @@ namespace Galravia.API.DataAccessLayer.Admin.Report
                 else if (ObjReportFilters.ReportName.ToUpper() == "USERTARGETCOMPLETIONHOURS")
                 {
                     ObjReportFilters.procName = "[API].[GetUserTargetCompletionHours]";
+                }
+                else
+                {
+                    return ObjResponse;
                 }
 
                 if (ObjReportFilters.executeProcess == "exe")

@@ -19,6 +19,7 @@ namespace Galravia.API.Tests.Reports
             { "SurveySummary", "SURVEY", "[API].[USP_SurveyDetailSummeryReport]" },
             { "Registration", "USERREGISTRATION", "[API].[UserRegistrationIndividualReport]" },
             { "LearnerBatch", "LEARNINGPATH", "[API].[GetTrainerLPAssignmentStatisticsReport]" },
+            { "CoinStatus", "USERCOINS", "[API].[GetUserCoinsStatusReport]" },
         };
 
         [Theory]
@@ -31,6 +32,7 @@ namespace Galravia.API.Tests.Reports
                 "AdminElearn" => await dal.GetElearnReports("u1", new ClsElearnFilters { DomainID = Domain, ReportName = "CourseTimeSpentHistoryReport", executeProcess = "exe", SearchBy = "Name" }),
                 "LearnerElearn" => await learner.GetElearnReports("u1", new ClsElearnFilters { DomainID = Domain, ReportName = "CourseTimeSpentHistoryReport", executeProcess = "exe", SearchBy = "Name" }),
                 "LearnerBatch" => await learner.GetLearningAssignmentBatchReport("u1", new Galravia.API.Entity.Report.ClsLearningAssignmentBatchReportFilters { DomainID = Domain, ReportName = "TrainerAssignmentStatistics", executeProcess = "exe", SearchBy = "Name" }),
+                "CoinStatus" => await dal.GetUserCoinsReport("u1", new ClsUserCoinReportFilters { DomainID = Domain, ReportName = "UserCoinsStatusReport", executeProcess = "exe", SearchBy = "Name" }),
                 "SurveySummary" => await dal.GetSurveyDetailSummeryReport("u1", new ClsSurveyDetailSummeryFilters { DomainID = Domain, executeProcess = "exe", SearchBy = "Name" }),
                 _ => (await dal.GetUserRegistrationIndividualReports("u1", new ClsUserRegistrationFilter { DomainID = Domain, executeProcess = "exe", SearchBy = "Name" })).Key ? "QUEUED" : "",
             };
@@ -64,11 +66,13 @@ namespace Galravia.API.Tests.Reports
             Db.ClearCalls();
             await Assert.ThrowsAsync<ArgumentException>(() => dal.GetElearnReports("u1", new ClsElearnFilters { DomainID = Domain, ReportName = "Nope" }));
             await Assert.ThrowsAsync<ArgumentException>(() => dal.GetLearningPathReports("u1", new ClsLearningPathFilters { DomainID = Domain, ReportName = "Nope" }));
+            await Assert.ThrowsAsync<ArgumentException>(() => learner.GetElearnReports("u1", new ClsElearnFilters { DomainID = Domain, ReportName = "[API].[MyCourseReport]" }));
             Assert.Equal("", await dal.GetTrainerList("u1", new ClsTrainerFilters { DomainID = Domain, ReportName = "Nope" }));
+            Assert.Equal("", await dal.GetClassroomTrainingReport("u1", new ClassroomTrainingBO { DomainID = Domain, ReportName = "[API].[MyCourseReport]" }));
+            Assert.Equal("", await dal.GetInfoReports("u1", new ClsInfoReportFilters { DomainID = Domain, ReportName = "Nope", procName = "[API].[MyCourseReport]", executeProcess = "exe" }));
             Assert.Empty(Db.Calls);
 
             IsFlat(await Run("dbo.UserLearningPathOrgReport", () => dal.GetLearningPathReports("u1", new ClsLearningPathFilters { DomainID = Domain, ReportName = "[dbo].[UserLearningPathOrgReport]" }), Flat()));
-            IsFlat(await Run("API.MyCourseReport", () => learner.GetElearnReports("u1", new ClsElearnFilters { DomainID = Domain, ReportName = "[API].[MyCourseReport]" }), Flat()));
         }
 
         [Fact]
