@@ -536,8 +536,9 @@ namespace Galravia.API.DataAccessLayer.Admin.VAuthor
             }
         }
 
-        // Repeats GetCoursePages and GetCoursePagesWithFormData of .3.cs (the ones GetCourseSections calls) with the
-        // same signatures and other code; kept out of the build.
+        // Repeats GetCoursePages and GetCoursePagesWithFormData of
+        // VAuthorDataAccessLayer.CoursePagesAndSections.cs (the ones GetCourseSections calls) with
+        // the same signatures and other code; kept out of the build.
 #if VAUTHOR_REPEATED_COURSE_PAGES
         #region //-------------------------------------- Course Pages ----------------------------------------
 
