@@ -28,22 +28,22 @@ namespace Galravia.API.DataAccessLayer.Admin.Report
             try
             {
                 DataTable dataTab = new DataTable();
-                string[] ss = ReportData.Tables[0].Columns.Cast<DataColumn>().Select(x => x.ColumnName).ToArray();
-                string[] aa = ReportData.Tables[1].Columns.Cast<DataColumn>().Select(x => x.ColumnName).ToArray();
+                string[] firstTableColumns = ReportData.Tables[0].Columns.Cast<DataColumn>().Select(x => x.ColumnName).ToArray();
+                string[] secondTableColumns = ReportData.Tables[1].Columns.Cast<DataColumn>().Select(x => x.ColumnName).ToArray();
 
-                for (int i = 0; i < aa.Length; i++)
+                for (int i = 0; i < secondTableColumns.Length; i++)
                 {
-                    if (!aa[i].ToString().Contains("Ref_") && !aa[i].ToString().Contains("_ID"))
+                    if (!secondTableColumns[i].Contains("Ref_") && !secondTableColumns[i].Contains("_ID"))
                     {
-                        dataTab.Columns.Add(aa[i].ToString());
+                        dataTab.Columns.Add(secondTableColumns[i]);
                     }
                 }
 
-                for (int i = 0; i < ss.Length; i++)
+                for (int i = 0; i < firstTableColumns.Length; i++)
                 {
-                    if (!ss[i].ToString().Contains("Ref_") && !ss[i].ToString().Contains("_ID"))
+                    if (!firstTableColumns[i].Contains("Ref_") && !firstTableColumns[i].Contains("_ID"))
                     {
-                        dataTab.Columns.Add(ss[i].ToString());
+                        dataTab.Columns.Add(firstTableColumns[i]);
                     }
                 }
 
@@ -53,39 +53,39 @@ namespace Galravia.API.DataAccessLayer.Admin.Report
 
                     // Tables[0] must have its id as its first column and Tables[1] must have a
                     // Ref_User_ID column. The id is parsed as Int64, so non-numeric text throws.
-                    var arrr = ReportData.Tables[1].Select("Ref_User_ID=" + Convert.ToInt64(ReportData.Tables[0].Rows[kk][ss[0]].ToString()).ToString());
+                    var userRows = ReportData.Tables[1].Select("Ref_User_ID=" + Convert.ToInt64(ReportData.Tables[0].Rows[kk][firstTableColumns[0]].ToString()).ToString());
 
                     // When several Tables[1] rows match, each one overwrites the previous values,
                     // so the last matching row wins. With no match, those columns stay blank.
-                    foreach (DataRow drr in arrr)
+                    foreach (DataRow userRow in userRows)
                     {
-                        for (int i = 0; i < drr.ItemArray.Length; i++)
+                        for (int i = 0; i < userRow.ItemArray.Length; i++)
                         {
-                            if (!aa[i].ToString().Contains("_ID") && !aa[i].ToString().Contains("Ref_"))
+                            if (!secondTableColumns[i].Contains("_ID") && !secondTableColumns[i].Contains("Ref_"))
                             {
-                                if (!string.IsNullOrEmpty(drr[i].ToString()))
+                                if (!string.IsNullOrEmpty(userRow[i].ToString()))
                                 {
                                     // Line breaks become " | " so that each record stays on one
                                     // line in the tab-separated export.
-                                    newRow[aa[i]] = Regex.Replace(drr[i].ToString(), @"\r\n?|\n", " | ") ;
+                                    newRow[secondTableColumns[i]] = Regex.Replace(userRow[i].ToString(), @"\r\n?|\n", " | ") ;
                                 }
                                 else {
-                                    newRow[aa[i]] = "-";
+                                    newRow[secondTableColumns[i]] = "-";
                                 }
                             }
                         }
                     }
 
-                    for (int i = 0; i < ss.Length; i++)
+                    for (int i = 0; i < firstTableColumns.Length; i++)
                     {
-                        if (!ss[i].ToString().Contains("_ID") && !ss[i].ToString().Contains("Ref_"))
+                        if (!firstTableColumns[i].Contains("_ID") && !firstTableColumns[i].Contains("Ref_"))
                         {
-                            if (!string.IsNullOrEmpty(ReportData.Tables[0].Rows[kk][ss[i].ToString()].ToString()))
+                            if (!string.IsNullOrEmpty(ReportData.Tables[0].Rows[kk][firstTableColumns[i]].ToString()))
                             {
-                                newRow[ss[i].ToString()] = ReportData.Tables[0].Rows[kk][ss[i].ToString()].ToString();
+                                newRow[firstTableColumns[i]] = ReportData.Tables[0].Rows[kk][firstTableColumns[i]].ToString();
                             }
                             else {
-                                newRow[ss[i].ToString()] = "-";
+                                newRow[firstTableColumns[i]] = "-";
                             }
                            
                         }
@@ -375,7 +375,7 @@ namespace Galravia.API.DataAccessLayer.Admin.Report
             foreach (DataRow row1 in t1.Rows)
             {
                 var joinRows = t2.AsEnumerable().Where(row2 => joinOn.Any(f => f(row1, row2)));
-                foreach (DataRow MyCompanyRow in joinRows)
+                foreach (DataRow row2 in joinRows)
                 {
                     DataRow resultRow = result.NewRow();
                     foreach (DataColumn col in t1.Columns)
@@ -398,9 +398,9 @@ namespace Galravia.API.DataAccessLayer.Admin.Report
                         {
                             // Both "NA" and blank become "-" so that missing values look the same
                             // in the output.
-                            if (MyCompanyRow[col.ColumnName].ToString() != "NA" && !string.IsNullOrEmpty(MyCompanyRow[col.ColumnName].ToString()))
+                            if (row2[col.ColumnName].ToString() != "NA" && !string.IsNullOrEmpty(row2[col.ColumnName].ToString()))
                             {
-                                resultRow[col.ColumnName] = MyCompanyRow[col.ColumnName];
+                                resultRow[col.ColumnName] = row2[col.ColumnName];
                             }
                             else
                             {
