@@ -10,7 +10,7 @@ namespace Galravia.API.DataAccessLayer.Admin.LearningPath
 {
     public partial class LearningPathDataAccessLayer
     {
-        private sealed partial class bro
+        private sealed partial class LearningPathChildRows
         {
             /// <summary>
             /// Saves one step of the learning path. A step tied to an object (a positive object ID
@@ -26,41 +26,41 @@ namespace Galravia.API.DataAccessLayer.Admin.LearningPath
                 // an object step here.
                 if (step.objectID > 0 || step.stepObjectCode != "")
                 {
-                    DBParameterCollection _with44 = new DBParameterCollection();
-                    _with44.Add(new DBParameter("@UserCode", ObjLearningPath.userCode, DbType.String));
-                    _with44.Add(new DBParameter("@Ref_Domain_ID", ObjLearningPath.domainID, DbType.Int64));
-                    _with44.Add(new DBParameter("@Ref_LP_ID", Ref_LP_ID, DbType.Int64));
-                    _with44.Add(new DBParameter("@Ref_Step_ID", step.ref_Step_Id, DbType.Int64));
-                    _with44.Add(new DBParameter("@TotalStep", step.totalStep, DbType.Int32));
-                    _with44.Add(new DBParameter("@LP_StepNo", step.stepNo, DbType.Int32));
-                    _with44.Add(new DBParameter("@LP_Step", step.step, DbType.String));
-                    _with44.Add(new DBParameter("@Condition", step.condition, DbType.String));
-                    _with44.Add(new DBParameter("@TopicID", step.topicID, DbType.Int64));
-                    _with44.Add(new DBParameter("@LP_Object_ID", step.objectID, DbType.Int64));
-                    _with44.Add(new DBParameter("@StepObjectCode", step.stepObjectCode, DbType.String));
-                    _with44.Add(new DBParameter("@StepObjectVersionCode", step.stepObjectVersionCode, DbType.String));
-                    _with44.Add(new DBParameter("@StepWorkflowVersionCode", step.stepWorkflowVersionCode, DbType.String));
-                    _with44.Add(new DBParameter("@Ref_TrainigSession_ID", step.trainigSessionID, DbType.Int64));
-                    _with44.Add(new DBParameter("@IsLinear", step.isLinear, DbType.Boolean));
-                    _with44.Add(new DBParameter("@IsActive", step.isActive, DbType.Boolean));
-                    _with44.Add(new DBParameter("@IsMandatory", step.isMandatory, DbType.Boolean));
-                    _with44.Add(new DBParameter("@IsTemporaryLock", step.isTemporaryLock, DbType.Boolean));
-                    _with44.Add(new DBParameter("@AboveAllCompleted", step.aboveAllCompleted, DbType.Boolean));
-                    _with44.Add(new DBParameter("@Skip_If_Expire", step.skip_If_Expire, DbType.Boolean));
-                    _with44.Add(new DBParameter("@Skip_If_Locked", step.skip_If_Locked, DbType.Boolean));
-                    _with44.Add(new DBParameter("@AddSkipStepPercentage", step.addSkipStepPercentage, DbType.Boolean));
-                    _with44.Add(new DBParameter("@StepVisibleDate", step.stepVisibleDate, DbType.DateTime));
-                    _with44.Add(new DBParameter("@StepVisibleAfterDays", step.stepVisibleAfterDays, DbType.Int32));
-                    _with44.Add(new DBParameter("@StepVisibleCondition", step.stepVisibleCondition, DbType.String));
-                    _with44.Add(new DBParameter("@TrainerStatusConsider", step.trainerStatusConsider, DbType.Boolean));
-                    _with44.Add(new DBParameter("@VisibleTo", step.visibleTo, DbType.String));
-                    _with44.Add(new DBParameter("@ActionBy", step.actionBy, DbType.String));
-                    _with44.Add(new DBParameter("@StepNotStartedImage", step.stepNotStartedImage, DbType.String));
-                    _with44.Add(new DBParameter("@StepInProgressImage", step.stepInProgressImage, DbType.String));
-                    _with44.Add(new DBParameter("@StepCompletedImage", step.stepCompletedImage, DbType.String));
+                    DBParameterCollection stepParams = new DBParameterCollection();
+                    stepParams.Add(new DBParameter("@UserCode", ObjLearningPath.userCode, DbType.String));
+                    stepParams.Add(new DBParameter("@Ref_Domain_ID", ObjLearningPath.domainID, DbType.Int64));
+                    stepParams.Add(new DBParameter("@Ref_LP_ID", Ref_LP_ID, DbType.Int64));
+                    stepParams.Add(new DBParameter("@Ref_Step_ID", step.ref_Step_Id, DbType.Int64));
+                    stepParams.Add(new DBParameter("@TotalStep", step.totalStep, DbType.Int32));
+                    stepParams.Add(new DBParameter("@LP_StepNo", step.stepNo, DbType.Int32));
+                    stepParams.Add(new DBParameter("@LP_Step", step.step, DbType.String));
+                    stepParams.Add(new DBParameter("@Condition", step.condition, DbType.String));
+                    stepParams.Add(new DBParameter("@TopicID", step.topicID, DbType.Int64));
+                    stepParams.Add(new DBParameter("@LP_Object_ID", step.objectID, DbType.Int64));
+                    stepParams.Add(new DBParameter("@StepObjectCode", step.stepObjectCode, DbType.String));
+                    stepParams.Add(new DBParameter("@StepObjectVersionCode", step.stepObjectVersionCode, DbType.String));
+                    stepParams.Add(new DBParameter("@StepWorkflowVersionCode", step.stepWorkflowVersionCode, DbType.String));
+                    stepParams.Add(new DBParameter("@Ref_TrainigSession_ID", step.trainigSessionID, DbType.Int64));
+                    stepParams.Add(new DBParameter("@IsLinear", step.isLinear, DbType.Boolean));
+                    stepParams.Add(new DBParameter("@IsActive", step.isActive, DbType.Boolean));
+                    stepParams.Add(new DBParameter("@IsMandatory", step.isMandatory, DbType.Boolean));
+                    stepParams.Add(new DBParameter("@IsTemporaryLock", step.isTemporaryLock, DbType.Boolean));
+                    stepParams.Add(new DBParameter("@AboveAllCompleted", step.aboveAllCompleted, DbType.Boolean));
+                    stepParams.Add(new DBParameter("@Skip_If_Expire", step.skip_If_Expire, DbType.Boolean));
+                    stepParams.Add(new DBParameter("@Skip_If_Locked", step.skip_If_Locked, DbType.Boolean));
+                    stepParams.Add(new DBParameter("@AddSkipStepPercentage", step.addSkipStepPercentage, DbType.Boolean));
+                    stepParams.Add(new DBParameter("@StepVisibleDate", step.stepVisibleDate, DbType.DateTime));
+                    stepParams.Add(new DBParameter("@StepVisibleAfterDays", step.stepVisibleAfterDays, DbType.Int32));
+                    stepParams.Add(new DBParameter("@StepVisibleCondition", step.stepVisibleCondition, DbType.String));
+                    stepParams.Add(new DBParameter("@TrainerStatusConsider", step.trainerStatusConsider, DbType.Boolean));
+                    stepParams.Add(new DBParameter("@VisibleTo", step.visibleTo, DbType.String));
+                    stepParams.Add(new DBParameter("@ActionBy", step.actionBy, DbType.String));
+                    stepParams.Add(new DBParameter("@StepNotStartedImage", step.stepNotStartedImage, DbType.String));
+                    stepParams.Add(new DBParameter("@StepInProgressImage", step.stepInProgressImage, DbType.String));
+                    stepParams.Add(new DBParameter("@StepCompletedImage", step.stepCompletedImage, DbType.String));
                     // The scalar result is ignored; only the assessment procedure's return value
                     // is used in this method.
-                    objDBHelper.ExecuteScalar("[API].[AddModifyLearningPathStep]", _with44, CommandType.StoredProcedure);
+                    objDBHelper.ExecuteScalar("[API].[AddModifyLearningPathStep]", stepParams, CommandType.StoredProcedure);
                 }
                 else
                 {
@@ -71,38 +71,38 @@ namespace Galravia.API.DataAccessLayer.Admin.LearningPath
                     // list writes nothing for the step.
                     step.assessment.ForEach((ClsLearningPathAssessment assessment) =>
                     {
-                        DBParameterCollection _with45 = new DBParameterCollection();
-                        _with45.Add(new DBParameter("@UserCode", ObjLearningPath.userCode, DbType.String));
-                        _with45.Add(new DBParameter("@Domain_ID", ObjLearningPath.domainID, DbType.Int64));
-                        _with45.Add(new DBParameter("@Ref_LP_ID", Ref_LP_ID, DbType.Int64));
-                        _with45.Add(new DBParameter("@LP_StepNo", step.stepNo, DbType.Int32));
-                        _with45.Add(new DBParameter("@LearningPath", ObjLearningPath.name, DbType.String));
-                        _with45.Add(new DBParameter("@AssessmentID", assessment.assessID, DbType.Int64));
-                        _with45.Add(new DBParameter("@Ref_Topic_ID", assessment.topicID, DbType.Int64));
-                        _with45.Add(new DBParameter("@Condition", assessment.condition, DbType.String));
-                        _with45.Add(new DBParameter("@QuestionBankName", assessment.questionBankName, DbType.String));
-                        _with45.Add(new DBParameter("@ImagePath", assessment.imagePath, DbType.String));
-                        _with45.Add(new DBParameter("@ImageName", assessment.imageName, DbType.String));
-                        _with45.Add(new DBParameter("@Description", assessment.description, DbType.String));
-                        _with45.Add(new DBParameter("@NoOfQuestions", assessment.noOfQuestions, DbType.Int32));
-                        _with45.Add(new DBParameter("@ScoreDisplayType", assessment.scoreDisplayType, DbType.String));
-                        _with45.Add(new DBParameter("@PassignScore", assessment.passignScore, DbType.Int32));
-                        _with45.Add(new DBParameter("@Duration", assessment.duration, DbType.Int32));
-                        _with45.Add(new DBParameter("@NoOfAttempt", assessment.noOfAttempt, DbType.Int32));
-                        _with45.Add(new DBParameter("@IsPreview", assessment.isPreview, DbType.Boolean));
-                        _with45.Add(new DBParameter("@IsShowReport", assessment.isShowReport, DbType.Boolean));
+                        DBParameterCollection assessmentParams = new DBParameterCollection();
+                        assessmentParams.Add(new DBParameter("@UserCode", ObjLearningPath.userCode, DbType.String));
+                        assessmentParams.Add(new DBParameter("@Domain_ID", ObjLearningPath.domainID, DbType.Int64));
+                        assessmentParams.Add(new DBParameter("@Ref_LP_ID", Ref_LP_ID, DbType.Int64));
+                        assessmentParams.Add(new DBParameter("@LP_StepNo", step.stepNo, DbType.Int32));
+                        assessmentParams.Add(new DBParameter("@LearningPath", ObjLearningPath.name, DbType.String));
+                        assessmentParams.Add(new DBParameter("@AssessmentID", assessment.assessID, DbType.Int64));
+                        assessmentParams.Add(new DBParameter("@Ref_Topic_ID", assessment.topicID, DbType.Int64));
+                        assessmentParams.Add(new DBParameter("@Condition", assessment.condition, DbType.String));
+                        assessmentParams.Add(new DBParameter("@QuestionBankName", assessment.questionBankName, DbType.String));
+                        assessmentParams.Add(new DBParameter("@ImagePath", assessment.imagePath, DbType.String));
+                        assessmentParams.Add(new DBParameter("@ImageName", assessment.imageName, DbType.String));
+                        assessmentParams.Add(new DBParameter("@Description", assessment.description, DbType.String));
+                        assessmentParams.Add(new DBParameter("@NoOfQuestions", assessment.noOfQuestions, DbType.Int32));
+                        assessmentParams.Add(new DBParameter("@ScoreDisplayType", assessment.scoreDisplayType, DbType.String));
+                        assessmentParams.Add(new DBParameter("@PassignScore", assessment.passignScore, DbType.Int32));
+                        assessmentParams.Add(new DBParameter("@Duration", assessment.duration, DbType.Int32));
+                        assessmentParams.Add(new DBParameter("@NoOfAttempt", assessment.noOfAttempt, DbType.Int32));
+                        assessmentParams.Add(new DBParameter("@IsPreview", assessment.isPreview, DbType.Boolean));
+                        assessmentParams.Add(new DBParameter("@IsShowReport", assessment.isShowReport, DbType.Boolean));
                         // The report text arrives URL-encoded and is decoded before storage. For
                         // example, "a%20b" is stored as "a b", and a '+' also decodes to a space.
-                        _with45.Add(new DBParameter("@Report", HttpUtility.UrlDecode(assessment.report), DbType.String));
-                        _with45.Add(new DBParameter("@IsRepeatAllowed", assessment.isRepeatAllowed, DbType.Boolean));
-                        _with45.Add(new DBParameter("@PassFeedback", assessment.passFeedback, DbType.String));
-                        _with45.Add(new DBParameter("@FailFeedback", assessment.failFeedback, DbType.String));
-                        _with45.Add(new DBParameter("@IsCertificate", assessment.isCertificate, DbType.Boolean));
+                        assessmentParams.Add(new DBParameter("@Report", HttpUtility.UrlDecode(assessment.report), DbType.String));
+                        assessmentParams.Add(new DBParameter("@IsRepeatAllowed", assessment.isRepeatAllowed, DbType.Boolean));
+                        assessmentParams.Add(new DBParameter("@PassFeedback", assessment.passFeedback, DbType.String));
+                        assessmentParams.Add(new DBParameter("@FailFeedback", assessment.failFeedback, DbType.String));
+                        assessmentParams.Add(new DBParameter("@IsCertificate", assessment.isCertificate, DbType.Boolean));
                         // The procedure's scalar result becomes the assessment ID that every
                         // question and selection rule below is linked to. Convert.ToInt64 turns a
                         // DBNull result into an exception, but turns a null result into 0, and a 0
                         // would then be used as the link ID.
-                        AssessmentID = Convert.ToInt64(objDBHelper.ExecuteScalar("[API].[AddModifyLearningPathAssessmentStep]", _with45, CommandType.StoredProcedure));
+                        AssessmentID = Convert.ToInt64(objDBHelper.ExecuteScalar("[API].[AddModifyLearningPathAssessmentStep]", assessmentParams, CommandType.StoredProcedure));
                         // Fixed questions and selection rules are written only when the assessment
                         // names neither a question count nor a question bank. An assessment that
                         // sets either one keeps only its header row, and its question and config
@@ -114,12 +114,12 @@ namespace Galravia.API.DataAccessLayer.Admin.LearningPath
                             // one call per question.
                             assessment.questions.ForEach(new Action<ClsAssessmentQuestion>((ClsAssessmentQuestion questions) =>
                             {
-                                DBParameterCollection _with46 = new DBParameterCollection();
-                                _with46.Add(new DBParameter("@UserCode", ObjLearningPath.userCode, DbType.String));
-                                _with46.Add(new DBParameter("@Ref_Domain_ID", ObjLearningPath.domainID, DbType.Int64));
-                                _with46.Add(new DBParameter("@AssessmentID", AssessmentID, DbType.Int64));
-                                _with46.Add(new DBParameter("@QuestionsID", questions.questionsID, DbType.Int64));
-                                objDBHelper.ExecuteScalar("[API].[AddModifyAssessmentQuestions]", _with46, CommandType.StoredProcedure);
+                                DBParameterCollection questionParams = new DBParameterCollection();
+                                questionParams.Add(new DBParameter("@UserCode", ObjLearningPath.userCode, DbType.String));
+                                questionParams.Add(new DBParameter("@Ref_Domain_ID", ObjLearningPath.domainID, DbType.Int64));
+                                questionParams.Add(new DBParameter("@AssessmentID", AssessmentID, DbType.Int64));
+                                questionParams.Add(new DBParameter("@QuestionsID", questions.questionsID, DbType.Int64));
+                                objDBHelper.ExecuteScalar("[API].[AddModifyAssessmentQuestions]", questionParams, CommandType.StoredProcedure);
                             }));
                             // A config entry holds one selection rule (selection, condition and
                             // left condition). That rule is repeated on every category row and
@@ -132,31 +132,31 @@ namespace Galravia.API.DataAccessLayer.Admin.LearningPath
                                 // the category, not from the assessment.
                                 assessmentConfig.category.ForEach(new Action<ClsAssessmentCategory>((ClsAssessmentCategory category) =>
                                 {
-                                    DBParameterCollection _with47 = new DBParameterCollection();
-                                    _with47.Add(new DBParameter("@UserCode", ObjLearningPath.userCode, DbType.String));
-                                    _with47.Add(new DBParameter("@AssessmentID", AssessmentID, DbType.Int64));
-                                    _with47.Add(new DBParameter("@CategoryID", category.categoryID, DbType.Int64));
-                                    _with47.Add(new DBParameter("@Selection", assessmentConfig.selection, DbType.Int32));
-                                    _with47.Add(new DBParameter("@Condition", assessmentConfig.condition, DbType.String));
-                                    _with47.Add(new DBParameter("@LeftCondition", assessmentConfig.leftCondition, DbType.String));
-                                    _with47.Add(new DBParameter("@QuestionBankName", category.questionBankName, DbType.String));
-                                    _with47.Add(new DBParameter("@NoOfQuestions", category.noOfQuestions, DbType.Int32));
-                                    objDBHelper.ExecuteScalar("[API].[AddAssessmentCategoryConfiguration]", _with47, CommandType.StoredProcedure);
+                                    DBParameterCollection categoryParams = new DBParameterCollection();
+                                    categoryParams.Add(new DBParameter("@UserCode", ObjLearningPath.userCode, DbType.String));
+                                    categoryParams.Add(new DBParameter("@AssessmentID", AssessmentID, DbType.Int64));
+                                    categoryParams.Add(new DBParameter("@CategoryID", category.categoryID, DbType.Int64));
+                                    categoryParams.Add(new DBParameter("@Selection", assessmentConfig.selection, DbType.Int32));
+                                    categoryParams.Add(new DBParameter("@Condition", assessmentConfig.condition, DbType.String));
+                                    categoryParams.Add(new DBParameter("@LeftCondition", assessmentConfig.leftCondition, DbType.String));
+                                    categoryParams.Add(new DBParameter("@QuestionBankName", category.questionBankName, DbType.String));
+                                    categoryParams.Add(new DBParameter("@NoOfQuestions", category.noOfQuestions, DbType.Int32));
+                                    objDBHelper.ExecuteScalar("[API].[AddAssessmentCategoryConfiguration]", categoryParams, CommandType.StoredProcedure);
                                 }));
                                 // Complexity rows are written after all category rows of the same
                                 // config entry, and they use the same shared selection fields.
                                 assessmentConfig.complexity.ForEach(new Action<ClsAssessmentComplexity>((ClsAssessmentComplexity complexity) =>
                                 {
-                                    DBParameterCollection _with48 = new DBParameterCollection();
-                                    _with48.Add(new DBParameter("@UserCode", ObjLearningPath.userCode, DbType.String));
-                                    _with48.Add(new DBParameter("@AssessmentID", AssessmentID, DbType.Int64));
-                                    _with48.Add(new DBParameter("@ComplexityID", complexity.complexityID, DbType.Int64));
-                                    _with48.Add(new DBParameter("@Selection", assessmentConfig.selection, DbType.Int32));
-                                    _with48.Add(new DBParameter("@Condition", assessmentConfig.condition, DbType.String));
-                                    _with48.Add(new DBParameter("@LeftCondition", assessmentConfig.leftCondition, DbType.String));
-                                    _with48.Add(new DBParameter("@QuestionBankName", complexity.questionBankName, DbType.String));
-                                    _with48.Add(new DBParameter("@NoOfQuestions", complexity.noOfQuestions, DbType.Int32));
-                                    objDBHelper.ExecuteScalar("[API].[AddAssessmentComplexityConfiguration]", _with48, CommandType.StoredProcedure);
+                                    DBParameterCollection complexityParams = new DBParameterCollection();
+                                    complexityParams.Add(new DBParameter("@UserCode", ObjLearningPath.userCode, DbType.String));
+                                    complexityParams.Add(new DBParameter("@AssessmentID", AssessmentID, DbType.Int64));
+                                    complexityParams.Add(new DBParameter("@ComplexityID", complexity.complexityID, DbType.Int64));
+                                    complexityParams.Add(new DBParameter("@Selection", assessmentConfig.selection, DbType.Int32));
+                                    complexityParams.Add(new DBParameter("@Condition", assessmentConfig.condition, DbType.String));
+                                    complexityParams.Add(new DBParameter("@LeftCondition", assessmentConfig.leftCondition, DbType.String));
+                                    complexityParams.Add(new DBParameter("@QuestionBankName", complexity.questionBankName, DbType.String));
+                                    complexityParams.Add(new DBParameter("@NoOfQuestions", complexity.noOfQuestions, DbType.Int32));
+                                    objDBHelper.ExecuteScalar("[API].[AddAssessmentComplexityConfiguration]", complexityParams, CommandType.StoredProcedure);
                                 }));
                             }));
                         }
@@ -170,14 +170,14 @@ namespace Galravia.API.DataAccessLayer.Admin.LearningPath
             /// </summary>
             internal void ManageModuleCompetencyMapping(ClsObjectCompetency Competency)
             {
-                DBParameterCollection _with49 = new DBParameterCollection();
-                _with49.Add(new DBParameter("@UserCode", ObjLearningPath.userCode, DbType.String));
-                _with49.Add(new DBParameter("@Ref_Domain_ID", ObjLearningPath.domainID, DbType.Int64));
-                _with49.Add(new DBParameter("@Ref_Module_ID", Ref_LP_ID, DbType.Int64));
-                _with49.Add(new DBParameter("@ModuleCode", "LearningPath", DbType.String));
-                _with49.Add(new DBParameter("@CompetencyCode", Competency.CompetencyCode, DbType.String));
-                _with49.Add(new DBParameter("@ProficiencyCode", Competency.ProficiencyCode, DbType.String));
-                objDBHelper.ExecuteScalar("[API].[AddModifyModuleCompetencyMapping]", _with49, CommandType.StoredProcedure);
+                DBParameterCollection competencyParams = new DBParameterCollection();
+                competencyParams.Add(new DBParameter("@UserCode", ObjLearningPath.userCode, DbType.String));
+                competencyParams.Add(new DBParameter("@Ref_Domain_ID", ObjLearningPath.domainID, DbType.Int64));
+                competencyParams.Add(new DBParameter("@Ref_Module_ID", Ref_LP_ID, DbType.Int64));
+                competencyParams.Add(new DBParameter("@ModuleCode", "LearningPath", DbType.String));
+                competencyParams.Add(new DBParameter("@CompetencyCode", Competency.CompetencyCode, DbType.String));
+                competencyParams.Add(new DBParameter("@ProficiencyCode", Competency.ProficiencyCode, DbType.String));
+                objDBHelper.ExecuteScalar("[API].[AddModifyModuleCompetencyMapping]", competencyParams, CommandType.StoredProcedure);
             }
 
             /// <summary>
@@ -186,27 +186,27 @@ namespace Galravia.API.DataAccessLayer.Admin.LearningPath
             /// </summary>
             internal void ManageModuleEquivalanceMapping(ClsObjectEquivalence Equivalent)
             {
-                DBParameterCollection _with50 = new DBParameterCollection();
-                _with50.Add(new DBParameter("@UserCode", ObjLearningPath.userCode, DbType.String));
-                _with50.Add(new DBParameter("@Ref_Domain_ID", ObjLearningPath.domainID, DbType.Int64));
-                _with50.Add(new DBParameter("@Ref_Module_ID", Ref_LP_ID, DbType.Int64));
-                _with50.Add(new DBParameter("@ModuleCode", Equivalent.moduleCode, DbType.String));
-                _with50.Add(new DBParameter("@EquivalentModuleCode", Equivalent.equivalentModuleCode, DbType.String));
-                _with50.Add(new DBParameter("@Ref_EquivalentModule_ID", Equivalent.equivalentModuleID, DbType.Int64));
-                _with50.Add(new DBParameter("@EquivalenceApproch", Equivalent.equivalenceapproch, DbType.String));
+                DBParameterCollection equivalenceParams = new DBParameterCollection();
+                equivalenceParams.Add(new DBParameter("@UserCode", ObjLearningPath.userCode, DbType.String));
+                equivalenceParams.Add(new DBParameter("@Ref_Domain_ID", ObjLearningPath.domainID, DbType.Int64));
+                equivalenceParams.Add(new DBParameter("@Ref_Module_ID", Ref_LP_ID, DbType.Int64));
+                equivalenceParams.Add(new DBParameter("@ModuleCode", Equivalent.moduleCode, DbType.String));
+                equivalenceParams.Add(new DBParameter("@EquivalentModuleCode", Equivalent.equivalentModuleCode, DbType.String));
+                equivalenceParams.Add(new DBParameter("@Ref_EquivalentModule_ID", Equivalent.equivalentModuleID, DbType.Int64));
+                equivalenceParams.Add(new DBParameter("@EquivalenceApproch", Equivalent.equivalenceapproch, DbType.String));
                 // All four applicable dates are sent as strings, so their format is whatever the
                 // caller supplies and is not checked here.
-                _with50.Add(new DBParameter("@ModuleApplicableFromDate", Equivalent.moduleApplicableFromDate, DbType.String));
-                _with50.Add(new DBParameter("@ModuleApplicableToDate", Equivalent.moduleApplicableToDate, DbType.String));
-                _with50.Add(new DBParameter("@ApplicableFromDate", Equivalent.applicableFromDate, DbType.String));
-                _with50.Add(new DBParameter("@ApplicableToDate", Equivalent.applicableToDate, DbType.String));
-                _with50.Add(new DBParameter("@ApplicableOnUsers", Equivalent.applicableOnUsers, DbType.String));
-                _with50.Add(new DBParameter("@IsMailSendOn", Equivalent.isMailSendOn, DbType.Boolean));
-                _with50.Add(new DBParameter("@EquivalentToElearn", Equivalent.equivalentToElearn, DbType.Boolean));
-                _with50.Add(new DBParameter("@EquivalentToAssessment", Equivalent.equivalentToAssessment, DbType.Boolean));
-                _with50.Add(new DBParameter("@EquivalentToLearningPath", Equivalent.equivalentToLearningPath, DbType.Boolean));
-                _with50.Add(new DBParameter("@EquivalentToTrainingBatch", Equivalent.equivalentToTrainingBatch, DbType.Boolean));
-                objDBHelper.ExecuteScalar("[API].[AddModifyModuleEquivalenceMapping]", _with50, CommandType.StoredProcedure);
+                equivalenceParams.Add(new DBParameter("@ModuleApplicableFromDate", Equivalent.moduleApplicableFromDate, DbType.String));
+                equivalenceParams.Add(new DBParameter("@ModuleApplicableToDate", Equivalent.moduleApplicableToDate, DbType.String));
+                equivalenceParams.Add(new DBParameter("@ApplicableFromDate", Equivalent.applicableFromDate, DbType.String));
+                equivalenceParams.Add(new DBParameter("@ApplicableToDate", Equivalent.applicableToDate, DbType.String));
+                equivalenceParams.Add(new DBParameter("@ApplicableOnUsers", Equivalent.applicableOnUsers, DbType.String));
+                equivalenceParams.Add(new DBParameter("@IsMailSendOn", Equivalent.isMailSendOn, DbType.Boolean));
+                equivalenceParams.Add(new DBParameter("@EquivalentToElearn", Equivalent.equivalentToElearn, DbType.Boolean));
+                equivalenceParams.Add(new DBParameter("@EquivalentToAssessment", Equivalent.equivalentToAssessment, DbType.Boolean));
+                equivalenceParams.Add(new DBParameter("@EquivalentToLearningPath", Equivalent.equivalentToLearningPath, DbType.Boolean));
+                equivalenceParams.Add(new DBParameter("@EquivalentToTrainingBatch", Equivalent.equivalentToTrainingBatch, DbType.Boolean));
+                objDBHelper.ExecuteScalar("[API].[AddModifyModuleEquivalenceMapping]", equivalenceParams, CommandType.StoredProcedure);
             }
 
             /// <summary>
@@ -215,17 +215,17 @@ namespace Galravia.API.DataAccessLayer.Admin.LearningPath
             /// </summary>
             internal void ManageLearningPathDocumentMapping(ClsLearningPathDocuments Documents)
             {
-                DBParameterCollection _with51 = new DBParameterCollection();
-                _with51.Add(new DBParameter("@UserCode", ObjLearningPath.userCode, DbType.String));
-                _with51.Add(new DBParameter("@Ref_Domain_ID", ObjLearningPath.domainID, DbType.Int64));
-                _with51.Add(new DBParameter("@Ref_LP_ID", Ref_LP_ID, DbType.Int64));
-                _with51.Add(new DBParameter("@Step", Documents.Step, DbType.String));
+                DBParameterCollection documentParams = new DBParameterCollection();
+                documentParams.Add(new DBParameter("@UserCode", ObjLearningPath.userCode, DbType.String));
+                documentParams.Add(new DBParameter("@Ref_Domain_ID", ObjLearningPath.domainID, DbType.Int64));
+                documentParams.Add(new DBParameter("@Ref_LP_ID", Ref_LP_ID, DbType.Int64));
+                documentParams.Add(new DBParameter("@Step", Documents.Step, DbType.String));
                 // The step number is sent as Int64 here, while the step save above sends the step
                 // number as Int32.
-                _with51.Add(new DBParameter("@StepNo", Documents.StepNo, DbType.Int64));
-                _with51.Add(new DBParameter("@DocumentID", Documents.DocumentID, DbType.Int64));
-                _with51.Add(new DBParameter("@DocumentUrl", Documents.DocumentUrl, DbType.String));
-                objDBHelper.ExecuteScalar("[API].[AddModifyLearningPathDocumentMapping]", _with51, CommandType.StoredProcedure);
+                documentParams.Add(new DBParameter("@StepNo", Documents.StepNo, DbType.Int64));
+                documentParams.Add(new DBParameter("@DocumentID", Documents.DocumentID, DbType.Int64));
+                documentParams.Add(new DBParameter("@DocumentUrl", Documents.DocumentUrl, DbType.String));
+                objDBHelper.ExecuteScalar("[API].[AddModifyLearningPathDocumentMapping]", documentParams, CommandType.StoredProcedure);
             }
 
             /// <summary>
@@ -234,15 +234,15 @@ namespace Galravia.API.DataAccessLayer.Admin.LearningPath
             /// </summary>
             internal void ManageLearningRetainAndReset(ClsLearningRetainAndReset Status)
             {
-                DBParameterCollection _with52 = new DBParameterCollection();
-                _with52.Add(new DBParameter("@UserCode", ObjLearningPath.userCode, DbType.String));
-                _with52.Add(new DBParameter("@Ref_Domain_ID", ObjLearningPath.domainID, DbType.Int64));
-                _with52.Add(new DBParameter("@Ref_LP_ID", Ref_LP_ID, DbType.Int64));
-                _with52.Add(new DBParameter("@ObjectType", Status.objectType, DbType.String));
-                _with52.Add(new DBParameter("@ObjectCodeOrID", Status.objectCodeOrID, DbType.String));
-                _with52.Add(new DBParameter("@AudienceType", Status.audienceType, DbType.String));
-                _with52.Add(new DBParameter("@Action", Status.action, DbType.String));
-                objDBHelper.ExecuteScalar("[API].[ManageLearningPathRetainAndReset]", _with52, CommandType.StoredProcedure);
+                DBParameterCollection retainAndResetParams = new DBParameterCollection();
+                retainAndResetParams.Add(new DBParameter("@UserCode", ObjLearningPath.userCode, DbType.String));
+                retainAndResetParams.Add(new DBParameter("@Ref_Domain_ID", ObjLearningPath.domainID, DbType.Int64));
+                retainAndResetParams.Add(new DBParameter("@Ref_LP_ID", Ref_LP_ID, DbType.Int64));
+                retainAndResetParams.Add(new DBParameter("@ObjectType", Status.objectType, DbType.String));
+                retainAndResetParams.Add(new DBParameter("@ObjectCodeOrID", Status.objectCodeOrID, DbType.String));
+                retainAndResetParams.Add(new DBParameter("@AudienceType", Status.audienceType, DbType.String));
+                retainAndResetParams.Add(new DBParameter("@Action", Status.action, DbType.String));
+                objDBHelper.ExecuteScalar("[API].[ManageLearningPathRetainAndReset]", retainAndResetParams, CommandType.StoredProcedure);
             }
 
             /// <summary>
@@ -272,18 +272,18 @@ namespace Galravia.API.DataAccessLayer.Admin.LearningPath
             /// </summary>
             internal void ManageLPObjectParameterMapping(ClsObjectParametersDataList ParametersMapping)
             {
-                DBParameterCollection _with53 = new DBParameterCollection();
-                _with53.Add(new DBParameter("@DomainID", ObjLearningPath.domainID, DbType.Int64));
-                _with53.Add(new DBParameter("@ObjectType", ParametersMapping.ObjectType, DbType.String));
-                _with53.Add(new DBParameter("@ObjectCodeOrID", Ref_LP_ID, DbType.String));
+                DBParameterCollection parameterMappingParams = new DBParameterCollection();
+                parameterMappingParams.Add(new DBParameter("@DomainID", ObjLearningPath.domainID, DbType.Int64));
+                parameterMappingParams.Add(new DBParameter("@ObjectType", ParametersMapping.ObjectType, DbType.String));
+                parameterMappingParams.Add(new DBParameter("@ObjectCodeOrID", Ref_LP_ID, DbType.String));
                 // The parameter codes are sent as GUIDs, so the values the caller supplies must be
                 // GUIDs.
-                _with53.Add(new DBParameter("@ObjectParameterCode", ParametersMapping.ObjectParameterCode, DbType.Guid));
-                _with53.Add(new DBParameter("@ObjectParameterDataCode", ParametersMapping.ObjectParameterDataCode, DbType.Guid));
-                _with53.Add(new DBParameter("@FieldValue", ParametersMapping.FieldValue, DbType.String));
-                _with53.Add(new DBParameter("@FieldValue1", ParametersMapping.FieldValue1, DbType.String));
-                _with53.Add(new DBParameter("@UserCode", ObjLearningPath.userCode, DbType.String));
-                objDBHelper.ExecuteScalar("[API].[AddModifyObjectParameterDataMapping]", _with53, CommandType.StoredProcedure);
+                parameterMappingParams.Add(new DBParameter("@ObjectParameterCode", ParametersMapping.ObjectParameterCode, DbType.Guid));
+                parameterMappingParams.Add(new DBParameter("@ObjectParameterDataCode", ParametersMapping.ObjectParameterDataCode, DbType.Guid));
+                parameterMappingParams.Add(new DBParameter("@FieldValue", ParametersMapping.FieldValue, DbType.String));
+                parameterMappingParams.Add(new DBParameter("@FieldValue1", ParametersMapping.FieldValue1, DbType.String));
+                parameterMappingParams.Add(new DBParameter("@UserCode", ObjLearningPath.userCode, DbType.String));
+                objDBHelper.ExecuteScalar("[API].[AddModifyObjectParameterDataMapping]", parameterMappingParams, CommandType.StoredProcedure);
             }
 
             /// <summary>
@@ -292,21 +292,21 @@ namespace Galravia.API.DataAccessLayer.Admin.LearningPath
             /// </summary>
             internal void ManageLPObjectTemplateMapping(ClsObjectTemplateList TemplateMapping)
             {
-                DBParameterCollection _with54 = new DBParameterCollection();
-                _with54.Add(new DBParameter("@DomainID", TemplateMapping.DomainID, DbType.Int64));
-                _with54.Add(new DBParameter("@ConfigureFrom", TemplateMapping.ConfigureFrom, DbType.String));
-                _with54.Add(new DBParameter("@ObjectType", TemplateMapping.ObjectType, DbType.String));
-                _with54.Add(new DBParameter("@ObjectID", Ref_LP_ID, DbType.String));
-                _with54.Add(new DBParameter("@EventType", TemplateMapping.EventType, DbType.String));
-                _with54.Add(new DBParameter("@EventCode", TemplateMapping.EventCode, DbType.Guid));
-                _with54.Add(new DBParameter("@TemplateCode", TemplateMapping.TemplateCode, DbType.Guid));
-                _with54.Add(new DBParameter("@ReferencePoint", TemplateMapping.ReferencePoint, DbType.String));
+                DBParameterCollection templateMappingParams = new DBParameterCollection();
+                templateMappingParams.Add(new DBParameter("@DomainID", TemplateMapping.DomainID, DbType.Int64));
+                templateMappingParams.Add(new DBParameter("@ConfigureFrom", TemplateMapping.ConfigureFrom, DbType.String));
+                templateMappingParams.Add(new DBParameter("@ObjectType", TemplateMapping.ObjectType, DbType.String));
+                templateMappingParams.Add(new DBParameter("@ObjectID", Ref_LP_ID, DbType.String));
+                templateMappingParams.Add(new DBParameter("@EventType", TemplateMapping.EventType, DbType.String));
+                templateMappingParams.Add(new DBParameter("@EventCode", TemplateMapping.EventCode, DbType.Guid));
+                templateMappingParams.Add(new DBParameter("@TemplateCode", TemplateMapping.TemplateCode, DbType.Guid));
+                templateMappingParams.Add(new DBParameter("@ReferencePoint", TemplateMapping.ReferencePoint, DbType.String));
                 // The absolute date is sent as a string, and the day offset is sent separately as
                 // an integer count of days.
-                _with54.Add(new DBParameter("@AbsoluteDate", TemplateMapping.AbsoluteDate, DbType.String));
-                _with54.Add(new DBParameter("@DaysFormDate", TemplateMapping.DaysFormDate, DbType.Int32));
-                _with54.Add(new DBParameter("@UserCode", ObjLearningPath.userCode, DbType.String));
-                objDBHelper.ExecuteScalar("[API].[AddModifyObjectTemplateMapping]", _with54, CommandType.StoredProcedure);
+                templateMappingParams.Add(new DBParameter("@AbsoluteDate", TemplateMapping.AbsoluteDate, DbType.String));
+                templateMappingParams.Add(new DBParameter("@DaysFormDate", TemplateMapping.DaysFormDate, DbType.Int32));
+                templateMappingParams.Add(new DBParameter("@UserCode", ObjLearningPath.userCode, DbType.String));
+                objDBHelper.ExecuteScalar("[API].[AddModifyObjectTemplateMapping]", templateMappingParams, CommandType.StoredProcedure);
             }
         }
     }
