@@ -580,12 +580,12 @@ namespace Galravia.API.DataAccessLayer.Admin.Assessment
                     // The procedure returns a table of rows, each with Step, Question_Title,
                     // Category_Name, ComplexityName and Response columns. Tables[0] is read
                     // without checking the table count, so a result with no tables throws.
-                    var _ExecuteDataSet = objDBHelper.ExecuteDataSet("[API].[ValidateAssessmentQuestionBank]", paramCol1, CommandType.StoredProcedure);
-                    if (_ExecuteDataSet != null)
+                    var validation = objDBHelper.ExecuteDataSet("[API].[ValidateAssessmentQuestionBank]", paramCol1, CommandType.StoredProcedure);
+                    if (validation != null)
                     {
-                        if (_ExecuteDataSet.Tables[0].Rows.Count > 0)
+                        if (validation.Tables[0].Rows.Count > 0)
                         {
-                            var QuestionLists = _ExecuteDataSet.Tables[0].AsEnumerable()
+                            var QuestionLists = validation.Tables[0].AsEnumerable()
                                              .Select(row => new ClsAssessmentQuestionList
                                              {
                                                  Step = row.Field<string>("Step"),
@@ -606,7 +606,7 @@ namespace Galravia.API.DataAccessLayer.Admin.Assessment
                                 // Only the first row's Response column decides sufficiency,
                                 // compared case-insensitively through ToUpper. Every other
                                 // returned row only feeds the question list.
-                                if (_ExecuteDataSet.Tables[0].Rows[0]["Response"].ToString().ToUpper() == "AVAILABLE")
+                                if (validation.Tables[0].Rows[0]["Response"].ToString().ToUpper() == "AVAILABLE")
                                 {
                                     ObjResponse.AssessmentID = AssessmentID;
                                     ObjResponse.Response = "ASSESSMENTMODIFIED";
@@ -624,7 +624,7 @@ namespace Galravia.API.DataAccessLayer.Admin.Assessment
                             }
                             else if (objAssessment.assessID == 0 && AssessmentID > 0)
                             {
-                                if (_ExecuteDataSet.Tables[0].Rows[0]["Response"].ToString().ToUpper() == "AVAILABLE")
+                                if (validation.Tables[0].Rows[0]["Response"].ToString().ToUpper() == "AVAILABLE")
                                 {
                                     ObjResponse.AssessmentID = AssessmentID;
                                     ObjResponse.Response = "ASSESSMENTADDED";

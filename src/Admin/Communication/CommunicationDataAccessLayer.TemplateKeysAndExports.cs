@@ -52,7 +52,7 @@ namespace Galravia.API.DataAccessLayer.Admin.Communication
                 {
                     // The select is lazy. Each row is mapped, and its password decrypted, only
                     // when ToList runs below, so any decryption failure shows up there.
-                    var test = ds.Tables[0].AsEnumerable().Select(Row =>
+                    var senderEmailQuery = ds.Tables[0].AsEnumerable().Select(Row =>
                     {
                         return new SenderEmailModel()
                         {
@@ -75,7 +75,7 @@ namespace Galravia.API.DataAccessLayer.Admin.Communication
                             entityID = Row.Field<string>("EntityID"),
                         };
                     });
-                    IList<SenderEmailModel> SenderEmails = test.ToList();
+                    IList<SenderEmailModel> SenderEmails = senderEmailQuery.ToList();
                     rsMM.AddRange(SenderEmails);
                 }
                 return rsMM;

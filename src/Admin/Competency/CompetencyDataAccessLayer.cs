@@ -734,11 +734,11 @@ namespace Galravia.API.DataAccessLayer.Admin.Competency
 
 
                 MSSqlDBHelper objDBHelper = new MSSqlDBHelper(_configuration);
-                object obj1 = await Task.Run(() => objDBHelper.ExecuteScalar(StoreProcedure.USP_GEN_PROFICIENCY_CRUD.ToString(), ObJParameterCOl, CommandType.StoredProcedure));
+                object proficiencyResult = await Task.Run(() => objDBHelper.ExecuteScalar(StoreProcedure.USP_GEN_PROFICIENCY_CRUD.ToString(), ObJParameterCOl, CommandType.StoredProcedure));
                 // Convert.ToString turns a null scalar into an empty string, unlike the direct
                 // ToString in InsertCompetencyMappingDAL. The value is also kept in the shared
                 // result field.
-                result = Convert.ToString(obj1);
+                result = Convert.ToString(proficiencyResult);
                 return result;
             }
 
