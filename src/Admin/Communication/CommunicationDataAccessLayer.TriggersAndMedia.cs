@@ -64,7 +64,7 @@ namespace Galravia.API.DataAccessLayer.Admin.Communication
                
                 DataHelper.MSSqlDBHelper objDbHelper = new DataHelper.MSSqlDBHelper(_configuration);
 
-                objDbHelper.ExecuteNonQuery("[dbo].[USP_TriggerEventForAudience]", ObJParameterCOl, CommandType.StoredProcedure).ToString();
+                objDbHelper.ExecuteNonQuery("[dbo].[USP_TriggerEventForAudience]", ObJParameterCOl, CommandType.StoredProcedure);
 
               
                
