@@ -1662,7 +1662,7 @@ namespace Galravia.API.DataAccessLayer.Communication
                                 if (!processedEvent.IsAIApplied)
                                 {
                                     processedEvent.Subject =
-                    Regex.Replace(processedEvent.Subject, strRegex,
+                    Regex.Replace(processedEvent.Subject ?? string.Empty, strRegex,
                         (Match m) => stringDictionary[m.Groups["placeholder"].Value],
                         RegexOptions.ExplicitCapture);
 

@@ -110,7 +110,7 @@ namespace Galravia.API.DataAccessLayer.Admin.Feedback
                     // effect.
                     using (FeedbackDataAccessLayer objDB = new FeedbackDataAccessLayer(this._configuration))
                     {
-                        objCategory.multilingual.ForEach(Objects =>
+                        foreach (var Objects in objCategory.multilingual)
                         {
                             ClsObjectLanguageMapping objObjectLanguage = new ClsObjectLanguageMapping();
                             objObjectLanguage.DomainID = objCategory.domainID;
@@ -122,10 +122,10 @@ namespace Galravia.API.DataAccessLayer.Admin.Feedback
                             objObjectLanguage.ObjectName = Objects.ObjectName;
                             objObjectLanguage.Description = Objects.Description;
 
-                            // The returned task is not awaited. Each mapping call starts and the
-                            // loop moves on, so failures here do not reach this method's catch.
-                            objDB.AddModifyObjectLanguageMapping(UserCode, objObjectLanguage);
-                        });
+                            // Each mapping call is awaited before the next, so a failure reaches
+                            // this method's catch.
+                            await objDB.AddModifyObjectLanguageMapping(UserCode, objObjectLanguage);
+                        }
                     }
                 }
 
@@ -238,7 +238,7 @@ namespace Galravia.API.DataAccessLayer.Admin.Feedback
                     {
                         if (objFeedback.multilingual != null)
                         {
-                            objFeedback.multilingual.ForEach(Objects =>
+                            foreach (var Objects in objFeedback.multilingual)
                             {
                                 ClsObjectLanguageMapping objObjectLanguage = new ClsObjectLanguageMapping();
                                 objObjectLanguage.DomainID = objFeedback.domainID;
@@ -248,10 +248,10 @@ namespace Galravia.API.DataAccessLayer.Admin.Feedback
                                 objObjectLanguage.ObjectName = Objects.ObjectName;
                                 objObjectLanguage.Description = Objects.Description;
 
-                                // These calls are not awaited either, so translation writes may
-                                // still be running when the list is reloaded.
-                                objDB.AddModifyObjectLanguageMapping(UserCode, objObjectLanguage);
-                            });
+                                // These calls are awaited too, so the translations are written
+                                // before the list is reloaded.
+                                await objDB.AddModifyObjectLanguageMapping(UserCode, objObjectLanguage);
+                            }
                         }
                     }
                 }
@@ -378,7 +378,7 @@ namespace Galravia.API.DataAccessLayer.Admin.Feedback
                 {
                     using (FeedbackDataAccessLayer objDB = new FeedbackDataAccessLayer(this._configuration))
                     {
-                        objQuestion.multilingual.ForEach(Objects =>
+                        foreach (var Objects in objQuestion.multilingual)
                         {
                             ClsObjectLanguageMapping objObjectLanguage = new ClsObjectLanguageMapping();
                             objObjectLanguage.DomainID = objQuestion.domainID;
@@ -390,9 +390,9 @@ namespace Galravia.API.DataAccessLayer.Admin.Feedback
                             // Only question translations carry an image URL. The category and form
                             // mappings leave ImageUrl unset.
                             objObjectLanguage.ImageUrl = Objects.ImageUrl;
-                            // The call is not awaited, as in the other saves.
-                            objDB.AddModifyObjectLanguageMapping(UserCode, objObjectLanguage);
-                        });
+                            // The call is awaited, as in the other saves.
+                            await objDB.AddModifyObjectLanguageMapping(UserCode, objObjectLanguage);
+                        }
                     }
                 }
 

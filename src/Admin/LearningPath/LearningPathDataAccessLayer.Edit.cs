@@ -143,7 +143,7 @@ namespace Galravia.API.DataAccessLayer.Admin.LearningPath
                                 isRepeatAllowed = assessment.Field<bool>("IsRepeatAllowed"),
                                 isShowReport = assessment.Field<bool>("IsShowReport"),
                                 report = assessment.Field<string>("DisplayShowReport"),
-                                questions = Result.Tables[3].AsEnumerable().Select(questions => new ClsAssessmentQuestion
+                                questions = Result.Tables[3].AsEnumerable().Where(x => x.Field<long>("Ref_Assessment_ID") == assessment.Field<long>("Ref_Assessment_ID")).Select(questions => new ClsAssessmentQuestion
                                 {
                                     questionsID = questions.Field<long>("Ref_QuestionsBank_ID"),
                                     question = questions.Field<string>("Question_Title"),
@@ -151,18 +151,18 @@ namespace Galravia.API.DataAccessLayer.Admin.LearningPath
                                     categoryName = questions.Field<string>("Category_Name"),
                                     complexityName = questions.Field<string>("ComplexityName")
                                 }).ToList(),
-                                assessmentConfig = Result.Tables[4].AsEnumerable().Select(assessmentConfig => new ClsQuestionsConfig
+                                assessmentConfig = Result.Tables[4].AsEnumerable().Where(x => x.Field<long>("Ref_Assessment_ID") == assessment.Field<long>("Ref_Assessment_ID")).Select(assessmentConfig => new ClsQuestionsConfig
                                 {
                                     selection = assessmentConfig.Field<int>("Selection"),
                                     condition = assessmentConfig.Field<string>("Condition"),
                                     leftCondition = assessmentConfig.Field<string>("LeftCondition"),
-                                    category = Result.Tables[5].AsEnumerable().Where(x => x.Field<int>("Selection") == assessmentConfig.Field<int>("Selection")).Select(category => new ClsAssessmentCategory
+                                    category = Result.Tables[5].AsEnumerable().Where(x => x.Field<int>("Selection") == assessmentConfig.Field<int>("Selection") && x.Field<long>("Ref_Assestment_ID") == assessmentConfig.Field<long>("Ref_Assessment_ID")).Select(category => new ClsAssessmentCategory
                                     {
                                         categoryID = category.Field<long>("Ref_Category_ID"),
                                         questionBankName = category.Field<string>("QuestionBankName"),
                                         noOfQuestions = category.Field<int>("NoOfQuestions")
                                     }).ToList(),
-                                    complexity = Result.Tables[6].AsEnumerable().Where(x => x.Field<int>("Selection") == assessmentConfig.Field<int>("Selection")).Select(complexity => new ClsAssessmentComplexity
+                                    complexity = Result.Tables[6].AsEnumerable().Where(x => x.Field<int>("Selection") == assessmentConfig.Field<int>("Selection") && x.Field<long>("Ref_Assestment_ID") == assessmentConfig.Field<long>("Ref_Assessment_ID")).Select(complexity => new ClsAssessmentComplexity
                                     {
                                         complexityID = complexity.Field<long>("Ref_Complexity_ID"),
                                         questionBankName = complexity.Field<string>("QuestionBankName"),

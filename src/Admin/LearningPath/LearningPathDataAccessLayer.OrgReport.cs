@@ -106,12 +106,12 @@ namespace Galravia.API.DataAccessLayer.Admin.LearningPath
                                            stepCompletedImage = Step.Field<string>("StepCompletedImage"),
 
                                            assessment = (from assessment in result.Tables[2].AsEnumerable()
+                                                         .Where(x => x.Field<long>("Ref_Assessment_ID") == Step.Field<long>("Ref_Object_ID") && x.Field<long>("Ref_Topic_ID") == Step.Field<long>("Ref_Topic_ID"))
                                                          select new ClsLearningPathAssessment
                                                          {
-                                                             // Each step receives every row of table 2 with no
-                                                             // join on step number, so all steps carry the same
-                                                             // assessment list. With 3 steps and 2 assessment
-                                                             // rows, six assessment objects are built.
+                                                             // Each step receives the rows of table 2 whose
+                                                             // assessment and topic are the step's object and
+                                                             // topic.
                                                              assessID = assessment.Field<long>("Ref_Assessment_ID"),
                                                              topicID = assessment.Field<long>("Ref_Topic_ID"),
                                                              condition = assessment.Field<string>("Condition"),
@@ -131,11 +131,11 @@ namespace Galravia.API.DataAccessLayer.Admin.LearningPath
                                                              isShowReport = assessment.Field<bool>("IsShowReport"),
                                                              report = assessment.Field<string>("DisplayShowReport"),
                                                              questions = (from questions in result.Tables[3].AsEnumerable()
+                                                                          .Where(x => x.Field<long>("Ref_Assessment_ID") == assessment.Field<long>("Ref_Assessment_ID"))
                                                                           select new ClsAssessmentQuestion
                                                                           {
-                                                                              // Every assessment receives every question row of
-                                                                              // table 3 unfiltered, so questions are duplicated
-                                                                              // across assessments and steps.
+                                                                              // Each assessment receives the question rows of
+                                                                              // table 3 that carry its own assessment ID.
                                                                               questionsID = questions.Field<long>("Ref_QuestionsBank_ID"),
                                                                               question = questions.Field<string>("Question_Title"),
                                                                               questionBankName = questions.Field<string>("QuestionBankName"),
@@ -143,17 +143,19 @@ namespace Galravia.API.DataAccessLayer.Admin.LearningPath
                                                                               complexityName = questions.Field<string>("ComplexityName"),
                                                                           }).ToList(),
                                                              assessmentConfig = (from assessmentConfig in result.Tables[4].AsEnumerable()
+                                                                                 .Where(x => x.Field<long>("Ref_Assessment_ID") == assessment.Field<long>("Ref_Assessment_ID"))
                                                                                  select new ClsQuestionsConfig
                                                                                  {
                                                                                      // Each question-selection rule gets only the
                                                                                      // category and complexity rows whose Selection value
-                                                                                     // equals its own. Those rows must carry an int
-                                                                                     // Selection column, or the comparison throws.
+                                                                                     // and assessment ID equal its own. Those rows must
+                                                                                     // carry an int Selection column and a bigint column
+                                                                                     // spelled "Ref_Assestment_ID", or the comparison throws.
                                                                                      selection = assessmentConfig.Field<int>("Selection"),
                                                                                      condition = assessmentConfig.Field<string>("Condition"),
                                                                                      leftCondition = assessmentConfig.Field<string>("LeftCondition"),
                                                                                      category = (from category in result.Tables[5].AsEnumerable()
-                                                                                                 .Where(x => x.Field<int>("Selection") == assessmentConfig.Field<int>("Selection"))
+                                                                                                 .Where(x => x.Field<int>("Selection") == assessmentConfig.Field<int>("Selection") && x.Field<long>("Ref_Assestment_ID") == assessmentConfig.Field<long>("Ref_Assessment_ID"))
                                                                                                  select new ClsAssessmentCategory
                                                                                                  {
                                                                                                      // Category rows whose Selection matches no row of
@@ -165,7 +167,7 @@ namespace Galravia.API.DataAccessLayer.Admin.LearningPath
                                                                                                      noOfQuestions = category.Field<int>("NoOfQuestions"),
                                                                                                  }).ToList(),
                                                                                      complexity = (from complexity in result.Tables[6].AsEnumerable()
-                                                                                                 .Where(x => x.Field<int>("Selection") == assessmentConfig.Field<int>("Selection"))
+                                                                                                 .Where(x => x.Field<int>("Selection") == assessmentConfig.Field<int>("Selection") && x.Field<long>("Ref_Assestment_ID") == assessmentConfig.Field<long>("Ref_Assessment_ID"))
                                                                                                    select new ClsAssessmentComplexity
                                                                                                    {
                                                                                                        // Complexity rows follow the same Selection match as

@@ -172,17 +172,16 @@ namespace Galravia.API.DataAccessLayer.Admin.Report
                                     }
                                 }
 
-                            }
-
                             // Ref_User_ID is needed for the match above but is dropped from the
-                            // JSON. This runs on both the inline and the over-limit path, so the
-                            // column must be removed only after matching.
+                            // JSON. This runs on the inline path only, so the queued response
+                            // stands, and the column must be removed only after matching.
                             string columnName = "Ref_User_ID";
                             if (Result.Tables[0].Columns.Contains(columnName))
                             {
                                 Result.Tables[0].Columns.Remove(columnName);
                             }
                             ObjResponse = JsonConvert.SerializeObject(Result.Tables[0]);
+                            }
                         }
                         else
                         {

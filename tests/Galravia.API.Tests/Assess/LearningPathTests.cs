@@ -6,6 +6,7 @@ using Galravia.API.Entity.Admin.LearningPath;
 using Galravia.API.Entity.Admin.Shared;
 using Galravia.API.Entity.Training;
 using Newtonsoft.Json.Linq;
+using SqlServerStub;
 using static Galravia.API.Tests.Assess.AssessData;
 using static Galravia.API.Tests.TestConfig;
 using LearningPathCompetency = Galravia.API.Entity.Admin.LearningPath.Competency;
@@ -83,6 +84,21 @@ namespace Galravia.API.Tests.Assess
         private const string EquivalenceColumns = "Ref_EquivalentModule_ID:bigint, EquivalentModuleCode, EquivalenceApproch, ModuleApplicableFromDate, ModuleApplicableToDate, ApplicableFromDate, ApplicableToDate, ApplicableOnUsers, IsMailSendOn:bit, EquivalentToElearn:bit, EquivalentToAssessment:bit, EquivalentToLearningPath:bit, EquivalentToTrainingBatch:bit";
         private const string PathColumns = "Ref_LP_ID:bigint, Ref_Category_ID:bigint, Ref_Training_ID:bigint, Ref_Topic_ID:bigint, Ref_Level_ID:bigint, Ref_Rating_ID:bigint, Ref_FF_ID:bigint, Ref_Template_ID:bigint, Ref_Language_ID:bigint, LearningPath_Name, Description, ImagePath, LP_ImageName, IsCertificate:bit, ExpiryDate, DisplayType, ManDays:decimal, IsFeedbackMandatory:bit, FeedbackAppearInPopUp:bit, VisibleInCatelogue:bit, IsAutoPlayOn:bit, IsDirectLaunch:bit, IsAssign, IsRatingMandatory:bit, RatingAppearInPopUp:bit, Search_Keywords";
 
+        /// <summary>Two steps on assessments 42 and 43, each assessment with its own question, selection rule and category.</summary>
+        private static StubResultSet[] TwoAssessmentSteps(string stepColumns) => new[]
+        {
+            Many(stepColumns, new object[] { "LP_StepNo", 2, "Ref_Object_ID", 42L, "StepVisibleDate", null }, new object[] { "LP_StepNo", 3, "Ref_Object_ID", 43L }),
+            Many(StepAssessmentColumns, new object[] { "Ref_Assessment_ID", 42L }, new object[] { "Ref_Assessment_ID", 43L }),
+            Many(QuestionColumns, new object[] { "Ref_Assessment_ID", 42L, "Ref_QuestionsBank_ID", 71L }, new object[] { "Ref_Assessment_ID", 43L, "Ref_QuestionsBank_ID", 72L }),
+            Many("Ref_Assessment_ID:bigint, Selection:int, Condition, LeftCondition", new object[] { "Ref_Assessment_ID", 42L }, new object[] { "Ref_Assessment_ID", 43L }),
+            Many("Ref_Assestment_ID:bigint, Selection:int, Ref_Category_ID:bigint, QuestionBankName, NoOfQuestions:int", new object[] { "Ref_Assestment_ID", 42L, "Ref_Category_ID", 5L }, new object[] { "Ref_Assestment_ID", 43L, "Ref_Category_ID", 6L }),
+            Many("Ref_Assestment_ID:bigint, Selection:int, Ref_Complexity_ID:bigint, QuestionBankName, NoOfQuestions:int"),
+        };
+
+        private static void EachStepHoldsOnlyItsOwnAssessment(List<ClsMasterLearningPathStepDetails> steps) =>
+            Assert.Equal(new (long, long, long?)[] { (42L, 71L, 5L), (43L, 72L, 6L) }, steps.Select(step => Assert.Single(step.assessment))
+                .Select(a => (a.assessID, Assert.Single(a.questions).questionsID, Assert.Single(Assert.Single(a.assessmentConfig).category).categoryID)));
+
         [Fact]
         public async Task MasterPathsAreSavedWithTheirStepsAndRead()
         {
@@ -106,14 +122,13 @@ namespace Galravia.API.Tests.Assess
             Assert.Equal(6L, Sent("Callaria.API_AddModifyLearningPathEquivalence")["@Ref_EquivalentModule_ID"]);
             Assert.Equal((90L, "d.pdf"), (Sent("Callaria.API_AddModifyLearningPathDocument")["@Ref_LP_ID"], Sent("Callaria.API_AddModifyLearningPathDocument")["@FileName"]));
 
-            Answer("API.GetMasterLearningPathDetails",
-                One(PathColumns, "Ref_LP_ID", 90L, "ManDays", 1.5m), One(StepColumns, "LP_StepNo", 2, "StepVisibleDate", null), One(StepAssessmentColumns, "Ref_Assessment_ID", 42L), One(QuestionColumns),
-                Many("Selection:int, Condition, LeftCondition", new object[] { "Selection", 1 }), Many("Selection:int, Ref_Category_ID:bigint, QuestionBankName, NoOfQuestions:int", new object[] { "Selection", 1 }), Many("Selection:int, Ref_Complexity_ID:bigint, QuestionBankName, NoOfQuestions:int"),
+            Answer("API.GetMasterLearningPathDetails", new[] { One(PathColumns, "Ref_LP_ID", 90L, "ManDays", 1.5m) }.Concat(TwoAssessmentSteps(StepColumns)).Concat(new[] {
                 One("Ref_FF_ID:bigint, Period:int"), Many(EquivalenceColumns), One("Ref_Language_ID:bigint, ObjectType, ObjectCodeOrID, ObjectName, Description, ImageUrl", "ObjectName", "Einarbeitung"),
-                Many("Competency_Type, CompetencyCode, Competency_Name, ProficiencyCode, Proficiency_Name"), One("Step, StepNo:int, DocumentID:bigint, DocumentVersionID:bigint, DocumentUrl", "DocumentUrl", "d.pdf"));
+                Many("Competency_Type, CompetencyCode, Competency_Name, ProficiencyCode, Proficiency_Name"), One("Step, StepNo:int, DocumentID:bigint, DocumentVersionID:bigint, DocumentUrl", "DocumentUrl", "d.pdf") }).ToArray());
             ClsMasterLearningPathDetails read = Assert.Single(await dal.GetMasterLearningPathDetails("u1", 3, 90));
             Assert.Equal((90L, 1.5m, 2, null), (read.id, read.manDays, read.stepDetails[0].stepNo, read.stepDetails[0].stepVisibleDate));
-            Assert.Equal((42L, 1, "Einarbeitung", "d.pdf"), (read.stepDetails[0].assessment[0].assessID, read.stepDetails[0].assessment[0].assessmentConfig[0].category.Count, read.stepDetails[0].multilingual[0].ObjectName, read.stepDetails[0].documents[0].DocumentUrl));
+            Assert.Equal(("Einarbeitung", "d.pdf"), (read.stepDetails[0].multilingual[0].ObjectName, read.stepDetails[0].documents[0].DocumentUrl));
+            EachStepHoldsOnlyItsOwnAssessment(read.stepDetails);
             Assert.Equal(90L, Sent("API.GetMasterLearningPathDetails")["@LearningPathID"]);
         }
 
@@ -193,16 +208,17 @@ namespace Galravia.API.Tests.Assess
             ClsLearningPathDetails details = Assert.Single(await dal.GetLearningPathDetails("u1", 3, 88));
             Assert.Equal(("Intro", 30), (Assert.Single(details.stepDetails).step, details.managerFeedBack[0].ManagerFeedBackPeriod));
 
-            Answer("API.GetLearningPathDetails",
+            Answer("API.GetLearningPathDetails", new[] {
                 One(PathColumns + ", Ref_PageTemplate_ID:bigint, Ref_ContentType_ID:bigint, Ref_Certificate_ID:bigint, LearningPathID, DueDate, DisplayVersion:bit, IsActiveVersion:bit, IsAskToExpert:bit, ExpertType, ExpertEmailIds", "Ref_LP_ID", 88L, "ExpertEmailIds", "e@x"),
-                Many(StepColumns + ", Ref_Step_ID:bigint, IsActive:bit, IsMandatory:bit, TrainerStatusConsider:bit, VisibleTo, ActionBy"), Many("Unused:int"), Many("Unused:int"), Many("Unused:int"), Many("Unused:int"), Many("Unused:int"),
+            }.Concat(TwoAssessmentSteps(StepColumns + ", Ref_Step_ID:bigint, IsActive:bit, IsMandatory:bit, TrainerStatusConsider:bit, VisibleTo, ActionBy")).Concat(new[] {
                 Many("Ref_FF_ID:bigint, Period:int"), Many(EquivalenceColumns), Many("Ref_Language_ID:bigint, ObjectType, ObjectCodeOrID, ObjectName, Description, ImageUrl"),
                 Many("Competency_Type, CompetencyCode, Competency_Name, ProficiencyCode, Proficiency_Name"), Many("Step, StepNo:int, DocumentID:bigint, DocumentVersionID:bigint, DocumentUrl"),
                 One("Assigned:int, Completed:int, InProgress:int, NotStarted:int", "Assigned", 12), One("ObjectType, ObjectID, ImageUrl, ImagePixel", "ImageUrl", "i.png"),
                 One("ObjectParameterCode:uniqueidentifier, ObjectParameterDataCode:uniqueidentifier, FieldValue, FieldValue1", "FieldValue", "v"),
-                One("ConfigureFrom, EventType, ObjectType, ObjectID, EventCode:uniqueidentifier, EventName, TemplateCode:uniqueidentifier, TemplateName, ReferencePoint, AbsoluteDate, DaysFormDate:int", "DaysFormDate", 5));
+                One("ConfigureFrom, EventType, ObjectType, ObjectID, EventCode:uniqueidentifier, EventName, TemplateCode:uniqueidentifier, TemplateName, ReferencePoint, AbsoluteDate, DaysFormDate:int", "DaysFormDate", 5) }).ToArray());
             ClsMasterLearningPathDetails edit = Assert.Single(await dal.GetLearningPathDetailss("u1", 3, 88));
             Assert.Equal(("e@x", 12, "i.png", "v", 5), (edit.ExpertEmailIds, edit.assignStatus.Assigned, edit.multiImages[0].ImageUrl, edit.parametersMapping[0].FieldValue, edit.templateMapping[0].DaysFormDate));
+            EachStepHoldsOnlyItsOwnAssessment(edit.stepDetails);
 
             Answer("API.GetLearningPathNameList", One("Ref_LP_ID:bigint, LearningPath_Name, DepthExceed:bit, IsActive:bit, IsExpired:bit", "Ref_LP_ID", 88L, "DepthExceed", false));
             Assert.Equal((88L, false), await dal.GetLearningPathNameList("u1", 3).ContinueWith(t => (t.Result[0].ID, t.Result[0].DepthExceed)));

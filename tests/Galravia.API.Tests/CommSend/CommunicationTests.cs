@@ -142,6 +142,13 @@ namespace Galravia.API.Tests.CommSend
             Assert.All(images, image => Assert.Equal("http://img.test/logo.png", (string)image["Link"]));
             Assert.Contains("<img src=\"cid:" + images[0]["ContentID"] + "\" />", built.Body);
             Assert.Empty(FailFlags());
+
+            Languages(new object[] { 1L, 1 });
+            Template(Event(null, "Hi {{Name}}", "TEXT"), [new object[] { "{{Name}}", "Ann", false, false, "", false, false }]);
+            Db.ClearCalls();
+            ProcessedEvent withoutSubject = dal.GetProcessedEvents(Ready());
+            Assert.Equal(("", "Hi Ann"), (withoutSubject.Subject, withoutSubject.Body));
+            Assert.Empty(FailFlags());
         }
 
         [Fact]

@@ -143,6 +143,10 @@ namespace Galravia.API.Tests.Reports
             var row = (JObject)Assert.Single(JArray.Parse(json));
             Assert.Equal(new[] { "EnquiryNo", "User_Name", "Shift" }, row.Properties().Select(p => p.Name));
             Assert.Equal("Night", (string)row["Shift"]);
+
+            Limit(0);
+            Assert.Equal("QUEUED", await dal.GetSurveyQuestionWiseReport("u1", new SurveyQuestionWiseReportFilters { DomainID = Domain, ReportName = "EmployeeOnboardingReport" }));
+            Assert.Equal("[API].[SurveyEmployeeOnboardingReport]", QueuedProc());
         }
 
         [Fact]
