@@ -29,9 +29,6 @@ namespace Galravia.API.Tests.Training
 
         private static List<ClsObjectLanguageMapping> French => new() { new ClsObjectLanguageMapping { LanguageID = 2, ObjectType = "FR", ObjectName = "Nom" } };
 
-        /// <summary>The translation writes the saves have made before they returned.</summary>
-        private static List<Dictionary<string, object>> Mappings() => Db.Calls.Where(c => c.Procedure == Mapping).Select(c => c.Parameters).ToList();
-
         [Fact]
         public async Task LearnersSeePendingFormsCheckThemFillThemInAndSeeTheirAssignedForms()
         {
@@ -130,7 +127,7 @@ namespace Galravia.API.Tests.Training
             var category = Assert.Single(await admin.GetSetFeedbackCategory("admin", new ClsFeedbackCategory { domainID = 3, categoryTypeID = 1, name = "Content", multilingual = French }));
             Assert.Equal(("FEEDBACKCATEGORYADDED", "Nom"), (category.response, Assert.Single(category.multilingual).ObjectName));
             Assert.Equal(("Content", "FEEDBACKCATEGORYADDED"), (Sent("API.AddModifyFeedbackCategory")["@CategoryName"], Sent("API.GetFeedbackCategory")["@Response"]));
-            Assert.Equal(("12", 2L, "FR", "admin"), Mappings().Select(p => (p["@ObjectCodeOrID"], p["@Ref_Language_ID"], p["@ObjectType"], p["@UserCode"])).Single());
+            Assert.Equal(("12", 2L, "FR", "admin"), Assess.AssessData.AllSent(Mapping).Select(p => (p["@ObjectCodeOrID"], p["@Ref_Language_ID"], p["@ObjectType"], p["@UserCode"])).Single());
 
             Answer("API.GetSetFeedback", Table("ID:bigint", new object[] { 12L }));
             Db.SetAnswer("API.GetFeedbackFormList", new StubAnswer().Add(One(Form, ("Ref_FF_ID", 12L), ("appearAfter", 3))).Add(translations));
@@ -143,7 +140,7 @@ namespace Galravia.API.Tests.Training
             var question = Assert.Single(await admin.AddModifyFeedbackQuestion("admin", new ClsFeedbackQuestion { domainID = 3, categoryID = 12, question = "Clear?", multilingual = new() { new ClsObjectLanguageMapping { LanguageID = 2, ImageUrl = "fr.png" } } }));
             Assert.Equal((12L, 2, "Nom"), (question.questionID, question.categorySequence, Assert.Single(question.multilingual).ObjectName));
             Assert.Equal((0L, "FEEDBACKQUESTIONADDED"), (Sent("API.AddModifyFeedbackQuestion")["@QuestionID"], Sent("API.GetFeedbackQuestionList")["@Response"]));
-            Assert.Equal("fr.png", Mappings().Single()["@ImageUrl"]);
+            Assert.Equal("fr.png", Assess.AssessData.AllSent(Mapping).Single()["@ImageUrl"]);
 
             Db.SetAnswer(Mapping, new StubAnswer { Error = 547 });
             await Assert.ThrowsAnyAsync<Exception>(() => admin.GetSetFeedbackCategory("admin", new ClsFeedbackCategory { domainID = 3, multilingual = French }));
@@ -171,7 +168,7 @@ namespace Galravia.API.Tests.Training
             Assert.Empty(await admin.AddModifyFeedbackQuestion("admin", new ClsFeedbackQuestion { questionID = id == 0 ? null : id, multilingual = French }));
             Assert.Equal((Expected("FEEDBACKCATEGORY"), Expected("FEEDBACK"), Expected("FEEDBACKQUESTION")),
                 (Sent("API.GetFeedbackCategory")["@Response"], Sent("API.GetFeedbackFormList")["@Response"], Sent("API.GetFeedbackQuestionList")["@Response"]));
-            var mappings = Mappings();
+            var mappings = Assess.AssessData.AllSent(Mapping);
             Assert.Equal(returned > 0 ? 3 : 0, mappings.Count);
             Assert.All(mappings, m => Assert.Equal(returned.ToString(), m["@ObjectCodeOrID"]));
         }
